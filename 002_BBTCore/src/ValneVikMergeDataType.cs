@@ -1,0 +1,14 @@
+namespace BBTCore
+{
+    /// <summary>
+    /// Record kinds handled during merge.
+    /// </summary>
+    public enum ValneVikMergeDataType
+    {
+        Menstruation,
+        Bbt,
+        Sex,
+        Condition,
+        Comment
+    }
+}
