@@ -243,7 +243,7 @@ namespace BBTCore
                 // Period reminders are suppressed for the Pregnancy and None hope types; ovulation
                 // reminders are not.
                 if (hopeType == ProfileDto.HopeTypeCode.Pregnancy ||
-                    hopeType == ProfileDto.HopeTypeCode.None)
+                    hopeType == ProfileDto.HopeTypeCode.Undefine)
                 {
                     return HabituationDetailType.None;
                 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using BBTCore.Log;
-using BBTCore.Utils;
 
 namespace BBTCore
 {

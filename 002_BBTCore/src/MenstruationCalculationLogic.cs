@@ -137,7 +137,7 @@ namespace BBTCore
             // Sorts and trims the caller's list in place, so the list passed in is changed.
             while (list.Count > Const.MenstruationMaxCycleCount)
             {
-                list.RemoveAt(list.Count - 1);
+                list.RemoveAt(0);
             }
 
 
@@ -171,7 +171,7 @@ namespace BBTCore
             // Same in-place sort and trim as GetMaxMenstruationCycle.
             while (list.Count > Const.MenstruationMaxCycleCount)
             {
-                list.RemoveAt(list.Count - 1);
+                list.RemoveAt(0);
             }
 
             Int32 min = (list[1].StartDay - list[0].StartDay).Days;

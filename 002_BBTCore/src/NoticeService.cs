@@ -1,4 +1,3 @@
-using BBTCore.FormParameters;
 using System;
 
 namespace BBTCore

@@ -1,5 +1,3 @@
-using BBTCore.FormParameters;
-using BBTCore.Log;
 
 namespace BBTCore
 {

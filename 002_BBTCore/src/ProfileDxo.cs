@@ -1,4 +1,3 @@
-using BBTCore.Utilities;
 
 namespace BBTCore
 {

@@ -1,4 +1,3 @@
-using BBTCore.Utils;
 
 namespace BBTCore;
 

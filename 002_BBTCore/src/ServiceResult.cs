@@ -1,4 +1,3 @@
-using BBTCore.Log;
 
 namespace BBTCore
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Web;
-using BBTCore.Log;
 using Newtonsoft.Json;
-using BBTCore.Utils;
 
 namespace BBTCore
 {
@@ -334,6 +332,7 @@ namespace BBTCore
         public enum Version
         {
             V3,
+            V1,
         }
 
         public enum ApiForecastType

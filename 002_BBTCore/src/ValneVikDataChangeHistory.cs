@@ -43,7 +43,7 @@ namespace BBTCore
         {
             // History payload for data linking. Null input to the deserializer leads to a null
             // result below.
-            ValneVikDataChangeHistory history = DJson.Deserialize<ValneVikDataChangeHistory>(json);
+            ValneVikDataChangeHistory history = JsonUtils.DeserializeObject<ValneVikDataChangeHistory>(json);
 
             if (history == null) { return null; }
 
@@ -52,8 +52,8 @@ namespace BBTCore
             {
                 if (!String.IsNullOrEmpty(json))
                 {
-                    history.preferenceData = DJson.Deserialize<PreferenceHistoryRow>(json);
-                    history.uiData = DJson.Deserialize<UiHistoryRow>(json);
+                    history.preferenceData = JsonUtils.DeserializeObject<PreferenceHistoryRow>(json);
+                    history.uiData = JsonUtils.DeserializeObject<UiHistoryRow>(json);
                 }
             }
 

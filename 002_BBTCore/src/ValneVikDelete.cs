@@ -57,7 +57,7 @@ namespace BBTCore
                 {
                     // v1 sends plain yyyy-MM-dd; every other version uses
                     // DateUtils.StringFromDate.
-                    if(apiVersion == ValneVikApiUrlCreator.Version.v1)
+                    if(apiVersion == ValneVikApiUrlCreator.Version.V1)
                     {
                         stringValues[i] = value[i].ToString("yyyy-MM-dd", new CultureInfo("ja-JP"));
                     }

@@ -5,6 +5,7 @@ namespace BBTCore
 {
     #region PregnancyPossiblePeriod
 
+#if STALE_COPY // stale copy of ValneVikPregnancyPossiblePeriodList (the one in ValneVikPregnancyPossiblePeriod.cs is used)
     /// <summary>
     /// One date with its pregnancy-possible value. Date is kept both as text and as a DateTime.
     /// </summary>
@@ -52,6 +53,7 @@ namespace BBTCore
         public string PregnancyPossible { get; set; }
 
     }
+#endif
 
     #endregion
 

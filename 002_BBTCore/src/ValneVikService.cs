@@ -1,6 +1,4 @@
 using System.Net;
-using BBTCore.Log;
-using BBTCore.Utils;
 
 namespace BBTCore
 {

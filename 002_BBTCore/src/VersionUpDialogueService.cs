@@ -1,9 +1,7 @@
-using BBTCore.Log;
 using System;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using BBTCore.Utils;
 
 namespace BBTCore
 {

@@ -1,0 +1,10 @@
+namespace BBTCore
+{
+    /// <summary>
+    /// ワンタイムトークン発行APIの応答
+    /// </summary>
+    public class OnetimeTokenJson
+    {
+        public string OnetimeToken { get; set; }
+    }
+}

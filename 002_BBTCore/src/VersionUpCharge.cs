@@ -1,0 +1,12 @@
+namespace BBTCore
+{
+    /// <summary>
+    /// Typed VersionUpChargeTypes.
+    /// </summary>
+    public enum VersionUpCharge
+    {
+        All,
+        InCharge,
+        NotInCharge
+    }
+}

@@ -1,0 +1,14 @@
+namespace BBTCore
+{
+    /// <summary>
+    /// Typed VersionUpStageTypes.
+    /// </summary>
+    public enum VersionUpStage
+    {
+        All,
+        BirthControll,
+        Pregnancy,
+        DuringPregnancy,
+        Undefine
+    }
+}

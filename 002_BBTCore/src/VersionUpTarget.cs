@@ -1,0 +1,12 @@
+namespace BBTCore
+{
+    /// <summary>
+    /// Typed VersionUpTargetTypes.
+    /// </summary>
+    public enum VersionUpTarget
+    {
+        All,
+        Local,
+        Login
+    }
+}
