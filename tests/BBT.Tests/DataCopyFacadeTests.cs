@@ -24,11 +24,11 @@ public class DataCopyFacadeTests : DbTest
             Item(DataIdentiferType.Temperature, -2, "50.00"),
         });
 
-        var record = new RecordFacade();
-        var copied = record.LoadDataWithDate(D(-1));
+        var facade = new RecordFacade();
+        var copied = facade.LoadDataWithDate(D(-1));
         Assert.Equal(("36.70", (int)LocalBbtInputType.Manual, true, true, "copied"), (copied.Temperature, copied.InputType, copied.Menstruation, copied.Sex, copied.Comment));
-        Assert.Equal("", record.LoadDataWithDate(D(-2)).Temperature);
-        var gone = record.LoadDataWithDate(D(-5));
+        Assert.Equal("", facade.LoadDataWithDate(D(-2)).Temperature);
+        var gone = facade.LoadDataWithDate(D(-5));
         Assert.Equal(("", false), (gone.Temperature, gone.Menstruation));
     }
 }

@@ -1,6 +1,8 @@
 using System.Runtime.CompilerServices;
 using BBTCore;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BBT.Tests;
 
 // The databases live in the user profile folder and cache nothing but the open connection, so one

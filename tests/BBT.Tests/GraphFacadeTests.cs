@@ -8,11 +8,11 @@ public class GraphFacadeTests : DbTest
     [Fact]
     public void DayStatusIconsAndReadingsOfRecordedDays()
     {
-        var record = Record(-1, "36.5");
-        record.Menstruation = record.Ovulation = true;
-        record.LeukorrheaQuantity = 1;
-        record.Comment = "c";
-        new RecordFacade().SaveData(record);
+        var day = Record(-1, "36.5");
+        day.Menstruation = day.Ovulation = true;
+        day.LeukorrheaQuantity = 1;
+        day.Comment = "c";
+        new RecordFacade().SaveData(day);
         var sex = Record(-3, "36.45");
         sex.Sex = true;
         new RecordFacade().SaveData(sex);
@@ -49,10 +49,10 @@ public class GraphFacadeTests : DbTest
     [Fact]
     public void DeletingADayRemovesAllItsRecordsAndNoOtherDay()
     {
-        var record = Record(-1, "36.5");
-        record.Menstruation = record.Sex = true;
-        record.Comment = "c";
-        new RecordFacade().SaveData(record);
+        var day = Record(-1, "36.5");
+        day.Menstruation = day.Sex = true;
+        day.Comment = "c";
+        new RecordFacade().SaveData(day);
         new RecordFacade().SaveData(Record(-2, "36.7"));
         var graph = new GraphFacade(new InfoDao());
 
