@@ -84,7 +84,7 @@ namespace BBTCore
                 menstruationList = menstruationLogic.Get();
                 recent = menstruationLogic.GetRecentDate(menstruationList);
                 average = calculationLogic.CalculateAverageCycle(menstruationList);
-                List<StageLogic.StagDataDto> working = stageLogic.GetStageDate(recent,average);
+                List<StageLogic.StagDataDto> working = stageLogic.GetStageDate(recent,average) ?? new List<StageLogic.StagDataDto>();
                 foreach (StageLogic.StagDataDto stage in working)
                 {
                     foreach (var target in indexList)
