@@ -12,6 +12,7 @@ using BBTCore;
 using Microsoft.Maui.Devices;
 using System.Threading.Tasks;
 using SQLite;
+using SYSAFEN.Droid;
 
 namespace BBT.Droid
 {
@@ -232,7 +233,7 @@ namespace BBT.Droid
 
                         SharedPreferencesManager.SaveValneVikInitFlowType(this, ValneVikInitFlowType.Setting);
                         SharedPreferencesManager.SaveMergeValneVikDataCompleteFlag(this, false);
-                        BBTCore.LoginHelper.ClearCookies(this);
+                        LoginHelper.ClearCookies(this);
 
                         Intent intentLogin = new Intent(this, typeof(LoginWebViewActivity));
                         intentLogin.PutExtra("path", loginUrl);
@@ -492,7 +493,7 @@ namespace BBT.Droid
                 return false;
             }
            
-            if (recive.ForceVersionUpFlag == BBTCore.ForceVersionUpFlag.Yes )
+            if (recive.ForceVersionUpFlag == BBTCore.ForceVersionUpFlag.Required )
             {
                 RunOnUiThread(() =>
                 {
@@ -548,32 +549,32 @@ namespace BBT.Droid
                                     List<VersionUpDialogueDetailDto> detailDtoList = dto.DetailList.Where(d => d.Version.Equals(versionName)).ToList();
                                     if (SharedPreferencesManager.GetClientToken(ApplicationContext) != null)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Registered || t.Target == VersionUpTarget.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Login || t.Target == VersionUpTarget.All).ToList();
                                     }
                                     else
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Temporary || t.Target == VersionUpTarget.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Local || t.Target == VersionUpTarget.All).ToList();
                                     }
 
                                     //子供の月経状態でフィルタをかける
                                     ProfileDto.HopeTypeCode hopeType = SharedPreferencesManager.GetHopeType(ApplicationContext);
-                                    if (hopeType == ProfileDto.HopeTypeCode.Hi1)
+                                    if (hopeType == ProfileDto.HopeTypeCode.BirthControl)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.MenstrualContinuenceBefore || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.BirthControll || t.Stage == VersionUpStage.All).ToList();
                                     }
-                                    else if (hopeType == ProfileDto.HopeTypeCode.Hi2)
+                                    else if (hopeType == ProfileDto.HopeTypeCode.Pregnancy)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.MenstrualContinuenceMiddle || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.Pregnancy || t.Stage == VersionUpStage.All).ToList();
                                     }
-                                    else if (hopeType == ProfileDto.HopeTypeCode.Hi3)
+                                    else if (hopeType == ProfileDto.HopeTypeCode.DuringPregnancy)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.MenstrualContinuenceAfter || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.DuringPregnancy || t.Stage == VersionUpStage.All).ToList();
                                     }
                                     else
                                     {
                                         // Every hope type other than Hi1, Hi2 and Hi3 is treated
                                         // as pregnancy.
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.Pregnancy || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.Pregnancy || t.Stage == VersionUpStage.All).ToList();
                                     }
                                     if (detailDtoList.Count > 0)
                                     {

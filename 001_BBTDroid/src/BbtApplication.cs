@@ -6,6 +6,7 @@ using Android.Gms.Analytics;
 using Android.Gms.Common;
 using Android.OS;
 using Android.Preferences;
+using BBTCore;
 using Com.Android.Installreferrer.Api;
 using Firebase.Crashlytics;
 using Java.Util;

@@ -94,7 +94,7 @@ namespace BBT.Droid
             {
                 BannerView bannerView = FindViewById<BannerView>(Resource.Id.banner_view);
                 bannerView.Visibility = ViewStates.Visible;
-                bannerView.Load(AdParam.Position.knowledge_image_view);
+                bannerView.Load(AdParam.Position.knowledge_bottom);
             } 
         }
            

@@ -60,7 +60,7 @@ namespace BBT.Droid
                     string url = Settings.GetStringConfiguration(this.ApplicationContext, "market_url");
                     Intent intent = new Intent();
                     intent.SetAction("android.intent.action.VIEW");
-                    intent.SetData(Uri.Parse(url));
+                    intent.SetData(Android.Net.Uri.Parse(url));
                     this.StartActivity(intent);
                 };
                 customDialog.TitleSize = 18;

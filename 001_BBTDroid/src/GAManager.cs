@@ -184,12 +184,12 @@ namespace BBT.Droid
             }
 
             // モード
-            if (SharedPreferencesManager.GetHopeType(context) == BBTCore.ProfileDto.HopeTypeCode.AVOIDPREGNANCY)
+            if (SharedPreferencesManager.GetHopeType(context) == BBTCore.ProfileDto.HopeTypeCode.BirthControl)
             {
                 dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension3),
                                                                 "避妊希望モード"));
             }
-            else if (SharedPreferencesManager.GetHopeType(context) == BBTCore.ProfileDto.HopeTypeCode.PREGNANCY)
+            else if (SharedPreferencesManager.GetHopeType(context) == BBTCore.ProfileDto.HopeTypeCode.DuringPregnancy)
             {
                 dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension3),
                                                                 "妊娠中モード"));
@@ -221,16 +221,16 @@ namespace BBT.Droid
             {
                 switch (fourStageType)
                 {
-                    case BBTCore.StageRangeDto.FourStageType.MENSTRUATION:
+                    case BBTCore.StageRangeDto.FourStageType.StageBlue:
                         dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension2),
                                                                         "月経期"));
                         break;
-                    case BBTCore.StageRangeDto.FourStageType.FOLLICULAR_PHASE:
+                    case BBTCore.StageRangeDto.FourStageType.StagePink:
                         dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension2),
                                                                         "卵胞期"));
                         break;
-                    case BBTCore.StageRangeDto.FourStageType.LUTEAL_PHASE:
-                    case BBTCore.StageRangeDto.FourStageType.OVULATION_DAY:
+                    case BBTCore.StageRangeDto.FourStageType.StageYellow:
+                    case BBTCore.StageRangeDto.FourStageType.StageGreen:
                         dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension2),
                                                                         "黄体期"));
                         break;
@@ -295,7 +295,7 @@ namespace BBT.Droid
             dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension6), profile.AreaCode));
             dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension10), profile.IsFemale ? "女性" : "男性"));
 
-            if (profile.MaritalStatus != BBTCore.ProfileDto.MaritalStatusType.None)
+            if (profile.MaritalStatus != BBTCore.ProfileDto.MaritalStatusType.Default)
             {
                 dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension7), GetMaritalStatusString(profile.MaritalStatus)));
             }
@@ -305,17 +305,17 @@ namespace BBT.Droid
                 dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension13), GetPeriodFromNowForFuture(customProfile.MarriageDate)));
             }
 
-            if (profile.PartnerStatus != BBTCore.ProfileDto.PartnerStatusType.None)
+            if (profile.PartnerStatus != BBTCore.ProfileDto.PartnerStatusType.Default)
             {
                 dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension14), GetPartnerStatusString(profile.PartnerStatus)));
             }
 
-            if (customProfile.Child != BBTCore.CustomProfileDto.ChildStatusCode.Undefine)
+            if (customProfile.Child != BBTCore.CustomProfileDto.ChildStatusCode.Default)
             {
-                dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension16), customProfile.Child == BBTCore.CustomProfileDto.ChildStatusCode.Alive ? "あり" : "なし"));
+                dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension16), customProfile.Child == BBTCore.CustomProfileDto.ChildStatusCode.Yes ? "あり" : "なし"));
             }
 
-            dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension17), customProfile.OutpatientStatus == BBTCore.CustomProfileDto.OutpatientStatusCode.Alive ? "あり" : "なし"));
+            dimensions.Add(new KeyValuePair<string, string>(context.GetString(Resource.String.dimension17), customProfile.OutpatientStatus == BBTCore.CustomProfileDto.OutpatientStatusCode.YES ? "あり" : "なし"));
 
             if (customProfile.HopePregnancyStartDate != BBTCore.DateUtils.NullDate)
             {
@@ -435,13 +435,13 @@ namespace BBT.Droid
         {
             switch (maritalStatus)
             {
-                case BBTCore.ProfileDto.MaritalStatusType.Bereavement:
+                case BBTCore.ProfileDto.MaritalStatusType.Divorce:
                     return "離死別";
-                case BBTCore.ProfileDto.MaritalStatusType.Engagement:
+                case BBTCore.ProfileDto.MaritalStatusType.Engaged:
                     return "婚約中";
-                case BBTCore.ProfileDto.MaritalStatusType.Married:
+                case BBTCore.ProfileDto.MaritalStatusType.Wedlock:
                     return "既婚";
-                case BBTCore.ProfileDto.MaritalStatusType.Single:
+                case BBTCore.ProfileDto.MaritalStatusType.NonWedlock:
                     return "未婚";
                 default:
                     return string.Empty;
@@ -482,11 +482,11 @@ namespace BBT.Droid
         {
             switch (partnerStatusType)
             {
-                case BBTCore.ProfileDto.PartnerStatusType.Existence:
+                case BBTCore.ProfileDto.PartnerStatusType.Have:
                     return "あり";
-                case BBTCore.ProfileDto.PartnerStatusType.Nooutcome:
+                case BBTCore.ProfileDto.PartnerStatusType.NoHave:
                     return "なし";
-                case BBTCore.ProfileDto.PartnerStatusType.Consideration:
+                case BBTCore.ProfileDto.PartnerStatusType.HaveSweetheart:
                     return "気になる";
                 default:
                     return string.Empty;

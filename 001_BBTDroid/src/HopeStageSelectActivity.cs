@@ -58,7 +58,7 @@ namespace BBT.Droid
             {
                 // Each of the three handlers shows only its own check mark and enables confirm, so
                 // exactly one stage is marked at a time.
-                stage = HopeTypeCode.BIRTH_CONTROL;
+                stage = HopeTypeCode.BirthControl;
                 birthControlImageView.Visibility = ViewStates.Visible;
                 pregnanceImageView.Visibility = ViewStates.Gone;
                 duringPregnanceImageView.Visibility = ViewStates.Gone;
@@ -68,7 +68,7 @@ namespace BBT.Droid
             //妊娠したいLayoutをクリックして
             pregnanceLayout.Click += (a, b) =>
             {
-                stage = HopeTypeCode.WAITING_PREGNANT;
+                stage = HopeTypeCode.Pregnancy;
                 birthControlImageView.Visibility = ViewStates.Gone;
                 pregnanceImageView.Visibility = ViewStates.Visible;
                 duringPregnanceImageView.Visibility = ViewStates.Gone;
@@ -78,7 +78,7 @@ namespace BBT.Droid
             //妊娠中Layoutをクリックして
             duringPregnanceLayout.Click += (a, b) =>
             {
-                stage = HopeTypeCode.NOW_PREGNANCY;
+                stage = HopeTypeCode.DuringPregnancy;
                 birthControlImageView.Visibility = ViewStates.Gone;
                 pregnanceImageView.Visibility = ViewStates.Gone;
                 duringPregnanceImageView.Visibility = ViewStates.Visible;
@@ -99,7 +99,7 @@ namespace BBT.Droid
                 string json = Intent.GetStringExtra(InitData);
                 if (json != null)
                 {
-                    FirstFlowInitDto dto = JsonConverter.DeserializeToObejct<FirstFlowInitDto>(json);
+                    FirstFlowInitDto dto = JsonUtils.DeserializeObject<FirstFlowInitDto>(json);
                     //前にIntentから取ったデータで生理日、周期をDBとSharedPreferencesに保存
                     //妊娠中ユーザーの場合、toCycleの方をnullで渡す
                     if (dto.Cycle > 0)

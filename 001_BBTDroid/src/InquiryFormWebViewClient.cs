@@ -6,7 +6,6 @@ using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
 using Android.Webkit;
-using BBT.Droid.Extensions;
 using Java.Security;
 
 namespace BBT.Droid

@@ -3,8 +3,6 @@ using Android.App;
 using Android.Webkit;
 using Android.Views;
 using Android.OS;
-using BBTCore.Model;
-using BBTCore.Services.API.LocalGov;
 using Java.Lang;
 using Android.Widget;
 using Android.Content;

@@ -293,7 +293,7 @@ namespace BBT.Droid
                     {
                         RecordDate = d,
                         Bbt = 36.50m,
-                        InputType = Convert.ToInt32(LocalBbtInputType.Input),
+                        InputType = Convert.ToInt32(LocalBbtInputType.Manual),
                         ModelInfo = string.Empty
                     };
                 }));

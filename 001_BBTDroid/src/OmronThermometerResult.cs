@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Android.Content;
 using BBTCore;
-using BBTCore.Factories;
 
 namespace BBT.Droid
 {

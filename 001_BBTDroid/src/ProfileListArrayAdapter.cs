@@ -4,8 +4,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using BBTCore;
-using BBTCore.Enums;
-using BBTCore.Factories;
 
 namespace BBT.Droid
 {
@@ -112,7 +110,7 @@ namespace BBT.Droid
             {
                 profileCategoryName.Text = EnumUtils.GetEnumDescription(ProfileActivity.ProfileCategory.MaritalStatus);
                 // None is shown as "--" instead of its enum description.
-                profileValue.Text = ProfileData.MaritalStatus == ProfileDto.MaritalStatusType.None ? "--" : EnumUtils.GetEnumDescription(ProfileData.MaritalStatus);
+                profileValue.Text = ProfileData.MaritalStatus == ProfileDto.MaritalStatusType.Default ? "--" : EnumUtils.GetEnumDescription(ProfileData.MaritalStatus);
                 chevron.Visibility = ViewStates.Invisible;
             }
             if (ProfileItems[position] == ProfileActivity.ProfileCategory.MarriageDate)
@@ -128,16 +126,16 @@ namespace BBT.Droid
                 profileCategoryName.Text = EnumUtils.GetEnumDescription(ProfileActivity.ProfileCategory.PartnerStatus);
                 // UnRegistered and Undefined both show "--", Absent shows "なし", and any other
                 // value shows "あり".
-                profileValue.Text = ProfileData.PartnerStatus == ProfileDto.PartnerStatusType.UnRegistered ||
-                ProfileData.PartnerStatus == ProfileDto.PartnerStatusType.Undefined
-                    ? "--" : ProfileData.PartnerStatus == ProfileDto.PartnerStatusType.Absent ? "なし" : "あり";
+                profileValue.Text = ProfileData.PartnerStatus == ProfileDto.PartnerStatusType.Default ||
+                ProfileData.PartnerStatus == ProfileDto.PartnerStatusType.Default
+                    ? "--" : ProfileData.PartnerStatus == ProfileDto.PartnerStatusType.NoHave ? "なし" : "あり";
                 chevron.Visibility = ViewStates.Invisible;
             }
             if (ProfileItems[position] == ProfileActivity.ProfileCategory.ChildStatus)
             {
                 profileCategoryName.Text = EnumUtils.GetEnumDescription(ProfileActivity.ProfileCategory.ChildStatus);
-                profileValue.Text = CustomProfileData.Child == CustomProfileDto.ChildStatusCode.Undefined
-                    ? "--" : CustomProfileData.Child == CustomProfileDto.ChildStatusCode.Exist ? "あり" : "なし";
+                profileValue.Text = CustomProfileData.Child == CustomProfileDto.ChildStatusCode.Default
+                    ? "--" : CustomProfileData.Child == CustomProfileDto.ChildStatusCode.Yes ? "あり" : "なし";
                 chevron.Visibility = ViewStates.Invisible;
             }
             if (ProfileItems[position] == ProfileActivity.ProfileCategory.KidNumber)
@@ -150,7 +148,7 @@ namespace BBT.Droid
             {
                 profileCategoryName.Text = EnumUtils.GetEnumDescription(ProfileActivity.ProfileCategory.OutpatientStatus);
                 // Any status other than NotGobyHospital is shown as attending.
-                profileValue.Text = CustomProfileData.OutpatientStatus == CustomProfileDto.OutpatientStatusCode.NotGobyHospital ? "通院していない" : "通院している";
+                profileValue.Text = CustomProfileData.OutpatientStatus == CustomProfileDto.OutpatientStatusCode.NO ? "通院していない" : "通院している";
                 chevron.Visibility = ViewStates.Invisible;
             }
             if (ProfileItems[position] == ProfileActivity.ProfileCategory.PregnancyStartDate)

@@ -3,7 +3,6 @@ using Android.Content.Res;
 using Android.Views;
 using Android.Widget;
 using BBTCore;
-using BBTCore.Factories;
 
 namespace BBT.Droid
 {

@@ -10,7 +10,6 @@ using Android.Views;
 using System;
 using System.Linq;
 
-using BBT.ToshibaLib;
 
 namespace BBT.Droid
 {

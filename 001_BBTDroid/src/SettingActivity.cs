@@ -5,7 +5,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using BBT.ToshibaLib;
 using static BBTCore.AdParam;
 using static BBT.Droid.CustomDialogFragment;
 
@@ -54,7 +53,7 @@ namespace BBT.Droid
 		{
 			base.OnResume();
 			var bannerView = FindViewById<BBT.Droid.BannerView>(Resource.Id.banner_view);
-			bannerView.Load((Position)(int)Position.Setting);
+			bannerView.Load((Position)(int)Position.setting_bottom);
 
 			var settingFragment = FragmentManager.FindFragmentById(Resource.Id.pref_fragment) as SettingFragment;
 			// Assumes the layout contains a SettingFragment with the pref_fragment id; otherwise

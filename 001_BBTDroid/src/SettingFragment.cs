@@ -462,11 +462,11 @@ namespace BBT.Droid
         {
             switch (hopeTypeCode)
             {
-                case ProfileDto.HopeTypeCode.General:
+                case ProfileDto.HopeTypeCode.BirthControl:
                     return "一般ステージ";
-                case ProfileDto.HopeTypeCode.Hope:
-                    return "妊娠希望ステージ";
                 case ProfileDto.HopeTypeCode.Pregnancy:
+                    return "妊娠希望ステージ";
+                case ProfileDto.HopeTypeCode.DuringPregnancy:
                     return "妊娠中ステージ";
                 default:
                     return "妊娠希望ステージ";

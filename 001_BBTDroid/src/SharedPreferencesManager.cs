@@ -1,7 +1,7 @@
 using Android.Content;
 using Android.Preferences;
 using BBTCore;
-using GAManager;
+using static BBT.Droid.GAManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -575,7 +575,7 @@ namespace BBT.Droid
         {
             // The enum is stored as its int value, so reordering or renumbering
             // TemperatureInputType changes how saved values read back. Unset reads as Type_Manual.
-            return (TemperatureInputType)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(TemperatureInputTypeKey, (int)TemperatureInputType.Type_Manual);
+            return (TemperatureInputType)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(TemperatureInputTypeKey, (int)TemperatureInputType.Manual);
         }
 
         public static void SaveIsDefaultTypeManual(Context context, bool isDefaultTypeManual)
@@ -827,10 +827,10 @@ namespace BBT.Droid
             var nickName = pref.GetString(ProfileNickNameKey, null);
             var birthDate = pref.GetString(ProfileBirthDateKey, null);
             var areaCode = pref.GetString(ProfileAreaCodeKey, null);
-            var hopeType = pref.GetInt(ProfileHopeTypeKey, (int)ProfileDto.HopeTypeCode.Unanswered);
+            var hopeType = pref.GetInt(ProfileHopeTypeKey, (int)ProfileDto.HopeTypeCode.Undefine);
             var kidsNumbers = pref.GetInt(ProfileKidsNumbersKey, 0);
-            var maritalStatus = pref.GetInt(ProfileMaritalStatusKey, (int)ProfileDto.MaritalStatusType.UndefinedValue);
-            var partnerStatus = pref.GetInt(ProfilePartnerStatusKey, (int)ProfileDto.PartnerStatusType.UndefinedValue);
+            var maritalStatus = pref.GetInt(ProfileMaritalStatusKey, (int)ProfileDto.MaritalStatusType.Default);
+            var partnerStatus = pref.GetInt(ProfilePartnerStatusKey, (int)ProfileDto.PartnerStatusType.Default);
             var isFemale = pref.GetBoolean(ProfileIsFemaleKey, false);
             var permissionLicense = pref.GetBoolean(ProfilePermissionLicenseKey, false);
 
@@ -902,7 +902,7 @@ namespace BBT.Droid
         { 
             // Reads the same key that SaveProfileData writes, so SaveHopeType changes the hope
             // type seen by GetProfileData as well.
-            return (ProfileDto.HopeTypeCode)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(ProfileHopeTypeKey, (int)ProfileDto.HopeTypeCode.Unanswered);
+            return (ProfileDto.HopeTypeCode)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(ProfileHopeTypeKey, (int)ProfileDto.HopeTypeCode.Undefine);
         }
 
         /// <summary>
@@ -926,7 +926,7 @@ namespace BBT.Droid
         public static ValneVikInitFlowType GetValneVikInitFlowType(Context context) { 
             // Unset reads as From_Start. The enum is stored by its int value, so keep the
             // numbering stable.
-            return (ValneVikInitFlowType)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(ValneVikFlowType, (int)ValneVikInitFlowType.From_Start);
+            return (ValneVikInitFlowType)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(ValneVikFlowType, (int)ValneVikInitFlowType.None);
         }
 
         /// <summary>
@@ -1440,7 +1440,7 @@ namespace BBT.Droid
         public static DownLoadOriginCode GetDownLoadOrigin(Context context)
         {
             // Unset reads as DownLoadOriginCode.Here.
-            return (DownLoadOriginCode)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(DownLoadOriginKey, (int)DownLoadOriginCode.Here);
+            return (DownLoadOriginCode)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(DownLoadOriginKey, (int)DownLoadOriginCode.Undefine);
         }
 
         /// <summary>
@@ -1472,7 +1472,7 @@ namespace BBT.Droid
         public static BbtApplication.ProviderTypeReceive GetIsCarrierIdFlag(Context context)
         {
             // Stored as the int of the enum, with None when unset.
-            return (BbtApplication.ProviderTypeReceive)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(IsCarrierIdFlag, (int)BbtApplication.ProviderTypeReceive.None);
+            return (BbtApplication.ProviderTypeReceive)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(IsCarrierIdFlag, (int)BbtApplication.ProviderTypeReceive.UnReceiveProviderTypeId);
         }
 
         public static void SaveLastTimeShowCarrierDialog(Context context)
@@ -1689,7 +1689,7 @@ namespace BBT.Droid
         {
             // Unset reads as NoSet. The value is stored as an int, so the enum numbering must stay
             // stable.
-            return (StageRangeDto.FourStageType)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(FourStageType, (int)StageRangeDto.FourStageType.NoSet);
+            return (StageRangeDto.FourStageType)PreferenceManager.GetDefaultSharedPreferences(context).GetInt(FourStageType, (int)StageRangeDto.FourStageType.StageNone);
         }
 
         public static void SaveTwentyAnniversaryDialogShowed(Context context)

@@ -13,7 +13,6 @@ using Android.Telephony;
 using Java.Util;
 using Java.Security;
 using BBTCore;
-using ToshibaLib;
 using MelneLio;
 using System.Threading;
 using Firebase.Crashlytics;

@@ -8,7 +8,6 @@ using Android.Runtime;
 using Android.Widget;
 using Java.Lang;
 using Android.Text;
-using ToshibaLib;
 
 namespace BBT.Droid
 {
@@ -96,7 +95,7 @@ namespace BBT.Droid
 					{
 						// The first column of the first row selects the screen: 0 opens
 						// registration, 1 opens login, any other value opens first-period setup.
-						using (var cursor = ContentResolver.Query (Uri.Parse (Settings.GetStringConfiguration (this , "lunaapp_content_uri")) , null , null , null , null , null))
+						using (var cursor = ContentResolver.Query (Android.Net.Uri.Parse (Settings.GetStringConfiguration (this , "lunaapp_content_uri")) , null , null , null , null , null))
 						{
 							if (cursor == null)
 							{

@@ -27,7 +27,7 @@ namespace BBT.Droid
                     item.UpdatedAt = DateTime.Now;
                     item.CreatedAt = DateTime.Now;
 					item.Day = new DateTime((int)data[i].Year, (int)data[i].Month, (int)data[i].Day,(int)data[i].Hour,(int)data[i].Minute,(int)data[i].Second);
-                    item.InputType = System.Convert.ToInt32(LocalBbtInputType.Toshiba);
+                    item.InputType = System.Convert.ToInt32(LocalBbtInputType.Device);
                     item.ModelInfo = "東芝";
                     Add(item, ref response);
                 }

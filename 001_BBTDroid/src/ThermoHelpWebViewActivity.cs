@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Webkit;
-using ToshibaLib;
 
 namespace BBT.Droid
 {

@@ -8,7 +8,6 @@ using BBTCore;
 using Android.OS;
 using Android.Runtime;
 using System;
-using ToshibaLib;
 
 namespace BBT.Droid
 {
@@ -114,7 +113,7 @@ namespace BBT.Droid
 				}
 				else
 				{
-					StartActivity (ThermometerSyncErrorActivity.CreateErrorIntent (this , ThermometerErrorEventArgs.ErrorTypeEnum.ExternalInstrument , false , true));
+					StartActivity (ThermometerSyncErrorActivity.CreateErrorIntent (this , ThermometerErrorEventArgs.ErrorTypeEnum.NoPermissions , false , true));
 				}
 			}
 		}
@@ -145,7 +144,7 @@ namespace BBT.Droid
 			// instrument is shown instead.
 			if (ShouldShowRequestPermissionRationale (Android.Manifest.Permission.RecordAudio))
 			{
-				StartActivity (ThermometerSyncErrorActivity.CreateErrorIntent (this , ThermometerErrorEventArgs.ErrorTypeEnum.ExternalInstrument , false, true));
+				StartActivity (ThermometerSyncErrorActivity.CreateErrorIntent (this , ThermometerErrorEventArgs.ErrorTypeEnum.NoPermissions , false, true));
 				return;
 			}
 

@@ -5,7 +5,6 @@ using Android.Widget;
 using BBTCore;
 using Android.OS;
 using Android.Runtime;
-using ToshibaLib;
 
 namespace BBT.Droid
 {

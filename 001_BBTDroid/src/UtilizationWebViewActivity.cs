@@ -2,9 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Webkit;
-using BBT.Droid.Util;
-using BBTDroid;
-using Settings = BBT.Droid.Util.Settings;
 using Uri = System.Uri;
 
 namespace BBT.Droid
@@ -67,7 +64,7 @@ namespace BBT.Droid
             this.webView.Settings.JavaScriptEnabled = true; // JavaScript使用可
 
             // JS連携
-            var jsBridge = new Util.JSBridge();
+            var jsBridge = new JSBridge();
             this.webView.AddJavascriptInterface(jsBridge, "JSBridge");
 
             // Clientを生成して読込みイベントを登録
@@ -94,7 +91,7 @@ namespace BBT.Droid
             //広告
             var adView = FindViewById<BannerView>(Resource.Id.viewBanner);
             adView.Visibility = ViewStates.Visible;
-            adView.Load(BBTCore.AdParam.Position.IAppUSE);
+            adView.Load(BBTCore.AdParam.Position.usageGuide_bottom);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace BBT.Droid
             {
                 GATrackEvent("チュートリアル", "クリック", "チュートリアル_利用にあたって_よくある質問", 1);
                 string pathSettingKey = "valneVik_login_about_faq_url";
-                var url = BBTCore.Settings.GetStringConfiguration(this.ApplicationContext, pathSettingKey);
+                var url = Settings.GetStringConfiguration(this.ApplicationContext, pathSettingKey);
                 Intent intent = new Intent(this, typeof(InquiryFormWebViewActivity));
                 intent.PutExtra("path", url);
                 intent.PutExtra("title", "よくある質問");

@@ -24,6 +24,8 @@ namespace BBTCore
         /// </summary>
         event EventHandler OnSyncStart;
 
+        long? DeviceId { get; set; }
+
         /// <summary>
         /// 体温計制御を開始する
         /// </summary>

@@ -18,7 +18,8 @@ namespace BBTCore
 			NoData,
 			OtherDevice,
 			Failed,
-			NoPermissions
+			NoPermissions,
+			SynchronizedError
 		}
 
 		/// <summary>
