@@ -9,6 +9,9 @@ namespace BBTCore
         Bbt,
         Sex,
         Condition,
-        Comment
+        Comment,
+        Temp,
+        Weight,
+        BloodPressure
     }
 }

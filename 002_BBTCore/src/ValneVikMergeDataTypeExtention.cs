@@ -5,14 +5,14 @@ namespace BBTCore
     /// <summary>
     /// Maps merge data types to the label strings stored in the MDB.
     /// </summary>
-    public class ValneVikMergeDataTypeExtention
+    public static class ValneVikMergeDataTypeExtention
     {
         /// <summary>
         /// ValneVikMergeDataType値をMDB用文字列に変換する
         /// </summary>
         /// <param name="dataType">ValneVikMergeDataType</param>
         /// <returns>MDB用文字列</returns>
-        public static string ConvertMergeDataTypeToString(ValneVikMergeDataType dataType)
+        public static string ConvertMergeDataTypeToString(this ValneVikMergeDataType dataType)
         {
             // A type with no entry in the table throws KeyNotFoundException instead of returning
             // null.
@@ -28,7 +28,10 @@ namespace BBTCore
             {ValneVikMergeDataType.Bbt , "基礎体温"}, 
             {ValneVikMergeDataType.Sex , "SEX"}, 
             {ValneVikMergeDataType.Condition , "メモ"}, 
-            {ValneVikMergeDataType.Comment , "コメント"}
+            {ValneVikMergeDataType.Comment , "コメント"},
+            {ValneVikMergeDataType.Temp , "体温"},
+            {ValneVikMergeDataType.Weight , "体重"},
+            {ValneVikMergeDataType.BloodPressure , "血圧"}
         };
     }
 }

@@ -90,7 +90,7 @@ namespace BBTCore
         // 引数で指定したMenstruationMasterリストから最も古いものを取得
         public MenstruationMaster GetOldestDateInLinkEntityList(List<MenstruationMaster> entityList)
         {
-            entityList.Sort((a, b) => DateTime.Compare(b.Start, a.Start));
+            entityList.Sort((a, b) => DateTime.Compare(a.Start, b.Start));
 
             return entityList.First();
         }
