@@ -639,11 +639,11 @@ namespace BBT.Droid
                             // Authentication failures get the dedicated unauthorized dialog. All
                             // other failures get the generic error dialog, which receives the
                             // result as an int through the Bundle.
-                            if (syncResult == ValneVikExecuteResult.Unauthorized
-                                || syncResult == ValneVikExecuteResult.InvalidLoginAccount)
+                            if (syncResult == ValneVikExecuteResult.UnauthorizedC003
+                                || syncResult == ValneVikExecuteResult.UnauthorizedOther)
                             {
                                 UnauthorizedDialogFragment unauthorizedDlg = new UnauthorizedDialogFragment();
-                                unauthorizedDlg.Show(this, syncResult == ValneVikExecuteResult.Unauthorized, false, false);
+                                unauthorizedDlg.Show(this, syncResult == ValneVikExecuteResult.UnauthorizedC003, false, false);
                             }
                             else
                             {
@@ -769,7 +769,7 @@ namespace BBT.Droid
 
                 case ValneVikSyncErrorId:
                     // If the Bundle has no result, the dialog falls back to UnexpectedError.
-                    dialog = MakeValneVikSyncErrorDialog(args.GetInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.UnexpectedError));
+                    dialog = MakeValneVikSyncErrorDialog(args.GetInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.UnknownError));
                     break;
 
                 case ForceVersionUpAlarmId:
@@ -801,8 +801,8 @@ namespace BBT.Droid
 
             // Only unexpected and server errors offer a retry. The dialog is removed before the
             // sync runs again, so the retry can show a new one if it fails.
-            if (result == ValneVikExecuteResult.UnexpectedError ||
-                result == ValneVikExecuteResult.ServerError)
+            if (result == ValneVikExecuteResult.UnknownError ||
+                result == ValneVikExecuteResult.ServerIsUnderMaintenance)
             {
                 dialog.PositiveText = GetString(Resource.String.information_retry);
                 dialog.ClickPositive += ((sender, e) =>
@@ -860,7 +860,7 @@ namespace BBT.Droid
             }
             else
             {
-                executeResult = ValneVikExecuteResult.UnexpectedError;
+                executeResult = ValneVikExecuteResult.UnknownError;
             }
             return executeResult;
         }
@@ -893,7 +893,7 @@ namespace BBT.Droid
             }
             else
             {
-                result = ValneVikExecuteResult.ServerError;
+                result = ValneVikExecuteResult.ServerIsUnderMaintenance;
             }
 
             // The uid is saved only on success with a non-empty value. On failure the provider

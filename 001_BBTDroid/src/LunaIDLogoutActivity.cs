@@ -62,7 +62,7 @@ namespace BBT.Droid
             if (id == ValneVikSyncErrorId)
             {
                 // A missing key falls back to Error, which gets the communication-error dialog.
-                var result = args.GetInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.Error);
+                var result = args.GetInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.UnknownError);
                 dialog = this.MakeValneVikSyncErrorDialog(result);
             }
             else
@@ -112,15 +112,15 @@ namespace BBT.Droid
             }
             else
             {
-                return ValneVikExecuteResult.Error;
+                return ValneVikExecuteResult.UnknownError;
             }
         }
 
         private bool IsCommunicationError(ValneVikExecuteResult executeResult)
         {
-            return executeResult == ValneVikExecuteResult.ConnectionError ||
-                executeResult == ValneVikExecuteResult.Error ||
-                executeResult == ValneVikExecuteResult.NotValidNetwork;
+            return executeResult == ValneVikExecuteResult.NetworkError ||
+                executeResult == ValneVikExecuteResult.UnknownError ||
+                executeResult == ValneVikExecuteResult.NetworkError;
         }
 
         private void LogoutButtonClicked(object sender, EventArgs args)
@@ -131,7 +131,7 @@ namespace BBT.Droid
             if (!NetworkInfoManager.IsValidNetworkStatus(this.ApplicationContext))
             {
                 Bundle args1 = new Bundle();
-                args1.PutInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.NotValidNetwork);
+                args1.PutInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.NetworkError);
                 ShowDialog(ValneVikSyncErrorId, args1);
                 return;
             }

@@ -27,7 +27,7 @@ namespace BBT.Droid
 
             FindViewById<RelativeLayout>(Resource.Id.cell_basal_body_temperature_layout).Click += (o, s) =>
             {
-                CellClicked(ValneVikMergeDataType.BasalBodyTemp);
+                CellClicked(ValneVikMergeDataType.Bbt);
             };
             FindViewById<RelativeLayout>(Resource.Id.cell_body_temperature_layout).Click += (o, s) =>
             {
@@ -43,7 +43,7 @@ namespace BBT.Droid
             };
             FindViewById<RelativeLayout>(Resource.Id.cell_memo_layout).Click += (o, s) =>
             {
-                CellClicked(ValneVikMergeDataType.Memo);
+                CellClicked(ValneVikMergeDataType.Condition);
             };
 
             FindViewById<Button>(Resource.Id.start_merge_data_button).Click += (o, s) =>

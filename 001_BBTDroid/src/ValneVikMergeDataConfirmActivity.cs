@@ -46,18 +46,18 @@ namespace BBT.Droid
         private Dictionary<ValneVikMergeDataType, int> BreadcrumbImageIdDic = new Dictionary<ValneVikMergeDataType, int>()
         {
             { ValneVikMergeDataType.Menstruation, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_menstruation},
-            { ValneVikMergeDataType.BBT, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_bbt},
-            { ValneVikMergeDataType.Pregnant, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_preg},
-            { ValneVikMergeDataType.HealthCondition, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_condition},
+            { ValneVikMergeDataType.Bbt, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_bbt},
+            { ValneVikMergeDataType.Sex, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_preg},
+            { ValneVikMergeDataType.Condition, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_condition},
             { ValneVikMergeDataType.Comment, Resource.Drawable.valnevikmergedata_breadcrumb_confirm_comment},
         };
 
         private Dictionary<ValneVikMergeDataType, int> TitleTextIdDic = new Dictionary<ValneVikMergeDataType, int>()
         {
             { ValneVikMergeDataType.Menstruation, Resource.String.valnevikmergedata_menstruation_confirm_title},
-            { ValneVikMergeDataType.BBT, Resource.String.valnevikmergedata_bbt_confirm_title},
-            { ValneVikMergeDataType.Pregnant, Resource.String.valnevikmergedata_pregnant_confirm_title},
-            { ValneVikMergeDataType.HealthCondition, Resource.String.valnevikmergedata_condition_confirm_title},
+            { ValneVikMergeDataType.Bbt, Resource.String.valnevikmergedata_bbt_confirm_title},
+            { ValneVikMergeDataType.Sex, Resource.String.valnevikmergedata_pregnant_confirm_title},
+            { ValneVikMergeDataType.Condition, Resource.String.valnevikmergedata_condition_confirm_title},
             { ValneVikMergeDataType.Comment, Resource.String.valnevikmergedata_comment_confirm_title},
         };
 
@@ -114,7 +114,7 @@ namespace BBT.Droid
                     var cData = (DailyMemoMaster)data;
                     dialog = ValneVikMergeMemoCommentView.CreateCommentFragmentDialog(cData.RecordDate, cData.Memo);
                 }
-                else if (dataType == ValneVikMergeDataType.HealthCondition)
+                else if (dataType == ValneVikMergeDataType.Condition)
                 {
                     var cData = (DailyHealthMaster)data;
                     dialog = ValneVikMergeMemoCommentView.CreateMemoFragmentDialog(cData.RecordDate, cData.Medicine, cData.Drink, cData.StayingUp, cData.TimeShifted, cData.Ovulation, cData.AbnormalBlood, cData.AbdominalPain, cData.MenstrualPain, cData.OvulationPain, cData.LeukorrheaQuantity, cData.LeukorrheaViscosity, cData.LeukorrheaColor);

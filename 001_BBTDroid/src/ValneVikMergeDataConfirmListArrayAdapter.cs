@@ -46,7 +46,7 @@ namespace BBT.Droid
             get
 			{
 			    // For menstruation the row count follows dataList and dateList is not used.
-			    return dataType != ValneVikMergeDataType.MENSTRUATION ? dateList.Count : dataList.Count;
+			    return dataType != ValneVikMergeDataType.Menstruation ? dateList.Count : dataList.Count;
             }
         }
 
@@ -56,7 +56,7 @@ namespace BBT.Droid
 			{
 			    // Menstruation rows have no date of their own, so today's date is returned as
 			    // filler.
-			    return dataType != ValneVikMergeDataType.MENSTRUATION ? dateList[index] : DateTime.Today;
+			    return dataType != ValneVikMergeDataType.Menstruation ? dateList[index] : DateTime.Today;
             }
         }
 
@@ -98,7 +98,7 @@ namespace BBT.Droid
         private void SetTimesDateText(int position, View convertView)
         {
             TextView timesDateTextView = convertView.FindViewById<TextView>(Resource.Id.valnevik_merge_confirm_row_date);
-            if (dataType == ValneVikMergeDataType.MENSTRUATION)
+            if (dataType == ValneVikMergeDataType.Menstruation)
             {
                 // Position is zero-based, so position 0 becomes 1, shown as "前回"; position 4
                 // becomes 5, shown as "5回前".
@@ -127,7 +127,7 @@ namespace BBT.Droid
         {
             switch (dataType)
             {
-                case ValneVikMergeDataType.MENSTRUATION:
+                case ValneVikMergeDataType.Menstruation:
 
                     MenstruationMaster mensturationMaster = (MenstruationMaster)GetContentEntity(position);
                     TextView menstruationTextView = convertView.FindViewById<TextView>(Resource.Id.valnevik_merge_confirm_row_menstruation);
@@ -143,7 +143,7 @@ namespace BBT.Droid
                     }
                     break;
 
-                case ValneVikMergeDataType.BBT:
+                case ValneVikMergeDataType.Bbt:
 
                     BbtMaster bbtMaster = (BbtMaster)GetContentEntity(position);
                     TextView bbtTextView = convertView.FindViewById<TextView>(Resource.Id.valnevik_merge_confirm_row_bbt);
@@ -161,7 +161,7 @@ namespace BBT.Droid
                     }
                     break;
 
-                case ValneVikMergeDataType.SEX:
+                case ValneVikMergeDataType.Sex:
 
                     DailyPlanMaster dailyPlanMaster = (DailyPlanMaster)GetContentEntity(position);
                     LinearLayout sexImageView = convertView.FindViewById<LinearLayout>(Resource.Id.valnevik_merge_confirm_row_sex);
@@ -176,7 +176,7 @@ namespace BBT.Droid
                     }
                     break;
 
-                case ValneVikMergeDataType.HEALTH_CARE:
+                case ValneVikMergeDataType.Condition:
 
                     DailyHealthMaster healthCare = (DailyHealthMaster)GetContentEntity(position);
                     LinearLayout healthEventImageView = convertView.FindViewById<LinearLayout>(Resource.Id.valnevik_merge_confirm_row_health_event);
@@ -198,7 +198,7 @@ namespace BBT.Droid
                     }
                     break;
 
-                case ValneVikMergeDataType.MEMO:
+                case ValneVikMergeDataType.Comment:
 
                     DailyMemoMaster memo = (DailyMemoMaster)GetContentEntity(position);
                     // Memo reuses the health-event view and image field, told apart only by the
@@ -238,7 +238,7 @@ namespace BBT.Droid
         /// </summary>
         private LocalMasterBase GetContentEntity(int position)
         {
-            if (dataType == ValneVikMergeDataType.MENSTRUATION)
+            if (dataType == ValneVikMergeDataType.Menstruation)
             {
                 return dataList[position];
             }

@@ -87,7 +87,7 @@ namespace BBT.Droid
             var fragment = FragmentManager.FindFragmentById<ValneVikMergeDataSelectFragment>(Resource.Id.valnevikmergedata_select_fragment);
 
             // 体温だけ例外だから特別扱い
-            if (dataType == ValneVikMergeDataType.BBT)
+            if (dataType == ValneVikMergeDataType.Bbt)
             {
                 // Body temperature shows values rather than dates only, formatted with two
                 // decimals and °C. Dictionary.Add throws if two records fall on the same DateTime.
@@ -169,7 +169,7 @@ namespace BBT.Droid
             // Only HealthCondition and Comment have detail popups; any other type reaches the
             // throw below. The Find calls match on exact DateTime and return null when nothing
             // matches.
-            if(dataType == ValneVikMergeDataType.HealthCondition)
+            if(dataType == ValneVikMergeDataType.Condition)
             {
                 if (isValneVikData)
                 {

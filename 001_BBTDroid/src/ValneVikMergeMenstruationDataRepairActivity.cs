@@ -61,21 +61,21 @@ namespace BBT.Droid
                             this.Finish();
                             return;
                         }
-						else if (result == ValneVikExecuteResult.UnauthorizedTokenAndIDRevoked ||
-									result == ValneVikExecuteResult.UnauthorizedTokenExpired)
+						else if (result == ValneVikExecuteResult.UnauthorizedC003 ||
+									result == ValneVikExecuteResult.UnauthorizedOther)
                         {
                             var dialog = new UnauthorizedDialogFragment();
                             // The progress spinner is not dismissed on this path; the unauthorized
                             // dialog appears above it.
-                            dialog.Show(this, result == ValneVikExecuteResult.UnauthorizedTokenAndIDRevoked, true, true);
+                            dialog.Show(this, result == ValneVikExecuteResult.UnauthorizedC003, true, true);
                             return;
                         }
                         else
                         {
                             // Only network failures and timeouts offer a retry; every other
                             // failure can only be acknowledged.
-                            bool isAbleToRetry = result == ValneVikExecuteResult.NetworkFailure ||
-                                result == ValneVikExecuteResult.NetworkTimeout;
+                            bool isAbleToRetry = result == ValneVikExecuteResult.NetworkError ||
+                                result == ValneVikExecuteResult.UnknownError;
 
                             Bundle bundle = new Bundle();
                             bundle.PutBoolean("isAbleToRetry", isAbleToRetry);

@@ -33,26 +33,26 @@ namespace BBT.Droid
 		Dictionary<ValneVikMergeDataType, int> BreadcrumbImageIdDic = new Dictionary<ValneVikMergeDataType, int>()
 		{
 			{ ValneVikMergeDataType.Menstruation, Resource.Drawable.SettingBreadcrumbs01 },
-			{ ValneVikMergeDataType.Body, Resource.Drawable.SettingBreadcrumbs02 },
+			{ ValneVikMergeDataType.Bbt, Resource.Drawable.SettingBreadcrumbs02 },
 			{ ValneVikMergeDataType.Sex, Resource.Drawable.SettingBreadcrumbs03 },
-			{ ValneVikMergeDataType.Memo, Resource.Drawable.SettingBreadcrumbs04 },
-			{ ValneVikMergeDataType.PmsNegative, Resource.Drawable.SettingBreadcrumbs05 }
+			{ ValneVikMergeDataType.Condition, Resource.Drawable.SettingBreadcrumbs04 },
+			{ ValneVikMergeDataType.Comment, Resource.Drawable.SettingBreadcrumbs05 }
 		};
 		Dictionary<ValneVikMergeDataType, int> TitleTextIdDic = new Dictionary<ValneVikMergeDataType, int>()
 		{
 			{ ValneVikMergeDataType.Menstruation, Resource.String.valnevik_mergeflow_data_select_no_data_menstruation_title },
-			{ ValneVikMergeDataType.Body, Resource.String.valnevik_mergeflow_data_select_no_data_body_title },
+			{ ValneVikMergeDataType.Bbt, Resource.String.valnevik_mergeflow_data_select_no_data_body_title },
 			{ ValneVikMergeDataType.Sex, Resource.String.valnevik_mergeflow_data_select_no_data_sex_title },
-			{ ValneVikMergeDataType.Memo, Resource.String.valnevik_mergeflow_data_select_no_data_memo_title },
-			{ ValneVikMergeDataType.PmsNegative, Resource.String.valnevik_mergeflow_data_select_no_data_pmsnegative_title }
+			{ ValneVikMergeDataType.Condition, Resource.String.valnevik_mergeflow_data_select_no_data_memo_title },
+			{ ValneVikMergeDataType.Comment, Resource.String.valnevik_mergeflow_data_select_no_data_pmsnegative_title }
 		};
 		Dictionary<ValneVikMergeDataType, string> DescriptionTextDic = new Dictionary<ValneVikMergeDataType, string>()
 		{
 			{ ValneVikMergeDataType.Menstruation, "生理日データ" },
-			{ ValneVikMergeDataType.Body, "基礎体温" },
+			{ ValneVikMergeDataType.Bbt, "基礎体温" },
 			{ ValneVikMergeDataType.Sex, "SEX" },
-			{ ValneVikMergeDataType.Memo, "メモ" },
-			{ ValneVikMergeDataType.PmsNegative, "コメント" }
+			{ ValneVikMergeDataType.Condition, "メモ" },
+			{ ValneVikMergeDataType.Comment, "コメント" }
 		};
 
 		/// <summary>
@@ -107,7 +107,7 @@ namespace BBT.Droid
 
 			// PmsNegative is the last category, so the flow goes straight to the all-data
 			// confirmation screen.
-			if (dataType == ValneVikMergeDataType.PmsNegative)
+			if (dataType == ValneVikMergeDataType.Comment)
 			{
 				intent = new Intent(this, typeof(ValneVikMergeAllDataConfirmActivity));
 				this.StartActivity(intent);

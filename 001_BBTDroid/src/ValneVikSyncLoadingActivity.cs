@@ -205,7 +205,7 @@ namespace BBT.Droid
         {
             // The result starts as Error, so an unknown loading type falls through the switch and
             // is reported as a failure.
-            var result = ValneVikExecuteResult.Error;
+            var result = ValneVikExecuteResult.UnknownError;
 
             // The network state is read once per run and passed to every facade call, so a
             // connection change partway through is not seen until the next run or retry.
@@ -475,8 +475,8 @@ namespace BBT.Droid
                     };
                     // Retry is offered only for server and general errors. Every other result
                     // leaves only the abort button.
-                    if (executeResult == ValneVikExecuteResult.ServerError ||
-                        executeResult == ValneVikExecuteResult.Error)
+                    if (executeResult == ValneVikExecuteResult.ServerIsUnderMaintenance ||
+                        executeResult == ValneVikExecuteResult.UnknownError)
                     {
                         errorDialog.PositiveText = GetString(Resource.String.btn_retry);
                         errorDialog.ClickPositive += (object s, EventArgs e) =>
@@ -495,7 +495,7 @@ namespace BBT.Droid
                 // This case reads no args, which is why ReloadDataWhenError can show it with a
                 // null bundle.
                 case DialogId.ErrorMensIsNotLatest:
-                    var syncErrorDialog = this.MakeErroDialog(ValneVikExecuteResult.MensNotLatest);
+                    var syncErrorDialog = this.MakeErroDialog(ValneVikExecuteResult.LocalDataIsNotLatest);
                     syncErrorDialog.ClickNegative += (object s, EventArgs e) =>
                     {
                         this.RemoveDialog(id);
@@ -586,7 +586,7 @@ namespace BBT.Droid
                 StartDataRepairFlow();
                 return;
             }
-            else if (result == ValneVikExecuteResult.MensNotLatest)
+            else if (result == ValneVikExecuteResult.LocalDataIsNotLatest)
             {
                 this.ReloadDataWhenError();
             }
