@@ -12,6 +12,7 @@ using BBTCore;
 using Microsoft.Maui.Devices;
 using System.Threading.Tasks;
 using SQLite;
+using SYSAFEN.Droid;
 
 namespace BBT.Droid
 {
@@ -232,7 +233,7 @@ namespace BBT.Droid
 
                         SharedPreferencesManager.SaveValneVikInitFlowType(this, ValneVikInitFlowType.Setting);
                         SharedPreferencesManager.SaveMergeValneVikDataCompleteFlag(this, false);
-                        BBTCore.LoginHelper.ClearCookies(this);
+                        LoginHelper.ClearCookies(this);
 
                         Intent intentLogin = new Intent(this, typeof(LoginWebViewActivity));
                         intentLogin.PutExtra("path", loginUrl);
@@ -492,7 +493,7 @@ namespace BBT.Droid
                 return false;
             }
            
-            if (recive.ForceVersionUpFlag == BBTCore.ForceVersionUpFlag.Yes )
+            if (recive.ForceVersionUpFlag == BBTCore.ForceVersionUpFlag.Required )
             {
                 RunOnUiThread(() =>
                 {
@@ -548,32 +549,32 @@ namespace BBT.Droid
                                     List<VersionUpDialogueDetailDto> detailDtoList = dto.DetailList.Where(d => d.Version.Equals(versionName)).ToList();
                                     if (SharedPreferencesManager.GetClientToken(ApplicationContext) != null)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Registered || t.Target == VersionUpTarget.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Login || t.Target == VersionUpTarget.All).ToList();
                                     }
                                     else
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Temporary || t.Target == VersionUpTarget.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Target == VersionUpTarget.Local || t.Target == VersionUpTarget.All).ToList();
                                     }
 
                                     //子供の月経状態でフィルタをかける
                                     ProfileDto.HopeTypeCode hopeType = SharedPreferencesManager.GetHopeType(ApplicationContext);
-                                    if (hopeType == ProfileDto.HopeTypeCode.Hi1)
+                                    if (hopeType == ProfileDto.HopeTypeCode.BirthControl)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.MenstrualContinuenceBefore || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.BirthControll || t.Stage == VersionUpStage.All).ToList();
                                     }
-                                    else if (hopeType == ProfileDto.HopeTypeCode.Hi2)
+                                    else if (hopeType == ProfileDto.HopeTypeCode.Pregnancy)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.MenstrualContinuenceMiddle || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.Pregnancy || t.Stage == VersionUpStage.All).ToList();
                                     }
-                                    else if (hopeType == ProfileDto.HopeTypeCode.Hi3)
+                                    else if (hopeType == ProfileDto.HopeTypeCode.DuringPregnancy)
                                     {
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.MenstrualContinuenceAfter || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.DuringPregnancy || t.Stage == VersionUpStage.All).ToList();
                                     }
                                     else
                                     {
                                         // Every hope type other than Hi1, Hi2 and Hi3 is treated
                                         // as pregnancy.
-                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.Pregnancy || t.Stage == VersionUpStage.Both).ToList();
+                                        detailDtoList = detailDtoList.Where(t => t.Stage == VersionUpStage.Pregnancy || t.Stage == VersionUpStage.All).ToList();
                                     }
                                     if (detailDtoList.Count > 0)
                                     {
@@ -638,11 +639,11 @@ namespace BBT.Droid
                             // Authentication failures get the dedicated unauthorized dialog. All
                             // other failures get the generic error dialog, which receives the
                             // result as an int through the Bundle.
-                            if (syncResult == ValneVikExecuteResult.Unauthorized
-                                || syncResult == ValneVikExecuteResult.InvalidLoginAccount)
+                            if (syncResult == ValneVikExecuteResult.UnauthorizedC003
+                                || syncResult == ValneVikExecuteResult.UnauthorizedOther)
                             {
                                 UnauthorizedDialogFragment unauthorizedDlg = new UnauthorizedDialogFragment();
-                                unauthorizedDlg.Show(this, syncResult == ValneVikExecuteResult.Unauthorized, false, false);
+                                unauthorizedDlg.Show(this, syncResult == ValneVikExecuteResult.UnauthorizedC003, false, false);
                             }
                             else
                             {
@@ -768,7 +769,7 @@ namespace BBT.Droid
 
                 case ValneVikSyncErrorId:
                     // If the Bundle has no result, the dialog falls back to UnexpectedError.
-                    dialog = MakeValneVikSyncErrorDialog(args.GetInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.UnexpectedError));
+                    dialog = MakeValneVikSyncErrorDialog(args.GetInt(ExecuteResultArgsKey, (int)ValneVikExecuteResult.UnknownError));
                     break;
 
                 case ForceVersionUpAlarmId:
@@ -800,8 +801,8 @@ namespace BBT.Droid
 
             // Only unexpected and server errors offer a retry. The dialog is removed before the
             // sync runs again, so the retry can show a new one if it fails.
-            if (result == ValneVikExecuteResult.UnexpectedError ||
-                result == ValneVikExecuteResult.ServerError)
+            if (result == ValneVikExecuteResult.UnknownError ||
+                result == ValneVikExecuteResult.ServerIsUnderMaintenance)
             {
                 dialog.PositiveText = GetString(Resource.String.information_retry);
                 dialog.ClickPositive += ((sender, e) =>
@@ -859,7 +860,7 @@ namespace BBT.Droid
             }
             else
             {
-                executeResult = ValneVikExecuteResult.UnexpectedError;
+                executeResult = ValneVikExecuteResult.UnknownError;
             }
             return executeResult;
         }
@@ -892,7 +893,7 @@ namespace BBT.Droid
             }
             else
             {
-                result = ValneVikExecuteResult.ServerError;
+                result = ValneVikExecuteResult.ServerIsUnderMaintenance;
             }
 
             // The uid is saved only on success with a non-empty value. On failure the provider
