@@ -210,7 +210,7 @@ namespace BBTCore
             // fresh object.
             var icon = new MenstruationIconDto();
             var menstruationList = menstruationLogic.Get();
-            // 生理データは前提降順取得しているため先頭が最新データ
+            // 生理データは前提昇順取得しているため末尾が最新データ
             var recentMenstruation = menstruationLogic.GetRecentDate(menstruationList);
 
             // 次回月経予定日

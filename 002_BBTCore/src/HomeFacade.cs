@@ -88,7 +88,7 @@ namespace BBTCore
 
             var recentMenstruation = DateUtils.NullDate;
             var menstruationList = menstruationLogic.Get();
-            // 生理データは前提降順取得しているため先頭が最新データ
+            // 生理データは前提昇順取得しているため末尾が最新データ
             recentMenstruation = menstruationLogic.GetRecentDate(menstruationList);
 
             // The ovulation mark is reported only if it is on or after the latest period start; an
@@ -113,7 +113,7 @@ namespace BBTCore
             // shown.
             type = MenstruationExpectedAlertType.None;
             var menstruationList = new List<Menstruation>();
-            // 生理データは前提降順取得しているため先頭が最新データ
+            // 生理データは前提昇順取得しているため末尾が最新データ
             var recentMenstruation = DateUtils.NullDate;
             var averageCycle = 0;
             var nextMenstruation = DateUtils.NullDate;

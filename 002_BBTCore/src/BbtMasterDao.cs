@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class BbtMasterDao : BaseDao<BbtMaster>
+    {
+        public BbtMasterDao() : base(() => BbtMasterDatabase.GetInstance())
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class DailyHealthMasterDao : BaseDao<DailyHealthMaster>
+    {
+        public DailyHealthMasterDao() : base(() => BbtMasterDatabase.GetInstance())
+        {
+        }
+    }
+}

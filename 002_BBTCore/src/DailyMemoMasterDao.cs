@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class DailyMemoMasterDao : BaseDao<DailyMemoMaster>
+    {
+        public DailyMemoMasterDao() : base(() => BbtMasterDatabase.GetInstance())
+        {
+        }
+    }
+}

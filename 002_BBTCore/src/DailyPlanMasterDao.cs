@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class DailyPlanMasterDao : BaseDao<DailyPlanMaster>
+    {
+        public DailyPlanMasterDao() : base(() => BbtMasterDatabase.GetInstance())
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class InformationDao : BaseDao<Information>
+    {
+        public InformationDao() : base(() => BbtDatabase.GetInstance())
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class PastOvulationMasterDao : BaseDao<PastOvulationMaster>
+    {
+        public PastOvulationMasterDao() : base(() => BbtMasterDatabase.GetInstance())
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BBTCore
+{
+    public class TemperatureDao : BaseDao<Temperature>
+    {
+        public TemperatureDao() : base(() => BbtDatabase.GetInstance())
+        {
+        }
+    }
+}
