@@ -1,0 +1,12 @@
+// Stand-in for Android.Database.ICursor (Mono.Android).
+using Android.Runtime;
+
+namespace Android.Database
+{
+    public interface ICursor : IJavaObject
+    {
+        int GetInt(int columnIndex);
+
+        bool MoveToFirst();
+    }
+}

@@ -1,0 +1,528 @@
+// Stands in for the Android system around one app: boots the app's assembly, runs its UI thread and activity stack, and takes typed commands.
+using System.Globalization;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Database;
+using Android.OS;
+using Android.Preferences;
+using Android.Runtime;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+
+namespace Android.Host
+{
+    public sealed class AndroidHost
+    {
+        readonly TextWriter output;
+        readonly Dictionary<string, SharedPreferencesFile> preferences = new Dictionary<string, SharedPreferencesFile>();
+        readonly List<Dialog> dialogs = new List<Dialog>();
+        readonly Dictionary<string, Java.Lang.Object> services;
+        Dictionary<string, Type>? types;
+        (Activity Activity, string[] Permissions, int RequestCode)? pendingPermissions;
+
+        // The app's data folder is BBT_DATA_DIR, else ./data; HOME points at its files folder, where Android puts the app's personal files.
+        public AndroidHost(Assembly app, TextWriter output, string? dataDir = null)
+        {
+            Current = this;
+            App = app;
+            this.output = output;
+            DataDir = System.IO.Path.GetFullPath(dataDir ?? Environment.GetEnvironmentVariable("BBT_DATA_DIR") ?? "data");
+            Directory.CreateDirectory(System.IO.Path.Combine(DataDir, "files"));
+            Environment.SetEnvironmentVariable("HOME", System.IO.Path.Combine(DataDir, "files"));
+            Resources = new Resources(app);
+            var manifest = app.GetManifestResourceNames().Contains("Properties/AndroidManifest.xml") ? XDocument.Load(app.GetManifestResourceStream("Properties/AndroidManifest.xml")!).Root : null;
+            var application = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
+            PackageName = (string?)manifest?.Attribute("package") ?? (application ?? app.GetTypes().First()).Namespace!.ToLowerInvariant();
+            VersionName = (string?)manifest?.Attribute(Resources.AndroidNs + "versionName") ?? app.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion.Split('+')[0] ?? "1.0";
+            VersionCode = int.TryParse((string?)manifest?.Attribute(Resources.AndroidNs + "versionCode"), out var code) ? code : 1;
+            Label = Resources.Resolve((string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "label")) ?? PackageName;
+            Launcher = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+            Stack = new ActivityStack(this);
+            var vibrator = new Vibrator();
+            services = new Dictionary<string, Java.Lang.Object>
+            {
+                [Context.ClipboardService] = new ClipboardManager(),
+                [Context.ConnectivityService] = new Android.Net.ConnectivityManager(),
+                [Context.VibratorService] = vibrator,
+                [Context.VibratorManagerService] = new VibratorManager(vibrator)
+            };
+            Looper.Prepare();
+            Commands = new Dictionary<string, Action<string[]>>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["screen"] = _ => Print(new ScreenWriter(this).Write()),
+                ["tap"] = a => Tap(a[0]),
+                ["type"] = a => View<TextView>(a[0]).Text = string.Join(" ", a.Skip(1)),
+                ["check"] = a => Check(a[0], a[1] == "on"),
+                ["item"] = a => Item(a[0], int.Parse(a[1], CultureInfo.InvariantCulture)),
+                ["dialog"] = a => AnswerDialog(a),
+                ["menu"] = a => Menu(a[0]),
+                ["back"] = _ => Stack.Back(),
+                ["up"] = _ => Up(),
+                ["url"] = a => WebView().Follow(a[0]),
+                ["js"] = a => Js(a),
+                ["intent"] = a => Stack.StartFromOutside(new Intent(Intent.ActionView, Android.Net.Uri.Parse(a[0])).AddCategory(Intent.CategoryBrowsable)),
+                ["start"] = a => Stack.StartFromOutside(IntentOf(a)),
+                ["network"] = a => NetworkOn = a[0] == "on"
+            };
+        }
+
+        public static AndroidHost Current { get; private set; } = null!;
+
+        public Assembly App { get; }
+
+        public string DataDir { get; }
+
+        public string PackageName { get; }
+
+        public string VersionName { get; }
+
+        public int VersionCode { get; }
+
+        public Application Application { get; private set; } = null!;
+
+        public Resources Resources { get; }
+
+        public bool NetworkOn { get; set; } = true;
+
+        public HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
+
+        public HashSet<string> DeniedPermissions { get; } = new HashSet<string>();
+
+        // Other apps on the device, by package name.
+        public Dictionary<string, PackageInfo> InstalledPackages { get; } = new Dictionary<string, PackageInfo>();
+
+        // Content providers of other apps, by authority.
+        public Dictionary<string, Func<Android.Net.Uri, ICursor?>> Providers { get; } = new Dictionary<string, Func<Android.Net.Uri, ICursor?>>();
+
+        // The typed commands, by name; each runs on the UI thread with the words after the name.
+        public Dictionary<string, Action<string[]>> Commands { get; }
+
+        public Activity? TopActivity => Stack.Top;
+
+        public IReadOnlyList<Activity> Activities => Stack.Activities;
+
+        public Dialog? TopDialog
+        {
+            get
+            {
+                lock (dialogs)
+                {
+                    return dialogs.LastOrDefault(d => d.Context is not Activity owner || owner == Stack.Top);
+                }
+            }
+        }
+
+        internal ActivityStack Stack { get; }
+
+        internal string Label { get; }
+
+        internal Type? Launcher { get; }
+
+        internal PackageManager PackageManager { get; } = new PackageManager();
+
+        internal ApplicationInfo ApplicationInfo { get; } = new ApplicationInfo { Uid = 10123 };
+
+        internal ContentResolver ContentResolver { get; } = new ContentResolver();
+
+        internal IWindowManager WindowManager { get; } = new WindowManagerImpl();
+
+        // Creates the [Application] class and calls OnCreate, then starts the launcher activity, or the activity or URI the words name.
+        public void Boot(params string[] args)
+        {
+            Looper.MainLooper.Invoke(() =>
+            {
+                var type = App.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
+                var ctor = type.GetConstructor(new[] { typeof(nint), typeof(JniHandleOwnership) });
+                Application = ctor != null ? (Application)ctor.Invoke(new object[] { JavaSide.Reserve(), JniHandleOwnership.DoNotTransfer }) : (Application)Activator.CreateInstance(type)!;
+                Application.OnCreate();
+                var intent = args.Length == 0 ? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher) : IntentOf(args);
+                Stack.StartFromOutside(intent);
+            });
+            Looper.MainLooper.WaitIdle();
+        }
+
+        // Runs one command line; false once the line is "quit".
+        public bool Execute(string line)
+        {
+            var words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
+            if (words.Length == 0)
+            {
+                return true;
+            }
+            string name = words[0];
+            var args = words.Skip(1).ToArray();
+            if (name.Equals("quit", StringComparison.OrdinalIgnoreCase))
+            {
+                return false;
+            }
+            if (name.Equals("wait", StringComparison.OrdinalIgnoreCase))
+            {
+                Thread.Sleep(int.Parse(args[0], CultureInfo.InvariantCulture));
+            }
+            else if (!Commands.TryGetValue(name, out var command))
+            {
+                Print("error unknown command " + name);
+            }
+            else
+            {
+                try
+                {
+                    Looper.MainLooper.Invoke(() => command(args));
+                }
+                catch (UsageException e)
+                {
+                    Print("error " + e.Message);
+                }
+                catch (IndexOutOfRangeException) when (args.Length == 0)
+                {
+                    Print("error " + name + " needs more words");
+                }
+                catch (Exception e)
+                {
+                    Crash(e);
+                }
+            }
+            Looper.MainLooper.WaitIdle();
+            return true;
+        }
+
+        public void Run(TextReader input)
+        {
+            string? line;
+            while ((line = input.ReadLine()) != null && Execute(line))
+            {
+            }
+        }
+
+        public void Print(string line)
+        {
+            lock (output)
+            {
+                output.WriteLine(line);
+                output.Flush();
+            }
+        }
+
+        // Answers the runtime permission request the top activity made: granted or denied, as the user would in the system dialog.
+        public void AnswerPermissionRequest(bool granted)
+        {
+            Looper.MainLooper.Invoke(() =>
+            {
+                if (pendingPermissions is not var (activity, permissions, requestCode))
+                {
+                    throw new UsageException("no permission request is open");
+                }
+                pendingPermissions = null;
+                foreach (var permission in permissions)
+                {
+                    (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
+                }
+                activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
+                if (activity == Stack.Top)
+                {
+                    Stack.Resume(activity);
+                }
+            });
+            Looper.MainLooper.WaitIdle();
+        }
+
+        // An exception the app let out on the UI thread: what would be a crash on Android is printed, and the host goes on.
+        internal void Crash(Exception e)
+        {
+            if (e is TargetInvocationException { InnerException: not null } wrapped)
+            {
+                e = wrapped.InnerException;
+            }
+            if (!AndroidEnvironment.Raise(e))
+            {
+                Print("crash " + e.GetType().FullName + ": " + e.Message);
+                Console.Error.WriteLine(e);
+            }
+        }
+
+        internal ISharedPreferences Preferences(string name)
+        {
+            lock (preferences)
+            {
+                if (!preferences.TryGetValue(name, out var file))
+                {
+                    preferences[name] = file = new SharedPreferencesFile(System.IO.Path.Combine(DataDir, "shared_prefs", name + ".xml"));
+                }
+                return file;
+            }
+        }
+
+        internal Java.Lang.Object? GetSystemService(string name)
+        {
+            return services.TryGetValue(name, out var service) ? service : null;
+        }
+
+        // A managed type by its full .NET name or its Java name, in the app and the assemblies it has loaded, case aside.
+        internal Type? FindType(string name)
+        {
+            if (types == null)
+            {
+                types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+                foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Prepend(App).SelectMany(a => a.GetTypes()).Where(t => typeof(Java.Lang.Object).IsAssignableFrom(t)))
+                {
+                    types.TryAdd(type.FullName!.Replace('+', '.'), type);
+                    types.TryAdd(Intent.JavaName(type), type);
+                }
+            }
+            return types.TryGetValue(name.StartsWith(".", StringComparison.Ordinal) ? PackageName + name : name, out var found) ? found : null;
+        }
+
+        internal Type? FindActivity(string className)
+        {
+            var type = FindType(className);
+            return type != null && typeof(Activity).IsAssignableFrom(type) ? type : null;
+        }
+
+        internal void ShowDialog(Dialog dialog)
+        {
+            lock (dialogs)
+            {
+                dialogs.Add(dialog);
+            }
+        }
+
+        internal void HideDialog(Dialog dialog)
+        {
+            lock (dialogs)
+            {
+                dialogs.Remove(dialog);
+            }
+        }
+
+        internal List<Dialog> DialogsOf(Activity activity)
+        {
+            lock (dialogs)
+            {
+                return dialogs.Where(d => d.Context == activity).ToList();
+            }
+        }
+
+        // requestPermissions: granted ones are answered at once; otherwise the system asks the user and the activity pauses meanwhile.
+        internal void RequestPermissions(Activity activity, string[] permissions, int requestCode)
+        {
+            Looper.MainLooper.Post(() =>
+            {
+                var missing = permissions.Where(p => !GrantedPermissions.Contains(p)).ToArray();
+                if (missing.Length == 0)
+                {
+                    activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(_ => Permission.Granted).ToArray());
+                    return;
+                }
+                pendingPermissions = (activity, permissions, requestCode);
+                Stack.Pause(activity);
+                Print("permission " + string.Join(" ", missing));
+            });
+        }
+
+        // An intent from words: an activity name or a URI, then key=value extras (true/false and whole numbers are typed).
+        Intent IntentOf(string[] words)
+        {
+            Intent intent;
+            if (FindActivity(words[0]) is Type type || (type = App.GetTypes().FirstOrDefault(t => t.Name == words[0] && typeof(Activity).IsAssignableFrom(t))!) != null)
+            {
+                intent = new Intent(Application, type);
+            }
+            else if (words[0].Contains(':'))
+            {
+                intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(words[0]));
+            }
+            else
+            {
+                throw new UsageException("no activity " + words[0]);
+            }
+            foreach (var word in words.Skip(1))
+            {
+                int eq = word.IndexOf('=');
+                if (eq < 0)
+                {
+                    intent.SetData(Android.Net.Uri.Parse(word));
+                    continue;
+                }
+                string key = word.Substring(0, eq);
+                string value = word.Substring(eq + 1);
+                if (bool.TryParse(value, out var flag))
+                {
+                    intent.PutExtra(key, flag);
+                }
+                else if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var number))
+                {
+                    intent.PutExtra(key, number);
+                }
+                else
+                {
+                    intent.PutExtra(key, value);
+                }
+            }
+            return intent;
+        }
+
+        // The shown view with that id name ("name#N" for the N-th of several), looked for in the top dialog, then the top activity.
+        View FindView(string id)
+        {
+            int index = 0;
+            int hash = id.LastIndexOf('#');
+            if (hash > 0)
+            {
+                index = int.Parse(id.Substring(hash + 1), CultureInfo.InvariantCulture);
+                id = id.Substring(0, hash);
+            }
+            int number = Resources.Id("id", id);
+            var roots = new List<View?>();
+            if (TopDialog is Dialog dialog)
+            {
+                roots.Add(dialog.Content);
+            }
+            else
+            {
+                roots.Add(Stack.Top?.ActionBar?.CustomView);
+                roots.Add(Stack.Top?.Content);
+            }
+            var found = roots.Where(r => r != null).SelectMany(r => Shown(r!)).Where(v => v.Id == number && number != 0).ElementAtOrDefault(index);
+            return found ?? throw new UsageException("no view " + id + " on the screen");
+        }
+
+        T View<T>(string id) where T : View
+        {
+            return FindView(id) as T ?? throw new UsageException(id + " is not a " + typeof(T).Name);
+        }
+
+        internal static IEnumerable<View> Shown(View view)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                yield break;
+            }
+            (view as AbsListView)?.LayoutRows();
+            yield return view;
+            if (view is ViewGroup group)
+            {
+                foreach (var child in group.Children.ToList().SelectMany(Shown))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        void Tap(string id)
+        {
+            if (TopDialog == null && Preference(id) is Preference preference)
+            {
+                preference.PerformClick();
+                return;
+            }
+            var view = FindView(id);
+            if (!view.Enabled)
+            {
+                return;
+            }
+            if (view is CompoundButton button)
+            {
+                button.Toggle();
+            }
+            if (!view.Tap() && view is TextView text)
+            {
+                text.ClickSpan();
+            }
+        }
+
+        void Check(string id, bool on)
+        {
+            if (TopDialog == null && Preference(id) is SwitchPreference preference)
+            {
+                if (preference.Checked != on)
+                {
+                    preference.PerformClick();
+                }
+                return;
+            }
+            View<CompoundButton>(id).Checked = on;
+        }
+
+        void Item(string id, int position)
+        {
+            var list = View<AbsListView>(id);
+            list.LayoutRows();
+            var row = list.GetChildAt(position) ?? throw new UsageException(id + " has no item " + position);
+            list.PerformItemClick(row, position, list.Adapter!.GetItemId(position));
+        }
+
+        void AnswerDialog(string[] args)
+        {
+            var dialog = TopDialog as AlertDialog ?? throw new UsageException("no alert dialog is open");
+            switch (args[0])
+            {
+                case "positive":
+                    dialog.Press(-1);
+                    break;
+                case "negative":
+                    dialog.Press(-2);
+                    break;
+                case "neutral":
+                    dialog.Press(-3);
+                    break;
+                case "item":
+                    dialog.Choose(int.Parse(args[1], CultureInfo.InvariantCulture));
+                    break;
+                default:
+                    throw new UsageException("dialog takes positive, negative, neutral or item N");
+            }
+        }
+
+        void Menu(string id)
+        {
+            var activity = Stack.Top ?? throw new UsageException("no activity");
+            var item = activity.OptionsMenu?.Items.FirstOrDefault(i => i.Visible && i.ItemId == Resources.Id("id", id)) ?? throw new UsageException("no menu item " + id);
+            activity.OnOptionsItemSelected(item);
+        }
+
+        void Up()
+        {
+            var activity = Stack.Top ?? throw new UsageException("no activity");
+            if (activity.ActionBar is not { Showing: true } bar || !(bar.HomeAsUp || bar.HomeButton))
+            {
+                throw new UsageException("the action bar has no up button");
+            }
+            activity.OnOptionsItemSelected(new MenuItemImpl(Android.Resource.Id.Home, null, true));
+        }
+
+        WebView WebView()
+        {
+            var activity = Stack.Top ?? throw new UsageException("no activity");
+            return (activity.Content == null ? null : Shown(activity.Content).OfType<WebView>().FirstOrDefault()) ?? throw new UsageException("no web view on the screen");
+        }
+
+        void Js(string[] args)
+        {
+            var result = WebView().CallJavascript(args[0], args[1], args.Skip(2).ToArray());
+            if (result != null)
+            {
+                Print("js " + result);
+            }
+        }
+
+        Preference? Preference(string key)
+        {
+            var content = Stack.Top?.Content;
+            return content == null ? null : Shown(content).Select(v => (v.Fragment as PreferenceFragment)?.FindPreference(key)).FirstOrDefault(p => p != null);
+        }
+
+        // A command used wrongly: printed as an error line, not as a crash of the app.
+        sealed class UsageException : Exception
+        {
+            public UsageException(string message) : base(message)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Android.Runtime.XAPeerMembers (Mono.Android).
+using Java.Interop;
+
+namespace Android.Runtime
+{
+    public class XAPeerMembers : JniPeerMembers
+    {
+        public XAPeerMembers(string jniPeerTypeName, Type managedPeerType) : base(jniPeerTypeName, managedPeerType)
+        {
+        }
+    }
+}

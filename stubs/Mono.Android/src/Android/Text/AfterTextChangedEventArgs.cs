@@ -1,0 +1,13 @@
+// Stand-in for Android.Text.AfterTextChangedEventArgs (Mono.Android).
+namespace Android.Text
+{
+    public class AfterTextChangedEventArgs : EventArgs
+    {
+        public AfterTextChangedEventArgs(IEditable? editable)
+        {
+            Editable = editable;
+        }
+
+        public IEditable? Editable { get; }
+    }
+}

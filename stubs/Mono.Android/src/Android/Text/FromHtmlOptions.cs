@@ -1,0 +1,9 @@
+// Stand-in for Android.Text.FromHtmlOptions (Mono.Android).
+namespace Android.Text
+{
+    [Flags]
+    public enum FromHtmlOptions
+    {
+        ModeLegacy = 0
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Android.Text.ISpanned (Mono.Android).
+namespace Android.Text
+{
+    public interface ISpanned : Java.Lang.ICharSequence
+    {
+    }
+}
