@@ -64,7 +64,7 @@ namespace Android.App
 
         public virtual void SetContentView(int layoutResID)
         {
-            Content = new FrameLayout(this) { Id = 16908290 };
+            Content = new FrameLayout(this) { Id = 16908290, LayoutParameters = new ViewGroup.LayoutParams(-1, -1) };
             LayoutInflater.Inflate(layoutResID, Content, true);
         }
 

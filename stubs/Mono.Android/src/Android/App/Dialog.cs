@@ -32,13 +32,13 @@ namespace Android.App
 
         public virtual void SetContentView(int layoutResID)
         {
-            Content = new FrameLayout(Context);
+            Content = new FrameLayout(Context) { LayoutParameters = new ViewGroup.LayoutParams(-1, -2) };
             LayoutInflater.From(Context).Inflate(layoutResID, Content, true);
         }
 
         internal void SetContent(View view)
         {
-            Content = new FrameLayout(Context);
+            Content = new FrameLayout(Context) { LayoutParameters = new ViewGroup.LayoutParams(-1, -2) };
             Content.AddView(view);
         }
 

@@ -120,6 +120,8 @@ namespace Android.Host
 
         internal ActivityStack Stack { get; }
 
+        internal string[]? PermissionsAsked => pendingPermissions?.Permissions.Where(p => !GrantedPermissions.Contains(p)).ToArray();
+
         internal string Label { get; }
 
         internal Type? Launcher { get; }
@@ -212,23 +214,7 @@ namespace Android.Host
         // Answers the runtime permission request the top activity made: granted or denied, as the user would in the system dialog.
         public void AnswerPermissionRequest(bool granted)
         {
-            Looper.MainLooper.Invoke(() =>
-            {
-                if (pendingPermissions is not var (activity, permissions, requestCode))
-                {
-                    throw new UsageException("no permission request is open");
-                }
-                pendingPermissions = null;
-                foreach (var permission in permissions)
-                {
-                    (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
-                }
-                activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
-                if (activity == Stack.Top)
-                {
-                    Stack.Resume(activity);
-                }
-            });
+            Looper.MainLooper.Invoke(() => AnswerPermissions(granted));
             Looper.MainLooper.WaitIdle();
         }
 
@@ -323,6 +309,24 @@ namespace Android.Host
                 Stack.Pause(activity);
                 Print("permission " + string.Join(" ", missing));
             });
+        }
+
+        void AnswerPermissions(bool granted)
+        {
+            if (pendingPermissions is not var (activity, permissions, requestCode))
+            {
+                throw new UsageException("no permission request is open");
+            }
+            pendingPermissions = null;
+            foreach (var permission in permissions.Where(p => !GrantedPermissions.Contains(p)))
+            {
+                (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
+            }
+            activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
+            if (activity == Stack.Top)
+            {
+                Stack.Resume(activity);
+            }
         }
 
         // An intent from words: an activity name or a URI, then key=value extras (true/false and whole numbers are typed).
@@ -459,6 +463,11 @@ namespace Android.Host
 
         void AnswerDialog(string[] args)
         {
+            if (TopDialog == null && pendingPermissions != null && args[0] is "positive" or "negative")
+            {
+                AnswerPermissions(args[0] == "positive");
+                return;
+            }
             var dialog = TopDialog as AlertDialog ?? throw new UsageException("no alert dialog is open");
             switch (args[0])
             {

@@ -53,6 +53,12 @@ namespace Android.Host
             {
                 Dialog(dialog);
             }
+            else if (host.PermissionsAsked is string[] permissions)
+            {
+                Line(0, "dialog permission " + string.Join(" ", permissions));
+                Line(1, "positive \"Allow\"");
+                Line(1, "negative \"Don't allow\"");
+            }
             return text.ToString().TrimEnd('\n');
         }
 

@@ -80,7 +80,8 @@ namespace Android.Views
         {
             int size = heightMeasureSpec & 0x3fffffff;
             int mode = (int)((uint)heightMeasureSpec >> 30);
-            int own = Size(LayoutParameters?.Height ?? -2, size);
+            int layout = LayoutParameters?.Height ?? -2;
+            int own = layout >= 0 ? layout : (int)(48 * AndroidHost.Current.Resources.DisplayMetrics.Density);
             measuredHeight = mode == 1 ? size : mode == 2 ? Math.Min(own, size) : own;
         }
 
