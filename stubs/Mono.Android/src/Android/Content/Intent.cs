@@ -68,7 +68,7 @@ namespace Android.Content
 
         public virtual Intent SetComponent(ComponentName? component)
         {
-            if (component != null && component.Type == null && component.PackageName == AndroidHost.Current.PackageName)
+            if (component != null && component.Type == null)
             {
                 component.Type = AndroidHost.Current.FindActivity(component.ClassName);
             }

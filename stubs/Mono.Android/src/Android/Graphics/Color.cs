@@ -17,14 +17,6 @@ namespace Android.Graphics
             this.argb = argb;
         }
 
-        public byte A => (byte)(argb >> 24);
-
-        public byte R => (byte)(argb >> 16);
-
-        public byte G => (byte)(argb >> 8);
-
-        public byte B => (byte)argb;
-
         public static Color Transparent => new Color(0);
 
         public static Color Argb(int alpha, int red, int green, int blue)
@@ -55,11 +47,6 @@ namespace Android.Graphics
                 "transparent" => Transparent,
                 _ => throw new ArgumentException("Unknown color")
             };
-        }
-
-        public int ToArgb()
-        {
-            return argb;
         }
 
         public override string ToString()

@@ -55,14 +55,14 @@ namespace Android.Host
             Looper.Prepare();
             Commands = new Dictionary<string, Action<string[]>>(StringComparer.OrdinalIgnoreCase)
             {
-                ["screen"] = _ => Print(new ScreenWriter(this).Write()),
+                ["screen"] = _ => Print(Screen()),
                 ["tap"] = a => Tap(a[0]),
                 ["type"] = a => View<TextView>(a[0]).Text = string.Join(" ", a.Skip(1)),
                 ["check"] = a => Check(a[0], a[1] == "on"),
                 ["item"] = a => Item(a[0], int.Parse(a[1], CultureInfo.InvariantCulture)),
                 ["dialog"] = a => AnswerDialog(a),
                 ["menu"] = a => Menu(a[0]),
-                ["back"] = _ => Stack.Back(),
+                ["back"] = _ => Back(),
                 ["up"] = _ => Up(),
                 ["url"] = a => WebView().Follow(a[0]),
                 ["js"] = a => Js(a),
@@ -202,6 +202,14 @@ namespace Android.Host
             }
         }
 
+        // What the screen shows now: the top activity's views, menu and any open dialog.
+        public string Screen()
+        {
+            string text = "";
+            Looper.MainLooper.Invoke(() => text = new ScreenWriter(this).Write());
+            return text;
+        }
+
         public void Print(string line)
         {
             lock (output)
@@ -255,13 +263,25 @@ namespace Android.Host
             if (types == null)
             {
                 types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-                foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Prepend(App).SelectMany(a => a.GetTypes()).Where(t => typeof(Java.Lang.Object).IsAssignableFrom(t)))
+                foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Prepend(App).SelectMany(Types).Where(t => typeof(Java.Lang.Object).IsAssignableFrom(t)))
                 {
                     types.TryAdd(type.FullName!.Replace('+', '.'), type);
                     types.TryAdd(Intent.JavaName(type), type);
                 }
             }
             return types.TryGetValue(name.StartsWith(".", StringComparison.Ordinal) ? PackageName + name : name, out var found) ? found : null;
+        }
+
+        static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.OfType<Type>();
+            }
         }
 
         internal Type? FindActivity(string className)
@@ -381,6 +401,10 @@ namespace Android.Host
                 index = int.Parse(id.Substring(hash + 1), CultureInfo.InvariantCulture);
                 id = id.Substring(0, hash);
             }
+            if (TopDialog == null && PermissionsAsked != null)
+            {
+                throw new UsageException("the permission dialog is open");
+            }
             int number = Resources.Id("id", id);
             var roots = new List<View?>();
             if (TopDialog is Dialog dialog)
@@ -416,6 +440,16 @@ namespace Android.Host
                     yield return child;
                 }
             }
+        }
+
+        void Back()
+        {
+            if (TopDialog == null && pendingPermissions != null)
+            {
+                AnswerPermissions(false);
+                return;
+            }
+            Stack.Back();
         }
 
         void Tap(string id)

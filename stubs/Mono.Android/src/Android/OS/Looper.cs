@@ -30,11 +30,6 @@ namespace Android.OS
             queue.Add(action);
         }
 
-        internal void Post(Action action, long delayMillis)
-        {
-            Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ => Post(action));
-        }
-
         // Runs the action on the UI thread and waits for it; an exception it throws comes back to the caller.
         internal void Invoke(Action action)
         {

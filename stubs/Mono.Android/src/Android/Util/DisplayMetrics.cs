@@ -5,8 +5,6 @@ namespace Android.Util
     {
         public float Density { get; set; }
 
-        public int DensityDpi { get; set; }
-
         public int WidthPixels { get; set; }
 
         public int HeightPixels { get; set; }

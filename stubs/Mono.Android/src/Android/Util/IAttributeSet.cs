@@ -5,12 +5,6 @@ namespace Android.Util
 {
     public interface IAttributeSet : IJavaObject
     {
-        int AttributeCount { get; }
-
-        string GetAttributeName(int index);
-
-        string? GetAttributeValue(int index);
-
         string? GetAttributeValue(string? namespace_, string name);
     }
 }

@@ -72,7 +72,7 @@ namespace Android.Views
                     name = (string)element.Attribute("class")!;
                     break;
             }
-            var type = ViewType(name);
+            var type = ViewType(name, element);
             var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
             var view = ctor != null ? (View)ctor.Invoke(new object[] { context, attrs }) : (View)Activator.CreateInstance(type, context)!;
             if (ctor == null)
@@ -118,11 +118,13 @@ namespace Android.Views
         }
 
         // A view class by element name: a platform widget by its simple name, the app's own class by its full name.
-        static Type ViewType(string name)
+        // A platform widget the stand-in lacks becomes a layout if it holds views, a text view if it has text, else a plain view.
+        static Type ViewType(string name, XElement element)
         {
             if (!name.Contains('.'))
             {
-                return Packages.Select(p => typeof(View).Assembly.GetType(p + name)).FirstOrDefault(t => t != null) ?? typeof(Android.Widget.FrameLayout);
+                return Packages.Select(p => typeof(View).Assembly.GetType(p + name)).FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t))
+                    ?? (element.HasElements ? typeof(Android.Widget.FrameLayout) : element.Attribute(Resources.AndroidNs + "text") != null ? typeof(Android.Widget.TextView) : typeof(View));
             }
             var type = AndroidHost.Current.FindType(name);
             if (type != null && typeof(View).IsAssignableFrom(type))
@@ -131,7 +133,7 @@ namespace Android.Views
             }
             if (name.StartsWith("android.", StringComparison.Ordinal) || name.StartsWith("androidx.", StringComparison.Ordinal))
             {
-                return ViewType(name.Substring(name.LastIndexOf('.') + 1));
+                return ViewType(name.Substring(name.LastIndexOf('.') + 1), element);
             }
             throw new InflateException("Binary XML file: Error inflating class " + name);
         }

@@ -16,9 +16,7 @@ namespace Android.Views
         {
         }
 
-        public int ChildCount => Children.Count;
-
-        public View? GetChildAt(int index)
+        internal View? GetChildAt(int index)
         {
             return index >= 0 && index < Children.Count ? Children[index] : null;
         }

@@ -26,11 +26,6 @@ namespace Java.Interop
             B = value;
         }
 
-        public JniArgumentValue(char value) : this()
-        {
-            C = value;
-        }
-
         public JniArgumentValue(short value) : this()
         {
             S = value;
@@ -49,11 +44,6 @@ namespace Java.Interop
         public JniArgumentValue(float value) : this()
         {
             F = value;
-        }
-
-        public JniArgumentValue(double value) : this()
-        {
-            D = value;
         }
 
         public JniArgumentValue(nint value) : this()

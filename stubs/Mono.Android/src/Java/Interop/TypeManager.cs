@@ -1,16 +1,10 @@
-// Stand-in for Java.Interop.TypeManager (Mono.Android): the Java-to-managed type mappings a binding registers.
+// Stand-in for Java.Interop.TypeManager (Mono.Android): the stand-in finds a peer's type from the managed side, so a binding's package registrations change nothing.
 namespace Java.Interop
 {
     public static class TypeManager
     {
-        static readonly List<(string[] Packages, Converter<string, Type?>[] Lookups)> registered = new List<(string[], Converter<string, Type?>[])>();
-
         public static void RegisterPackages(string[] packages, Converter<string, Type?>[] lookups)
         {
-            lock (registered)
-            {
-                registered.Add((packages, lookups));
-            }
         }
 
         public static string? LookupTypeMapping(string[] mappings, string javaType)

@@ -14,7 +14,7 @@ namespace Android.Content.PM
             var host = AndroidHost.Current;
             if (packageName == host.PackageName)
             {
-                return new PackageInfo { PackageName = packageName, VersionName = host.VersionName, VersionCode = host.VersionCode, LongVersionCode = host.VersionCode };
+                return new PackageInfo { VersionName = host.VersionName, VersionCode = host.VersionCode, LongVersionCode = host.VersionCode };
             }
             return host.InstalledPackages.TryGetValue(packageName ?? "", out var info) ? info : throw new NameNotFoundException(packageName);
         }

@@ -57,7 +57,7 @@ namespace Android.Content.Res
                     }
                 }
             }
-            DisplayMetrics = new DisplayMetrics { Density = 3f, DensityDpi = 480, WidthPixels = 1080, HeightPixels = 1920 };
+            DisplayMetrics = new DisplayMetrics { Density = 3f, WidthPixels = 1080, HeightPixels = 1920 };
         }
 
         public virtual DisplayMetrics DisplayMetrics { get; }
