@@ -23,6 +23,7 @@ namespace Android.Host
         readonly Dictionary<string, SharedPreferencesFile> preferences = new Dictionary<string, SharedPreferencesFile>();
         readonly List<Dialog> dialogs = new List<Dialog>();
         readonly Dictionary<string, Java.Lang.Object> services;
+        readonly Type applicationType;
         Dictionary<string, Type>? types;
         (Activity Activity, string[] Permissions, int RequestCode)? pendingPermissions;
 
@@ -37,8 +38,8 @@ namespace Android.Host
             Environment.SetEnvironmentVariable("HOME", System.IO.Path.Combine(DataDir, "files"));
             Resources = new Resources(app);
             var manifest = app.GetManifestResourceNames().Contains("Properties/AndroidManifest.xml") ? XDocument.Load(app.GetManifestResourceStream("Properties/AndroidManifest.xml")!).Root : null;
-            var application = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
-            PackageName = (string?)manifest?.Attribute("package") ?? (application ?? app.GetTypes().First()).Namespace!.ToLowerInvariant();
+            applicationType = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
+            PackageName = (string?)manifest?.Attribute("package") ?? (applicationType.Assembly == app ? applicationType : app.GetTypes().First()).Namespace!.ToLowerInvariant();
             VersionName = (string?)manifest?.Attribute(Resources.AndroidNs + "versionName") ?? app.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion.Split('+')[0] ?? "1.0";
             VersionCode = int.TryParse((string?)manifest?.Attribute(Resources.AndroidNs + "versionCode"), out var code) ? code : 1;
             Label = Resources.Resolve((string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "label")) ?? PackageName;
@@ -139,9 +140,8 @@ namespace Android.Host
         {
             Looper.MainLooper.Invoke(() =>
             {
-                var type = App.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
-                var ctor = type.GetConstructor(new[] { typeof(nint), typeof(JniHandleOwnership) });
-                Application = ctor != null ? (Application)ctor.Invoke(new object[] { JavaSide.Reserve(), JniHandleOwnership.DoNotTransfer }) : (Application)Activator.CreateInstance(type)!;
+                var ctor = applicationType.GetConstructor(new[] { typeof(nint), typeof(JniHandleOwnership) });
+                Application = ctor != null ? (Application)ctor.Invoke(new object[] { JavaSide.Reserve(), JniHandleOwnership.DoNotTransfer }) : (Application)Activator.CreateInstance(applicationType)!;
                 Application.OnCreate();
                 var intent = args.Length == 0 ? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher) : IntentOf(args);
                 Stack.StartFromOutside(intent);
@@ -353,7 +353,8 @@ namespace Android.Host
         Intent IntentOf(string[] words)
         {
             Intent intent;
-            if (FindActivity(words[0]) is Type type || (type = App.GetTypes().FirstOrDefault(t => t.Name == words[0] && typeof(Activity).IsAssignableFrom(t))!) != null)
+            var type = FindActivity(words[0]) ?? App.GetTypes().FirstOrDefault(t => t.Name == words[0] && typeof(Activity).IsAssignableFrom(t));
+            if (type != null)
             {
                 intent = new Intent(Application, type);
             }
