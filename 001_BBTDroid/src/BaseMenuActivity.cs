@@ -1,0 +1,74 @@
+using System;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+
+namespace BBT.Droid
+{
+    /// <summary>
+    /// Base of the screens with the side menu (MenuView). PrepareMenuView adds the menu;
+    /// CustomMenuActionbar gives the action bar the menu button and the title.
+    /// </summary>
+    public class BaseMenuActivity : BaseActivity
+    {
+        protected MenuView menuView;
+
+        /// <summary>
+        /// The "N" badge on the action bar's menu button; null until CustomMenuActionbar runs.
+        /// </summary>
+        private View menuNmark;
+
+        /// <summary>
+        /// isShowBackButton adds a back button that closes the screen.
+        /// </summary>
+        protected void CustomMenuActionbar(Activity activity, bool isShowBackButton, string title)
+        {
+            activity.ActionBar.SetDisplayShowCustomEnabled(true);
+            activity.ActionBar.SetDisplayShowHomeEnabled(false);
+            activity.ActionBar.SetDisplayShowTitleEnabled(false);
+
+            View customView = LayoutInflater.From(activity).Inflate(Resource.Layout.menu_actionbar, null);
+            activity.ActionBar.CustomView = customView;
+
+            customView.FindViewById<TextView>(Resource.Id.menu_actionbar_title).Text = title;
+            customView.FindViewById<Button>(Resource.Id.menu_actionbar_menu).Click += (sender, e) => menuView?.ChangeVisiblity();
+
+            var backButton = customView.FindViewById<Button>(Resource.Id.menu_actionbar_back);
+            backButton.Visibility = isShowBackButton ? ViewStates.Visible : ViewStates.Gone;
+            backButton.Click += (sender, e) => activity.Finish();
+
+            menuNmark = customView.FindViewById(Resource.Id.menu_actionbar_nmark);
+        }
+
+        /// <summary>
+        /// Adds the menu over the screen once; later calls keep the menu already added.
+        /// </summary>
+        protected void PrepareMenuView()
+        {
+            if (menuView != null)
+            {
+                return;
+            }
+            menuView = new MenuView(this);
+            menuView.MenuItemClick += OnMenuItemClick;
+        }
+
+        protected void DisplayMenuNmark(bool isDisplay)
+        {
+            if (menuNmark != null)
+            {
+                menuNmark.Visibility = isDisplay ? ViewStates.Visible : ViewStates.Gone;
+            }
+        }
+
+        private void OnMenuItemClick(object sender, MenuEventArgs e)
+        {
+            menuView.ChangeVisiblity();
+            e.StartActivityAction();
+            if (e.IsFinishNeed)
+            {
+                Finish();
+            }
+        }
+    }
+}
