@@ -15,5 +15,6 @@ var app = appName.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) ? Assembl
 var screen = Console.Out;
 Console.SetOut(Console.Error);
 var host = new AndroidHost(app, screen);
+Devices.DeviceStandIns.Register(host);
 host.Boot(words.ToArray());
 host.Run(Console.In);
