@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Webkit;
 using BBTCore;
 using Microsoft.Maui.Devices;
-using Xamarin.Android.BridgeWebViewLib;
 
 namespace BBT.Droid
 {

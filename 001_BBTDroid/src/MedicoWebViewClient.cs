@@ -10,7 +10,6 @@ using Android.OS;
 using BBT.Droid;
 using Android.Webkit;
 using Android.Annotation;
-using Square.OkHttp3;
 using BBTCore;
 
 namespace BBT.Droid

@@ -16,7 +16,6 @@ using BBTCore;
 using MelneLio;
 using System.Threading;
 using Firebase.Crashlytics;
-using Com.Omronhealthcare.Omronconnectivityframeworkutility.Data;
 
 namespace BBT.Droid
 {

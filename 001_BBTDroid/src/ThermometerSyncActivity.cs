@@ -7,7 +7,6 @@ using Android.Widget;
 using Android.Content.PM;
 using Java.Lang;
 using System;
-using Com.Omronhealthcare.Omronconnectivityframeworkutility.Data;
 using MelneLio;
 using BBTCore;
 using System.Threading.Tasks;

@@ -9,7 +9,6 @@ using Android.Net.Http;
 using Android.OS;
 using BBT.Droid;
 using Android.Webkit;
-using Square.OkHttp3;
 using BBTCore;
 using Android.Provider;
 using Android.Widget;

@@ -6,6 +6,8 @@ namespace Android.OS
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.UpsideDownCake;
+
+            public static string Release => "14";
         }
 
         public static class VersionCodes
