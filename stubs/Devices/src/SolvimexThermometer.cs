@@ -8,6 +8,7 @@ namespace Devices
 {
     // The run sends what the thermometer transmits: "thermometer DEVICEID yyyy-MM-ddTHH:mm=36.52 ..." (readings, maybe none), or
     // "thermometer DEVICEID error STATUS" (the library fails to read the data); the library hears it only while started.
+    // "microphone on|off" grants or denies the app the microphone, as the user does in the system settings.
     public static class SolvimexThermometer
     {
         const string Package = "jp/co/solvimex/basalthermometer/";
@@ -64,6 +65,12 @@ namespace Devices
             JavaSide.Register(Package + "BT_temperature", "getTemperature.()F", (self, args) => JavaSide.Fields(self!)["temperature"]);
             JavaSide.Register(Package + "BT_commLibException", "getStatus.()I", (self, args) => JavaSide.Fields(self!)["status"]);
             host.Commands["thermometer"] = args => Transmit(host, args);
+            host.Commands["microphone"] = args =>
+            {
+                bool on = args[0] == "on";
+                (on ? host.GrantedPermissions : host.DeniedPermissions).Add(Android.Manifest.Permission.RecordAudio);
+                (on ? host.DeniedPermissions : host.GrantedPermissions).Remove(Android.Manifest.Permission.RecordAudio);
+            };
         }
 
         // One transmission: the library calls back on its own thread with a BT_event for it.
