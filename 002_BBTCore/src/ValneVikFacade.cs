@@ -642,7 +642,8 @@ namespace BBTCore
             };
             foreach (var (masterType, serverTime, storedTime) in categories)
             {
-                if (!isForce && serverTime <= storedTime)
+                // The master database keeps the stored time to the millisecond only.
+                if (!isForce && serverTime.AddTicks(-(serverTime.Ticks % TimeSpan.TicksPerMillisecond)) <= storedTime)
                 {
                     continue;
                 }
