@@ -110,6 +110,14 @@ namespace BBT.Server
         }
 
         /// <summary>
+        /// Whether the token has an account not refused: made by an earlier request with it, or by User.
+        /// </summary>
+        public bool Knows(string clientToken)
+        {
+            return clientToken != null && users.ContainsKey(clientToken) && !refused.ContainsKey(clientToken);
+        }
+
+        /// <summary>
         /// Later requests with the token get the 401 "C003" answer (authorization revoked).
         /// </summary>
         public void Revoke(string clientToken)

@@ -17,6 +17,7 @@ namespace BBT.Server
         public StandInServer()
         {
             IdService = new IdServiceApi(Routes);
+            Site = new SiteApi(Routes, IdService);
         }
 
         public int Port { get; private set; }
@@ -37,6 +38,8 @@ namespace BBT.Server
         public Dictionary<string, Func<StandInRequest, (int Status, string Body)>> Routes { get; } = new Dictionary<string, Func<StandInRequest, (int Status, string Body)>>(StringComparer.OrdinalIgnoreCase);
 
         public IdServiceApi IdService { get; }
+
+        public SiteApi Site { get; }
 
         public TextWriter Log { get; set; }
 
