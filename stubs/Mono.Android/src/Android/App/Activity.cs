@@ -64,8 +64,15 @@ namespace Android.App
 
         public virtual void SetContentView(int layoutResID)
         {
-            Content = new FrameLayout(this) { Id = 16908290, LayoutParameters = new ViewGroup.LayoutParams(-1, -1) };
+            Content = NewContent();
             LayoutInflater.Inflate(layoutResID, Content, true);
+        }
+
+        // A view added over the content, in the same frame.
+        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params)
+        {
+            Content ??= NewContent();
+            Content.AddView(view, @params);
         }
 
         public T? FindViewById<T>(int id) where T : View
@@ -285,6 +292,11 @@ namespace Android.App
 
         public virtual void OnWindowFocusChanged(bool hasFocus)
         {
+        }
+
+        FrameLayout NewContent()
+        {
+            return new FrameLayout(this) { Id = 16908290, LayoutParameters = new ViewGroup.LayoutParams(-1, -1) };
         }
 
         internal void CreateOptionsMenu()

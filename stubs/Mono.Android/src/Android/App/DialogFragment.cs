@@ -6,8 +6,20 @@ namespace Android.App
     public class DialogFragment : Fragment
     {
         FragmentManager? manager;
+        bool cancelable = true;
 
         public Dialog? Dialog { get; private set; }
+
+        // Passed on to the dialog once it is made, over what OnCreateDialog set, as Android does.
+        public bool Cancelable
+        {
+            get => cancelable;
+            set
+            {
+                cancelable = value;
+                Dialog?.SetCancelable(value);
+            }
+        }
 
         public virtual void Show(FragmentManager manager, string? tag)
         {
@@ -15,6 +27,7 @@ namespace Android.App
             manager.Add(this, tag);
             OnCreate(null);
             Dialog = OnCreateDialog(null);
+            Dialog.SetCancelable(cancelable);
             var view = OnCreateView(Activity.LayoutInflater, null, null);
             if (view != null)
             {

@@ -9,8 +9,10 @@ namespace Android.Content
 {
     public abstract class Context : Java.Lang.Object
     {
+        public const string AlarmService = "alarm";
         public const string ClipboardService = "clipboard";
         public const string ConnectivityService = "connectivity";
+        public const string NotificationService = "notification";
         public const string VibratorService = "vibrator";
         public const string VibratorManagerService = "vibrator_manager";
 

@@ -208,6 +208,12 @@ namespace Android.Content
             return string.Join(" ", new[] { Action, target, Details() }.Where(s => !string.IsNullOrEmpty(s)));
         }
 
+        // The same intent as the system matches them (pending intents, alarms): action, data, component and categories, extras aside.
+        internal bool FilterEquals(Intent other)
+        {
+            return Action == other.Action && Data?.ToString() == other.Data?.ToString() && Component?.ClassName == other.Component?.ClassName && Categories.ToHashSet().SetEquals(other.Categories);
+        }
+
         // The data and extras, as the host prints them.
         internal string Details()
         {

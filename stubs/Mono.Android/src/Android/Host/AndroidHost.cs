@@ -23,6 +23,8 @@ namespace Android.Host
         readonly Dictionary<string, SharedPreferencesFile> preferences = new Dictionary<string, SharedPreferencesFile>();
         readonly List<Dialog> dialogs = new List<Dialog>();
         readonly Dictionary<string, Java.Lang.Object> services;
+        readonly AlarmManager alarmManager = new AlarmManager();
+        readonly NotificationManager notificationManager = new NotificationManager();
         readonly Type applicationType;
         Dictionary<string, Type>? types;
         (Activity Activity, string[] Permissions, int RequestCode)? pendingPermissions;
@@ -48,6 +50,8 @@ namespace Android.Host
             var vibrator = new Vibrator();
             services = new Dictionary<string, Java.Lang.Object>
             {
+                [Context.AlarmService] = alarmManager,
+                [Context.NotificationService] = notificationManager,
                 [Context.ClipboardService] = new ClipboardManager(),
                 [Context.ConnectivityService] = new Android.Net.ConnectivityManager(),
                 [Context.VibratorService] = vibrator,
@@ -58,7 +62,7 @@ namespace Android.Host
             {
                 ["screen"] = _ => Print(Screen()),
                 ["tap"] = a => Tap(a[0]),
-                ["type"] = a => View<TextView>(a[0]).Text = string.Join(" ", a.Skip(1)),
+                ["type"] = a => Type(a[0], string.Join(" ", a.Skip(1))),
                 ["check"] = a => Check(a[0], a[1] == "on"),
                 ["item"] = a => Item(a[0], int.Parse(a[1], CultureInfo.InvariantCulture)),
                 ["dialog"] = a => AnswerDialog(a),
@@ -69,7 +73,10 @@ namespace Android.Host
                 ["js"] = a => Js(a),
                 ["intent"] = a => Stack.StartFromOutside(new Intent(Intent.ActionView, Android.Net.Uri.Parse(a[0])).AddCategory(Intent.CategoryBrowsable)),
                 ["start"] = a => Stack.StartFromOutside(IntentOf(a)),
-                ["network"] = a => NetworkOn = a[0] == "on"
+                ["network"] = a => NetworkOn = a[0] == "on",
+                ["alarms"] = _ => Alarms(),
+                ["fire"] = a => Fire(int.Parse(a[0], CultureInfo.InvariantCulture)),
+                ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture))
             };
         }
 
@@ -120,6 +127,8 @@ namespace Android.Host
         }
 
         internal ActivityStack Stack { get; }
+
+        internal List<PendingIntent> PendingIntents { get; } = new List<PendingIntent>();
 
         internal string[]? PermissionsAsked => pendingPermissions?.Permissions.Where(p => !GrantedPermissions.Contains(p)).ToArray();
 
@@ -475,6 +484,21 @@ namespace Android.Host
             }
         }
 
+        // Text into a text view; a date picker takes yyyy-MM-dd.
+        void Type(string id, string text)
+        {
+            if (FindView(id) is not DatePicker picker)
+            {
+                View<TextView>(id).Text = text;
+                return;
+            }
+            if (!DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+            {
+                throw new UsageException("a date picker takes yyyy-MM-dd");
+            }
+            picker.UpdateDate(date.Year, date.Month - 1, date.Day);
+        }
+
         void Check(string id, bool on)
         {
             if (TopDialog == null && Preference(id) is SwitchPreference preference)
@@ -538,6 +562,45 @@ namespace Android.Host
                 throw new UsageException("the action bar has no up button");
             }
             activity.OnOptionsItemSelected(new MenuItemImpl(Android.Resource.Id.Home, null, true));
+        }
+
+        // The alarms set, soonest first: request code, local time and what each sends.
+        void Alarms()
+        {
+            foreach (var (time, operation) in alarmManager.Alarms.OrderBy(a => a.Time))
+            {
+                Print("alarm " + operation.RequestCode + " " + DateTimeOffset.FromUnixTimeMilliseconds(time).LocalDateTime.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) + " " + operation);
+            }
+            if (alarmManager.Alarms.Count == 0)
+            {
+                Print("no alarms");
+            }
+        }
+
+        // The alarm with that request code goes off now: it is taken off the list and its pending intent is sent.
+        void Fire(int requestCode)
+        {
+            var alarm = alarmManager.Alarms.OrderBy(a => a.Time).FirstOrDefault(a => a.Operation.RequestCode == requestCode);
+            if (alarm.Operation == null)
+            {
+                throw new UsageException("no alarm " + requestCode);
+            }
+            alarmManager.Alarms.Remove(alarm);
+            alarm.Operation.Send();
+        }
+
+        // A tap on a shown notification sends its content intent; an auto-cancel one goes away.
+        void TapNotification(int id)
+        {
+            if (!notificationManager.Shown.TryGetValue(id, out var notification))
+            {
+                throw new UsageException("no notification " + id);
+            }
+            if (notification.AutoCancel)
+            {
+                notificationManager.Shown.Remove(id);
+            }
+            notification.ContentIntent?.Send();
         }
 
         WebView WebView()

@@ -113,6 +113,9 @@ namespace Android.Host
                 case ImageView { Drawable.Name: not null } image:
                     parts.Add("image=" + image.Drawable!.Name);
                     break;
+                case DatePicker picker:
+                    parts.Add("date=" + new DateTime(picker.Year, picker.Month + 1, picker.DayOfMonth).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+                    break;
                 case ProgressBar progress:
                     parts.Add("progress=" + progress.Progress + "/" + progress.Max);
                     break;

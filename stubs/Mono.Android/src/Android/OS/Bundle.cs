@@ -32,6 +32,11 @@ namespace Android.OS
             Values[key] = value;
         }
 
+        public bool GetBoolean(string key)
+        {
+            return GetBoolean(key, false);
+        }
+
         public bool GetBoolean(string key, bool defaultValue)
         {
             return Values.TryGetValue(key, out var value) && value is bool b ? b : defaultValue;

@@ -39,7 +39,7 @@ namespace Android.Widget
             }
         }
 
-        internal virtual void Toggle()
+        public virtual void Toggle()
         {
             Checked = !Checked;
         }

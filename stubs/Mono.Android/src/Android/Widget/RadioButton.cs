@@ -14,7 +14,7 @@ namespace Android.Widget
         {
         }
 
-        internal override void Toggle()
+        public override void Toggle()
         {
             Checked = true;
         }

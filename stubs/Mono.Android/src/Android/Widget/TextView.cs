@@ -13,6 +13,7 @@ namespace Android.Widget
     {
         readonly List<ITextWatcher> watchers = new List<ITextWatcher>();
         string text = "";
+        float textSize = 14 * AndroidHost.Current.Resources.DisplayMetrics.Density;
         ICharSequence? formatted;
 
         public TextView(Context context) : base(context)
@@ -38,6 +39,13 @@ namespace Android.Widget
         }
 
         public virtual IMovementMethod? MovementMethod { get; set; }
+
+        // In pixels; set in sp, as setTextSize(float) takes it.
+        public virtual float TextSize
+        {
+            get => textSize;
+            set => textSize = value * AndroidHost.Current.Resources.DisplayMetrics.Density;
+        }
 
         internal string? Hint { get; set; }
 
@@ -78,6 +86,10 @@ namespace Android.Widget
             base.Apply(attrs);
             text = attrs["text"] ?? "";
             Hint = attrs["hint"];
+            if (attrs["textSize"] is string size)
+            {
+                textSize = Dimension(size);
+            }
         }
 
         void Change(string value, ICharSequence? spanned)

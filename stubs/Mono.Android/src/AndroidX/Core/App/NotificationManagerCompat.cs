@@ -1,23 +1,31 @@
-// Stand-in for AndroidX.Core.App.NotificationManagerCompat (Xamarin.AndroidX.Core): on Android 13 and later notifications need POST_NOTIFICATIONS.
+// Stand-in for AndroidX.Core.App.NotificationManagerCompat (Xamarin.AndroidX.Core): hands on to the system's NotificationManager.
+using Android.App;
 using Android.Content;
-using Android.Host;
 
 namespace AndroidX.Core.App
 {
     public sealed class NotificationManagerCompat : Java.Lang.Object
     {
-        NotificationManagerCompat()
+        readonly NotificationManager manager;
+
+        NotificationManagerCompat(NotificationManager manager)
         {
+            this.manager = manager;
         }
 
         public static NotificationManagerCompat From(Context context)
         {
-            return new NotificationManagerCompat();
+            return new NotificationManagerCompat((NotificationManager)context.GetSystemService(Context.NotificationService)!);
         }
 
         public bool AreNotificationsEnabled()
         {
-            return AndroidHost.Current.GrantedPermissions.Contains(Android.Manifest.Permission.PostNotifications);
+            return manager.Enabled;
+        }
+
+        public void Notify(int id, Notification notification)
+        {
+            manager.Notify(id, notification);
         }
     }
 }

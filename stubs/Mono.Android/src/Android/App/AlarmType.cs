@@ -1,0 +1,8 @@
+// Stand-in for Android.App.AlarmType (Mono.Android).
+namespace Android.App
+{
+    public enum AlarmType
+    {
+        RtcWakeup = 0
+    }
+}
