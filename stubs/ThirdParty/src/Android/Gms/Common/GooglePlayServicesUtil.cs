@@ -14,7 +14,7 @@ namespace Android.Gms.Common
         // The store page of Play services, for a code that has a resolution; none for Success.
         public static PendingIntent? GetErrorPendingIntent(int errorCode, Context context, int requestCode)
         {
-            return errorCode == ConnectionResult.Success ? null : new PendingIntent(new Intent(Intent.ActionView, Android.Net.Uri.Parse("market://details?id=com.google.android.gms")));
+            return errorCode == ConnectionResult.Success ? null : PendingIntent.GetActivity(context, requestCode, new Intent(Intent.ActionView, Android.Net.Uri.Parse("market://details?id=com.google.android.gms")), PendingIntentFlags.Immutable);
         }
     }
 }
