@@ -33,7 +33,7 @@ namespace BBT.Droid
         /// </summary>
         public void SetDisplayData(ValneVikMergeDataType dataType, Dictionary<DateTime, string> appData, Dictionary<DateTime, string> valneVikData)
         {
-            bool canTap = dataType == ValneVikMergeDataType.HealthCondition || dataType == ValneVikMergeDataType.Comment;
+            bool canTap = dataType == ValneVikMergeDataType.Condition || dataType == ValneVikMergeDataType.Comment;
             foreach (var date in appData.Keys.Union(valneVikData.Keys).OrderByDescending(d => d))
             {
                 var row = LayoutInflater.From(Activity).Inflate(Resource.Layout.valnevik_merge_data_select_row, listLayout, false);

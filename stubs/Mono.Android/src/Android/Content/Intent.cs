@@ -118,6 +118,17 @@ namespace Android.Content
             return this;
         }
 
+        public virtual Intent PutParcelableArrayListExtra(string name, IList<IParcelable>? value)
+        {
+            Extras.Values[name] = value;
+            return this;
+        }
+
+        public virtual IList<IParcelable>? GetParcelableArrayListExtra(string name)
+        {
+            return Extras.Values.TryGetValue(name, out var value) ? value as IList<IParcelable> : null;
+        }
+
         public virtual Intent PutExtras(Intent src)
         {
             foreach (var pair in src.Extras.Values)
