@@ -144,7 +144,6 @@ namespace BBT.Droid
                 Comment = "",
                 InputType = loadedData.InputType,
                 ModelInfo = loadedData.ModelInfo,
-                OvulationChecker = loadedData.OvulationChecker,
                 MenstruationEnd = loadedData.MenstruationEnd,
                 PreviousStartDate = loadedData.PreviousStartDate,
             };
