@@ -14,6 +14,19 @@ namespace Devices
 
         public List<(DateTime Time, string Value, int Index)> Rows { get; }
 
+        public int Count => Rows.Count;
+
+        public bool MoveToNext()
+        {
+            return ++position < Rows.Count;
+        }
+
+        // The one text column is the reading.
+        public string? GetString(int columnIndex)
+        {
+            return Rows[position].Value;
+        }
+
         public bool MoveToFirst()
         {
             position = 0;

@@ -255,6 +255,10 @@ namespace Android.App
             return OnCreateDialog(id);
         }
 
+        public virtual void OnAttachFragment(Fragment fragment)
+        {
+        }
+
         public virtual void OnBackPressed()
         {
             Finish();

@@ -27,6 +27,7 @@ namespace Android.App
             fragment.Activity = activity;
             fragment.Tag = tag;
             fragments.Add(fragment);
+            activity.OnAttachFragment(fragment);
         }
 
         internal void Remove(Fragment fragment)

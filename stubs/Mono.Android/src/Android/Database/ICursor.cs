@@ -7,6 +7,12 @@ namespace Android.Database
     {
         int GetInt(int columnIndex);
 
+        int Count { get; }
+
+        string? GetString(int columnIndex);
+
         bool MoveToFirst();
+
+        bool MoveToNext();
     }
 }

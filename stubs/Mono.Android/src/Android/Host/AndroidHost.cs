@@ -74,6 +74,7 @@ namespace Android.Host
                 ["intent"] = a => Stack.StartFromOutside(new Intent(Intent.ActionView, Android.Net.Uri.Parse(a[0])).AddCategory(Intent.CategoryBrowsable)),
                 ["start"] = a => Stack.StartFromOutside(IntentOf(a)),
                 ["network"] = a => NetworkOn = a[0] == "on",
+                ["time"] = a => (TopDialog as TimePickerDialog ?? throw new UsageException("no time picker is open")).SetTime(int.Parse(a[0].Split(':')[0], CultureInfo.InvariantCulture), int.Parse(a[0].Split(':')[1], CultureInfo.InvariantCulture)),
                 ["alarms"] = _ => Alarms(),
                 ["fire"] = a => Fire(int.Parse(a[0], CultureInfo.InvariantCulture)),
                 ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture))
