@@ -6,13 +6,14 @@ using BBTCore;
 namespace BBT.Tests;
 
 // The databases live in the user profile folder and cache nothing but the open connection, so one
-// temporary HOME serves the whole test assembly.
+// temporary HOME serves the whole test assembly; it is the files folder of the app's data folder
+// that host tests use, as the host points HOME there.
 public static class TempHome
 {
     [ModuleInitializer]
     public static void Init()
     {
-        var home = Path.Combine(Path.GetTempPath(), "bbt-tests-" + Environment.ProcessId);
+        var home = Path.Combine(Path.GetTempPath(), "bbt-tests-" + Environment.ProcessId, "files");
         Directory.CreateDirectory(home);
         Environment.SetEnvironmentVariable("HOME", home);
     }
