@@ -81,6 +81,16 @@ namespace BBT.Droid
         {
             base.OnResume();
             LoadData();
+            // The notice row's "N" badge: asked of the server each time Home comes to the front.
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                bool hasNew = NoticeActivity.CheckNewNotice(ApplicationContext);
+                RunOnUiThread(() =>
+                {
+                    DisplayMenuNmark(hasNew);
+                    menuView.DisplayNavigationNmark(hasNew);
+                });
+            });
         }
 
         protected override void ReloadAllDataAfterSyncValneVik(ValneVikExecuteResult exexuteResult)

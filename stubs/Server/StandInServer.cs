@@ -11,7 +11,6 @@ namespace BBT.Server
     {
         private readonly StandInCertificates certificates = new StandInCertificates();
         private TcpListener listener;
-        private IWebProxy previousProxy;
         private X509Certificate2 trusted;
 
         public StandInServer()
@@ -56,12 +55,12 @@ namespace BBT.Server
 
         /// <summary>
         /// For a server started inside a test process, whose HTTPS_PROXY and SSL_CERT_FILE are read only at process start:
-        /// points HttpClient's default proxy at it and trusts its CA in the current user's root store. Dispose undoes both.
+        /// points HttpClient's default proxy (StandInProxy) at it and trusts its CA in the current user's root store. Dispose undoes both.
         /// </summary>
         public StandInServer UseInThisProcess()
         {
-            previousProxy = HttpClient.DefaultProxy;
-            HttpClient.DefaultProxy = new WebProxy(ProxyUrl);
+            HttpClient.DefaultProxy = StandInProxy.Instance;
+            StandInProxy.Instance.InUse = new Uri(ProxyUrl);
             trusted = certificates.Authority;
             using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
@@ -74,7 +73,7 @@ namespace BBT.Server
             listener?.Stop();
             if (trusted != null)
             {
-                HttpClient.DefaultProxy = previousProxy;
+                StandInProxy.Instance.InUse = null;
                 using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.ReadWrite);
                 store.Remove(trusted);

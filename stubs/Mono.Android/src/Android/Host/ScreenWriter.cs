@@ -108,7 +108,7 @@ namespace Android.Host
                     }
                     break;
                 case WebView webView:
-                    parts.Add("url=" + webView.Url);
+                    parts.Add("url=" + webView.Url + string.Concat((webView.Headers ?? new Dictionary<string, string>()).Select(h => " " + h.Key + "=" + h.Value)));
                     break;
                 case ImageView { Drawable.Name: not null } image:
                     parts.Add("image=" + image.Drawable!.Name);

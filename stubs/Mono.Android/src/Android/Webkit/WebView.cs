@@ -1,4 +1,4 @@
-// Stand-in for Android.Webkit.WebView (Mono.Android): keeps its URL and history and makes its client's callbacks for each load; pages are not fetched or drawn.
+// Stand-in for Android.Webkit.WebView (Mono.Android): keeps its URL, the headers of that load and its history and makes its client's callbacks for each load; pages are not fetched or drawn.
 using System.Globalization;
 using System.Reflection;
 using Android.Content;
@@ -32,6 +32,9 @@ namespace Android.Webkit
 
         public virtual string? Title => Url;
 
+        // The headers the app gave with the load that showed the current page.
+        internal IDictionary<string, string>? Headers { get; private set; }
+
         internal IReadOnlyDictionary<string, Java.Lang.Object> Interfaces => interfaces;
 
         public virtual void LoadUrl(string url)
@@ -45,7 +48,7 @@ namespace Android.Webkit
             {
                 return;
             }
-            Looper.MainLooper.Post(() => Load(url, true));
+            Looper.MainLooper.Post(() => Load(url, true, additionalHttpHeaders));
         }
 
         public virtual bool CanGoBack()
@@ -144,13 +147,14 @@ namespace Android.Webkit
             return Task.Run(() => found.Invoke(target, values)).GetAwaiter().GetResult();
         }
 
-        void Load(string url, bool push)
+        void Load(string url, bool push, IDictionary<string, string>? headers = null)
         {
             if (destroyed)
             {
                 return;
             }
             Url = url;
+            Headers = headers;
             client?.OnPageStarted(this, url, null);
             if (push)
             {
