@@ -10,6 +10,7 @@ namespace Devices
             SolvimexThermometer.Register(host);
             OmronWrapperApi.Register();
             OmronConnectApp.Register(host);
+            CompanionApp.Register(host);
         }
     }
 }
