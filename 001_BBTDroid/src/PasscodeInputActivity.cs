@@ -54,9 +54,10 @@ namespace BBT.Droid
             {
                 case PasscodeState.Unlock:
                     // The screen below resumes with its passcode flag set and runs the rest of the
-                    // return chain.
+                    // return chain; the starts CheckPassCode blocked go through again.
                     if (PasscodeManager.IsCorrectPasscode(ApplicationContext, passcode))
                     {
+                        ((BbtApplication)Application).isStartActivity = false;
                         Finish();
                     }
                     else

@@ -8,6 +8,7 @@ var data = Environment.GetEnvironmentVariable("BBT_SERVER_DATA");
 if (!string.IsNullOrEmpty(data))
 {
     JsonConvert.PopulateObject(File.ReadAllText(data), server.Site, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+    JsonConvert.PopulateObject(File.ReadAllText(data), server.IdService, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
 }
 using var onInterrupt = PosixSignalRegistration.Create(PosixSignal.SIGINT, context => server.Dispose());
 using var onTerminate = PosixSignalRegistration.Create(PosixSignal.SIGTERM, context => server.Dispose());

@@ -77,7 +77,8 @@ namespace Android.Host
                 ["time"] = a => (TopDialog as TimePickerDialog ?? throw new UsageException("no time picker is open")).SetTime(int.Parse(a[0].Split(':')[0], CultureInfo.InvariantCulture), int.Parse(a[0].Split(':')[1], CultureInfo.InvariantCulture)),
                 ["alarms"] = _ => Alarms(),
                 ["fire"] = a => Fire(int.Parse(a[0], CultureInfo.InvariantCulture)),
-                ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture))
+                ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture)),
+                ["notifications"] = a => Notifications(a[0] == "on")
             };
         }
 
@@ -602,6 +603,13 @@ namespace Android.Host
                 notificationManager.Shown.Remove(id);
             }
             notification.ContentIntent?.Send();
+        }
+
+        // The app's notifications switched on or off in the system settings.
+        void Notifications(bool on)
+        {
+            (on ? GrantedPermissions : DeniedPermissions).Add(Android.Manifest.Permission.PostNotifications);
+            (on ? DeniedPermissions : GrantedPermissions).Remove(Android.Manifest.Permission.PostNotifications);
         }
 
         WebView WebView()

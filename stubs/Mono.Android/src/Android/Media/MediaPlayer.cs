@@ -1,5 +1,6 @@
-// Stand-in for Android.Media.MediaPlayer (Mono.Android): plays from Start to Stop; no sound is made.
+// Stand-in for Android.Media.MediaPlayer (Mono.Android): plays from Start to Stop; no sound is made, the host prints each start and stop.
 using Android.Content;
+using Android.Host;
 
 namespace Android.Media
 {
@@ -38,10 +39,15 @@ namespace Android.Media
         public virtual void Start()
         {
             IsPlaying = prepared;
+            AndroidHost.Current.Print("sound play " + Source + (Looping ? " looping" : ""));
         }
 
         public virtual void Stop()
         {
+            if (IsPlaying)
+            {
+                AndroidHost.Current.Print("sound stop " + Source);
+            }
             IsPlaying = false;
         }
 
