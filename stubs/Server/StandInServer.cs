@@ -9,9 +9,9 @@ namespace BBT.Server
 {
     public sealed class StandInServer : IDisposable
     {
-        private readonly StandInCertificates certificates = new StandInCertificates();
+        // One test authority a process, so that a client that trusted it keeps trusting the servers after.
+        private static readonly StandInCertificates certificates = new StandInCertificates();
         private TcpListener listener;
-        private IWebProxy previousProxy;
         private X509Certificate2 trusted;
 
         public StandInServer()
@@ -56,12 +56,13 @@ namespace BBT.Server
 
         /// <summary>
         /// For a server started inside a test process, whose HTTPS_PROXY and SSL_CERT_FILE are read only at process start:
-        /// points HttpClient's default proxy at it and trusts its CA in the current user's root store. Dispose undoes both.
+        /// points HttpClient's default proxy (StandInProxy, which clients made earlier keep too) at it and trusts its CA in the
+        /// current user's root store. Dispose sends requests straight on again.
         /// </summary>
         public StandInServer UseInThisProcess()
         {
-            previousProxy = HttpClient.DefaultProxy;
-            HttpClient.DefaultProxy = new WebProxy(ProxyUrl);
+            StandInProxy.Instance.Target = new Uri(ProxyUrl);
+            HttpClient.DefaultProxy = StandInProxy.Instance;
             trusted = certificates.Authority;
             using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
@@ -74,10 +75,10 @@ namespace BBT.Server
             listener?.Stop();
             if (trusted != null)
             {
-                HttpClient.DefaultProxy = previousProxy;
-                using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                store.Open(OpenFlags.ReadWrite);
-                store.Remove(trusted);
+                if (StandInProxy.Instance.Target == new Uri(ProxyUrl))
+                {
+                    StandInProxy.Instance.Target = null;
+                }
                 trusted = null;
             }
             if (CaPemPath != null)

@@ -16,6 +16,8 @@ public static class TempHome
         var home = Path.Combine(Path.GetTempPath(), "bbt-tests-" + Environment.ProcessId, "files");
         Directory.CreateDirectory(home);
         Environment.SetEnvironmentVariable("HOME", home);
+        // Before any request, so that the app's shared HttpClients reach the stand-in servers tests start later.
+        HttpClient.DefaultProxy = BBT.Server.StandInProxy.Instance;
     }
 }
 
