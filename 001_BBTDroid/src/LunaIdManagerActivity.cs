@@ -264,7 +264,7 @@ namespace BBT.Droid
         {
             // URLs containing the app's own scheme string are sent out as a view intent rather
             // than loaded in the page.
-            if (url.Contains("jpcomtibbt"))
+            if (url.Contains("obterix"))
             {
                 Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
                 context.StartActivity(intent);
