@@ -1,4 +1,4 @@
-// Stands in for a test process's proxy settings: HttpClients keep the default proxy they first used, so this one sends each request to the stand-in server in use now, else straight on.
+// Stands in for the HTTPS_PROXY setting inside a test process: one default proxy for the process's lifetime that sends requests to the stand-in server in use, or straight on while none is.
 using System.Net;
 
 namespace BBT.Server
@@ -7,18 +7,12 @@ namespace BBT.Server
     {
         public static readonly StandInProxy Instance = new StandInProxy();
 
-        public Uri InUse { get; set; }
+        public Uri Target { get; set; }
 
         public ICredentials Credentials { get; set; }
 
-        public Uri GetProxy(Uri destination)
-        {
-            return InUse ?? destination;
-        }
+        public Uri GetProxy(Uri destination) => Target ?? destination;
 
-        public bool IsBypassed(Uri host)
-        {
-            return InUse == null;
-        }
+        public bool IsBypassed(Uri host) => Target == null;
     }
 }

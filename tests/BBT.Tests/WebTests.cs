@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using BBT.Droid;
 using BBT.Server;
@@ -19,10 +18,6 @@ public class WebTests : HostTest, IDisposable
     {
         new InformationDao().Delete();
     }
-
-    // Before any test: the HTTP clients the app keeps for the process reach whichever stand-in server is in use.
-    [ModuleInitializer]
-    internal static void UseStandInProxy() => HttpClient.DefaultProxy = StandInProxy.Instance;
 
     public void Dispose() => server.Dispose();
 
