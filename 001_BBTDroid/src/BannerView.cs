@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
+using Android.Gms.Ads.AdManager;
 using Android.Util;
 using Android.Widget;
 using BBTCore;
@@ -9,12 +10,13 @@ using BBTCore;
 namespace BBT.Droid
 {
     /// <summary>
-    /// Ad banner slot. Load builds the targeting parameters for the slot and sends the ad request;
-    /// no ad service runs here, so the request is only written to the log and the slot stays
-    /// empty.
+    /// Ad banner slot. Load builds the targeting parameters for the slot and sends the ad request
+    /// through the ad view it holds.
     /// </summary>
     public class BannerView : FrameLayout
     {
+        private AdManagerAdView adView;
+
         public BannerView(Context context) : base(context)
         {
         }
@@ -46,7 +48,17 @@ namespace BBT.Droid
 
         private void RequestAd(Dictionary<string, string> targeting)
         {
-            Console.WriteLine("BannerView ad request: " + string.Join("&", targeting.Select(e => e.Key + "=" + e.Value)));
+            if (adView == null)
+            {
+                adView = new AdManagerAdView(Context);
+                AddView(adView);
+            }
+            var builder = new AdManagerAdRequest.Builder();
+            foreach (var entry in targeting)
+            {
+                builder.AddCustomTargeting(entry.Key, entry.Value);
+            }
+            adView.LoadAd(builder.Build());
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for Android.Views.View (Mono.Android): a node of the view tree with its id, state and listeners; nothing is drawn.
+using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -143,6 +144,11 @@ namespace Android.Views
             if (attrs["tag"] is string tag)
             {
                 Tag = new Java.Lang.String(tag);
+            }
+            if (attrs["onClick"] is string handler)
+            {
+                // android:onClick calls the context's method of that name ([Export]ed in .NET), given the view.
+                Click += (sender, e) => Context.GetType().GetMethods().First(m => (m.GetCustomAttribute<Java.Interop.ExportAttribute>()?.Name ?? m.Name) == handler && m.GetParameters().Length == 1).Invoke(Context, new object[] { this });
             }
             LayoutParameters = new ViewGroup.LayoutParams(Dimension(attrs["layout_width"]), Dimension(attrs["layout_height"]));
         }
