@@ -56,6 +56,8 @@ public abstract class HostTest : DbTest
             int at = lines.IndexOf(text, StringComparison.Ordinal);
             if (at >= 0)
             {
+                // The line may come while the UI thread is still starting what it names.
+                Host.Execute("wait 0");
                 waited += at + text.Length;
                 return lines;
             }

@@ -96,6 +96,7 @@ public class RecordTests : HostTest
         Assert.Equal(DateUtils.StringFromDateJapanFormat(D(0)), Text(Resource.Id.graph_date));
 
         Run("js JSBridge updateDateBarFromScroll " + Day(1), "js JSBridge onClickInsert");
+        WaitFor("activity RecordActivity");
         Assert.Equal(DateUtils.StringFromDateJapanFormat(D(1)), Text(Resource.Id.record_date));
         Assert.Contains(DateError, Run("type record_temperature 36.50", "tap record_save", "screen"));
         Assert.Equal("", new RecordFacade().LoadDataWithDate(D(1)).Temperature);

@@ -11,6 +11,8 @@ namespace Android.App
     public class Activity : ContextWrapper
     {
         readonly Dictionary<int, Dialog> managedDialogs = new Dictionary<int, Dialog>();
+        // The UI thread of the run that made this activity.
+        readonly Looper looper = Looper.MainLooper;
         ActionBar? actionBar;
         FragmentManager? fragmentManager;
         Window? window;
@@ -130,13 +132,13 @@ namespace Android.App
 
         public void RunOnUiThread(Action action)
         {
-            if (Looper.MainLooper.IsCurrentThread)
+            if (looper.IsCurrentThread)
             {
                 action();
             }
             else
             {
-                Looper.MainLooper.Post(action);
+                looper.Post(action);
             }
         }
 
@@ -151,7 +153,7 @@ namespace Android.App
 
         public virtual void InvalidateOptionsMenu()
         {
-            Looper.MainLooper.Post(() =>
+            looper.Post(() =>
             {
                 if (State == ActivityState.Resumed)
                 {

@@ -18,6 +18,9 @@ namespace Android.Host
             this.host = host;
         }
 
+        // The UI thread of this stack's host, also for calls that come from an earlier run's threads.
+        Looper looper => host.Looper;
+
         internal Activity? Top => activities.LastOrDefault();
 
         internal IReadOnlyList<Activity> Activities => activities;
@@ -25,12 +28,12 @@ namespace Android.Host
         // startActivity: the start happens once the caller's current work on the UI thread is done.
         internal void Start(Context from, Intent intent, int requestCode)
         {
-            Looper.MainLooper.Post(() => Launch(from as Activity, intent, requestCode));
+            looper.Post(() => Launch(from as Activity, intent, requestCode));
         }
 
         internal void Finish(Activity activity)
         {
-            Looper.MainLooper.Post(() => Remove(activity));
+            looper.Post(() => Remove(activity));
         }
 
         // An intent from outside the app (a browser, the launcher, "am start"): the user has left any other app for this one.

@@ -58,6 +58,7 @@ namespace Android.Host
                 [Context.VibratorManagerService] = new VibratorManager(vibrator)
             };
             Looper.Prepare();
+            Looper = Looper.MainLooper;
             Commands = new Dictionary<string, Action<string[]>>(StringComparer.OrdinalIgnoreCase)
             {
                 ["screen"] = _ => Print(Screen()),
@@ -99,6 +100,8 @@ namespace Android.Host
         public Resources Resources { get; }
 
         public bool NetworkOn { get; set; } = true;
+
+        internal Looper Looper { get; } = null!;
 
         public HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
 

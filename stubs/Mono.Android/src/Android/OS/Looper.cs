@@ -20,14 +20,16 @@ namespace Android.OS
 
         internal bool IsCurrentThread => Thread.CurrentThread == thread;
 
+        // A new host's UI thread; the one before it stops, so work that an earlier run's threads still post goes nowhere.
         internal static void Prepare()
         {
+            MainLooper?.queue.CompleteAdding();
             MainLooper = new Looper();
         }
 
         internal void Post(Action action)
         {
-            queue.Add(action);
+            queue.TryAdd(action);
         }
 
         // Runs the action on the UI thread and waits for it; an exception it throws comes back to the caller.
@@ -36,6 +38,10 @@ namespace Android.OS
             if (IsCurrentThread)
             {
                 action();
+                return;
+            }
+            if (queue.IsAddingCompleted)
+            {
                 return;
             }
             ExceptionDispatchInfo? error = null;
