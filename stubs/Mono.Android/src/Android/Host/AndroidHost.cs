@@ -58,6 +58,7 @@ namespace Android.Host
                 [Context.VibratorManagerService] = new VibratorManager(vibrator)
             };
             Looper.Prepare();
+            Looper = Looper.MainLooper;
             Commands = new Dictionary<string, Action<string[]>>(StringComparer.OrdinalIgnoreCase)
             {
                 ["screen"] = _ => Print(Screen()),
@@ -77,7 +78,8 @@ namespace Android.Host
                 ["time"] = a => (TopDialog as TimePickerDialog ?? throw new UsageException("no time picker is open")).SetTime(int.Parse(a[0].Split(':')[0], CultureInfo.InvariantCulture), int.Parse(a[0].Split(':')[1], CultureInfo.InvariantCulture)),
                 ["alarms"] = _ => Alarms(),
                 ["fire"] = a => Fire(int.Parse(a[0], CultureInfo.InvariantCulture)),
-                ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture))
+                ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture)),
+                ["notifications"] = a => Notifications(a[0] == "on")
             };
         }
 
@@ -98,6 +100,8 @@ namespace Android.Host
         public Resources Resources { get; }
 
         public bool NetworkOn { get; set; } = true;
+
+        internal Looper Looper { get; } = null!;
 
         public HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
 
@@ -602,6 +606,13 @@ namespace Android.Host
                 notificationManager.Shown.Remove(id);
             }
             notification.ContentIntent?.Send();
+        }
+
+        // The app's notifications switched on or off in the system settings.
+        void Notifications(bool on)
+        {
+            (on ? GrantedPermissions : DeniedPermissions).Add(Android.Manifest.Permission.PostNotifications);
+            (on ? DeniedPermissions : GrantedPermissions).Remove(Android.Manifest.Permission.PostNotifications);
         }
 
         WebView WebView()
