@@ -29,7 +29,14 @@ namespace Android.OS
 
         internal void Post(Action action)
         {
-            queue.TryAdd(action);
+            try
+            {
+                queue.Add(action);
+            }
+            catch (InvalidOperationException) when (queue.IsAddingCompleted)
+            {
+                // An earlier run's UI thread: the work goes nowhere.
+            }
         }
 
         // Runs the action on the UI thread and waits for it; an exception it throws comes back to the caller.
