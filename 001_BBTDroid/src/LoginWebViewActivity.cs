@@ -284,7 +284,7 @@ namespace BBT.Droid
 
         private bool handleUrlHook(WebView view, string url)
 		{
-			if (url.Contains("jpcomtibbt")) 
+			if (url.Contains("obterix")) 
 			{
 				Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
 				intent.SetClass(context, typeof(ValneVikAboutUseActivity));

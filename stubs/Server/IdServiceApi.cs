@@ -102,6 +102,11 @@ namespace BBT.Server
         public ForceVersionUpFlag VersionUp { get; set; } = ForceVersionUpFlag.Unnecessary;
 
         /// <summary>
+        /// While set, every data call is answered with this error code: "1" maintenance, "99" a server error.
+        /// </summary>
+        public string Failure { get; set; }
+
+        /// <summary>
         /// The account of a client token: any token not refused is a user's key, made on first use.
         /// </summary>
         public StandInUser User(string clientToken)
@@ -142,6 +147,10 @@ namespace BBT.Server
                 var code = string.IsNullOrEmpty(token) || token.StartsWith("invalid") ? Const.ErrorCodeInvalidClientToken.ToString()
                     : token.StartsWith("revoked") ? Const.ErrorUnathorizedC003
                     : refused.TryGetValue(token, out var refusal) ? refusal : null;
+                if (Failure != null)
+                {
+                    return (500, Json(new BaseValneVikReceive { ErrorCode = Failure, ErrorDescription = "failure" }).ToString(Formatting.None));
+                }
                 if (code != null)
                 {
                     return (401, Json(new BaseValneVikReceive { ErrorCode = code, ErrorDescription = "unauthorized" }).ToString(Formatting.None));

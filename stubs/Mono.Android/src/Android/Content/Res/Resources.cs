@@ -182,7 +182,8 @@ namespace Android.Content.Res
             {
                 return new AnimationDrawable { Name = name };
             }
-            if (xml != null)
+            // The app's pictures are stood in for by 1dp transparent shapes: those read as pictures.
+            if (xml != null && xml.Root?.Name.LocalName != "shape")
             {
                 return new ColorDrawable(Color.Transparent) { Name = name };
             }
