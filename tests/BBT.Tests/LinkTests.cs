@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text.RegularExpressions;
 using BBT.Droid;
 using BBT.Server;
@@ -20,6 +21,11 @@ public class LinkTests : HostTest, IDisposable
         new DailyHealthMasterLogic().DeleteAll();
         new ValneVikFacade(new InfoDao()).ResetLastModifiedDate();
         MergeFlowDataManager.Release();
+        // Host tests share one process: screens an earlier test left open would still count as open for the link's next screen.
+        foreach (var screen in new[] { typeof(SettingActivity), typeof(RecordActivity), typeof(MedicoActivity), typeof(ColumnWebViewActivity), typeof(ClinicSearchActivity), typeof(LocalGovAreaActivity) })
+        {
+            screen.GetProperty("IsValidActivity", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly)!.SetValue(null, false);
+        }
     }
 
     public void Dispose() => server.Dispose();
