@@ -1,4 +1,5 @@
 using System.Reflection;
+using Android.Host;
 using System.Text.RegularExpressions;
 using BBT.Droid;
 using BBT.Server;
@@ -28,7 +29,12 @@ public class LinkTests : HostTest, IDisposable
         }
     }
 
-    public void Dispose() => server.Dispose();
+    // The app's worker threads end before the next test's fresh start clears the preferences.
+    public void Dispose()
+    {
+        Host?.Execute("wait 1000");
+        server.Dispose();
+    }
 
     StandInUser Account => server.IdService.User(token);
 
@@ -72,7 +78,7 @@ public class LinkTests : HostTest, IDisposable
     {
         for (var until = DateTime.Now.AddSeconds(10); !done(); Thread.Sleep(100))
         {
-            Assert.True(DateTime.Now < until, "timed out");
+            Assert.True(DateTime.Now < until, "timed out on:\n" + AndroidHost.Current.Screen());
         }
     }
 
@@ -141,7 +147,7 @@ public class LinkTests : HostTest, IDisposable
 
         AccountPeriods(D(-98));
         Run("tap custom_dialog_positive", "intent https://www.example.com/", "back");
-        Until(() => Starts().Count == 4);
+        Until(() => ((BbtApplication)Host.Application).FinishSyncValneVikFlg.IsSyncFinish);
         Assert.Equal(D(-98), Starts()[0]);
     }
 
