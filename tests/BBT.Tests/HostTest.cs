@@ -16,9 +16,9 @@ public abstract class HostTest : DbTest
     protected string Start(params string[] words)
     {
         var prefs = Path.Combine(DataDir, "shared_prefs");
-        if (Directory.Exists(prefs))
+        foreach (var file in Directory.Exists(prefs) ? Directory.GetFiles(prefs) : Array.Empty<string>())
         {
-            Directory.Delete(prefs, true);
+            File.Delete(file);
         }
         return Restart(words);
     }

@@ -9,6 +9,8 @@ namespace Android.Host
     {
         readonly string path;
         readonly Dictionary<string, object?> values = new Dictionary<string, object?>();
+        // The run that opened the file; an earlier run's threads no longer write it.
+        readonly AndroidHost host = AndroidHost.Current;
 
         internal SharedPreferencesFile(string path)
         {
@@ -84,6 +86,10 @@ namespace Android.Host
                     {
                         values[change.Key] = change.Value;
                     }
+                }
+                if (AndroidHost.Current != host)
+                {
+                    return true;
                 }
                 Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path)!);
                 using var writer = new StreamWriter(path, false, new System.Text.UTF8Encoding(false));
