@@ -53,6 +53,18 @@ namespace BBT.Droid
             menuView.MenuItemClick += OnMenuItemClick;
         }
 
+        /// <summary>
+        /// A menu screen's action bar and side menu, both showing the stored "N" badge for notices.
+        /// </summary>
+        protected void PrepareMenuScreen()
+        {
+            CustomMenuActionbar(this, false, Title);
+            PrepareMenuView();
+            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
+            DisplayMenuNmark(canDisplayNmark);
+            menuView.DisplayNavigationNmark(canDisplayNmark);
+        }
+
         protected void DisplayMenuNmark(bool isDisplay)
         {
             if (menuNmark != null)

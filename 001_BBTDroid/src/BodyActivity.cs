@@ -24,11 +24,7 @@ namespace BBT.Droid
 
             SetContentView(Resource.Layout.activity_body);
 
-            CustomMenuActionbar(this, false, Title);
-            PrepareMenuView();
-            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
-            DisplayMenuNmark(canDisplayNmark);
-            menuView.DisplayNavigationNmark(canDisplayNmark);
+            PrepareMenuScreen();
         }
 
         /// <summary>

@@ -48,11 +48,7 @@ namespace BBT.Droid
 
             SetContentView(Resource.Layout.activity_graph);
 
-            CustomMenuActionbar(this, false, Title);
-            PrepareMenuView();
-            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
-            DisplayMenuNmark(canDisplayNmark);
-            menuView.DisplayNavigationNmark(canDisplayNmark);
+            PrepareMenuScreen();
 
             graphFacade = new GraphFacade(new ValneVikInfoDao(ApplicationContext));
             var bridge = new JSBridge();

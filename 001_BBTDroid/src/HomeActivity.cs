@@ -40,11 +40,7 @@ namespace BBT.Droid
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.activity_home);
 
-            CustomMenuActionbar(this, false, Title);
-            PrepareMenuView();
-            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
-            DisplayMenuNmark(canDisplayNmark);
-            menuView.DisplayNavigationNmark(canDisplayNmark);
+            PrepareMenuScreen();
 
             alertTextView = FindViewById<TextView>(Resource.Id.home_alert);
             nextMenstruationTextView = FindViewById<TextView>(Resource.Id.home_next_menstruation);

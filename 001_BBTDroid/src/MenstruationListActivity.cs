@@ -44,11 +44,7 @@ namespace BBT.Droid
 
             SetContentView(Resource.Layout.activity_menstruation_list);
 
-            CustomMenuActionbar(this, false, Title);
-            PrepareMenuView();
-            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
-            DisplayMenuNmark(canDisplayNmark);
-            menuView.DisplayNavigationNmark(canDisplayNmark);
+            PrepareMenuScreen();
 
             menstruationListFacade = new MenstruationListFacade(new ValneVikInfoDao(ApplicationContext));
             FindViewById<ListView>(Resource.Id.menstruation_list).ItemClick += (sender, e) =>

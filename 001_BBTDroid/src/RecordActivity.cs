@@ -93,11 +93,7 @@ namespace BBT.Droid
 
             SetContentView(Resource.Layout.activity_record);
 
-            CustomMenuActionbar(this, false, Title);
-            PrepareMenuView();
-            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
-            DisplayMenuNmark(canDisplayNmark);
-            menuView.DisplayNavigationNmark(canDisplayNmark);
+            PrepareMenuScreen();
             IsValidActivity = true;
 
             var date = DateUtils.DateFromString(Intent.GetStringExtra(ExtraDate));

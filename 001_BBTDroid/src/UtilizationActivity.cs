@@ -17,11 +17,7 @@ namespace BBT.Droid
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.utilization);
 
-            CustomMenuActionbar(this, false, Title);
-            PrepareMenuView();
-            bool canDisplayNmark = SharedPreferencesManager.GetIsDisplayNBadgeForNotice(ApplicationContext);
-            DisplayMenuNmark(canDisplayNmark);
-            menuView.DisplayNavigationNmark(canDisplayNmark);
+            PrepareMenuScreen();
 
             FindViewById<Button>(Resource.Id.utilization_guide).Click += delegate
             {
