@@ -1,13 +1,15 @@
 using Android.OS;
+using Android.Views;
 using Android.Webkit;
 
 namespace BBT.Droid
 {
     /// <summary>
     /// Base of the screens that show one web page: the subclass gives the URL, the title and the
-    /// client.
+    /// client (a BaseWebViewClient). A load error shows the error page; a tap on it goes back to the
+    /// failed page, loading it again.
     /// </summary>
-    public abstract class BaseWebViewActivity : BaseActivity
+    public abstract class BaseWebViewActivity : BaseActivity, View.IOnTouchListener
     {
         protected WebView webView;
 
@@ -30,8 +32,30 @@ namespace BBT.Droid
             webView = FindViewById<WebView>(Resource.Id.web_view);
             webView.Settings.JavaScriptEnabled = true;
             webView.Settings.TextZoom = 100;
-            webView.SetWebViewClient(GetWebViewClient());
+            var client = GetWebViewClient();
+            ((BaseWebViewClient)client).OnLoadFinished += OnLoadFinished;
+            webView.SetWebViewClient(client);
+            webView.SetOnTouchListener(this);
             webView.LoadUrl(GetUrl());
+        }
+
+        public bool OnTouch(View v, MotionEvent e)
+        {
+            if (webView.Url == GetString(Resource.String.error_page) && e.Action == MotionEventActions.Up)
+            {
+                webView.GoBack();
+                return true;
+            }
+            return false;
+        }
+
+        void OnLoadFinished(object sender, ErrorEventArgs e)
+        {
+            if (e.IsErrorOccurred)
+            {
+                webView.StopLoading();
+                webView.LoadUrl(GetString(Resource.String.error_page));
+            }
         }
     }
 }

@@ -27,11 +27,11 @@ namespace BBT.Droid
 
         /// <summary>
         /// Back first steps through the WebView's own page history and closes the screen only when
-        /// there is no earlier page.
+        /// there is no earlier page or the error page is shown (going back would fail again).
         /// </summary>
         public override void OnBackPressed()
         {
-            if (webView.CanGoBack())
+            if (webView.CanGoBack() && webView.Url != GetString(Resource.String.error_page))
             {
                 webView.GoBack();
                 return;

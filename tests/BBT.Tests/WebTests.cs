@@ -163,6 +163,7 @@ public class WebTests : HostTest, IDisposable
     public void InquiryFormUrlGetsTheUserUidAndApp()
     {
         StartWith("token-1", "bbt.droid.InquiryFormWebViewActivity");
+        ScreenWhen("url=https://auth\\.cyclenote\\.example/support/inquiry\n");
         Run("url " + InquiryUrl + "?Category=2");
         var app = "&Service=LunaTaion&OsVersion=[^& ]+&AppVersion=" + Regex.Escape(Host.VersionName);
         ScreenWhen("url=" + Regex.Escape(InquiryUrl) + "\\?Category=2&Uid=uid-1" + app + " X-PlatformKind=App_Android X-ClientToken=token-1 X-ServiceCode=App_bbt\n");
