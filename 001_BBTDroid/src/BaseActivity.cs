@@ -693,6 +693,58 @@ namespace BBT.Droid
         }
 
         /// <summary>
+        /// A logged-in user's hope stage goes to the ID service's profile first, as the next sync
+        /// writes that profile over the phone's; then, or at once without an ID, saved runs. A
+        /// failure shows the stage's error dialog and saved does not run.
+        /// </summary>
+        protected void SendHopeType(ProfileDto.HopeTypeCode stage, Action saved)
+        {
+            string clientToken = SharedPreferencesManager.GetClientToken(ApplicationContext);
+            if (clientToken == null)
+            {
+                saved();
+                return;
+            }
+
+            bool isValidNetwork = NetworkInfoManager.IsValidNetworkStatus(ApplicationContext);
+            var loadingView = new LoadingView(this);
+            loadingView.Show();
+            Task.Run(() =>
+            {
+                var logic = new ValneVikLogic(clientToken);
+                var receive = isValidNetwork ? logic.GetProfileData() : null;
+                var result = isValidNetwork ? ToResult(receive) : ValneVikExecuteResult.NetworkError;
+                if (ValneVikResultHandler.IsSuccess(result))
+                {
+                    var profile = ProfileDxo.Convert(receive);
+                    profile.HopeType = stage;
+                    result = ToResult(logic.UpdateProfileData(ProfileDxo.Convert(profile)));
+                }
+                RunOnUiThread(() => loadingView.Dismiss(() =>
+                {
+                    if (ValneVikResultHandler.IsSuccess(result))
+                    {
+                        saved();
+                        return;
+                    }
+                    var dialog = new CustomDialog(this)
+                    {
+                        Title = ValneVikResultHandler.GetDialogTitleForStage(result),
+                        Text = ValneVikResultHandler.GetDialogMessageForStage(result),
+                        PositiveText = GetString(Resource.String.common_msg_close)
+                    };
+                    dialog.ClickPositive += (sender, e) => dialog.Dismiss();
+                    dialog.Show();
+                }));
+            });
+        }
+
+        protected static ValneVikExecuteResult ToResult(BaseValneVikReceive receive)
+        {
+            return receive == null ? ValneVikExecuteResult.UnknownError : ValneVikResultHandler.GetResult(receive.ErrorCode, receive.ErrorDescription);
+        }
+
+        /// <summary>
         /// ValneVik情報取得処理後に、画面の各種データを再及びレイアウトを再構築する必要がある画面は
         /// このメソッドをoverrideしてください。
         /// </summary>

@@ -86,7 +86,7 @@ namespace BBT.Droid
             };
 
             //確定ボタンをクリックして
-            confirmButton.Click += (a, b) =>
+            EventHandler confirm = (a, b) =>
             {
                 //GAイベントを送信
                 GATrackEvent("希望ステージの選択", "クリック", "「ホームチュートリアル」へ遷移", 1);
@@ -148,6 +148,7 @@ namespace BBT.Droid
                 //ホームに移動
                 OnDismissAction();
             };
+            confirmButton.Click += (a, b) => SendHopeType(stage, () => confirm(a, b));
 
             // All check marks were hidden in InitLayout, so on a new screen this always disables
             // confirm until a stage is tapped.

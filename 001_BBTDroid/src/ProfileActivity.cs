@@ -219,11 +219,6 @@ namespace BBT.Droid
             SharedPreferencesManager.SaveValneVikPurposeDataForGA(ApplicationContext, purpose.Purposes.Where(p => p.Status).Select(p => p.Name).ToList());
         }
 
-        static ValneVikExecuteResult ToResult(BaseValneVikReceive receive)
-        {
-            return receive == null ? ValneVikExecuteResult.UnknownError : ValneVikResultHandler.GetResult(receive.ErrorCode, receive.ErrorDescription);
-        }
-
         void ShowProfileError(ValneVikExecuteResult result)
         {
             var args = new Bundle();

@@ -35,11 +35,11 @@ namespace BBT.Droid
             stage = SharedPreferencesManager.GetHopeType(ApplicationContext);
             ShowStage();
 
-            confirmButton.Click += (sender, e) =>
+            confirmButton.Click += (sender, e) => SendHopeType(stage, () =>
             {
                 SharedPreferencesManager.SaveHopeType(ApplicationContext, stage);
                 Finish();
-            };
+            });
         }
 
         private void AddStage(int layoutId, int imageViewId, HopeTypeCode code)

@@ -130,6 +130,29 @@ public class SettingsTests : HostTest
         Assert.Contains("preference ステージ設定 \"ステージ設定\" \"一般ステージ\"", Run("screen"));
     }
 
+    // The next start's sync writes the ID service's profile over the phone's.
+    [Fact]
+    public void HopeStageChosenInTheSettingsWhileLoggedInStaysAfterTheNextSync()
+    {
+        using var server = new StandInServer().Start().UseInThisProcess();
+        var token = "user-" + Guid.NewGuid().ToString("N");
+        StartAtHome(context =>
+        {
+            SharedPreferencesManager.SaveClientToken(context, token);
+            SharedPreferencesManager.SaveUid(context, server.IdService.User(token).Uid);
+            SharedPreferencesManager.SaveMergeValneVikDataCompleteFlag(context, true);
+        });
+        Run("tap menu_actionbar_menu", "tap menu_setting", "tap ステージの設定", "tap birth_control_layout", "tap ok");
+        WaitFor("t-note_s=BirthControl");
+
+        Restart();
+        for (var until = DateTime.Now.AddSeconds(10); !((BbtApplication)Host.Application).FinishSyncValneVikFlg.IsSyncFinish; Thread.Sleep(100))
+        {
+            Assert.True(DateTime.Now < until, "no sync");
+        }
+        Assert.Equal(ProfileDto.HopeTypeCode.BirthControl, SharedPreferencesManager.GetHopeType(Host.Application));
+    }
+
     [Fact]
     public void RequiredVersionUpBlocksTheAppAndItsButtonGoesToTheStore()
     {
