@@ -96,7 +96,8 @@ namespace BBT.Droid
 
         /// <summary>
         /// The graph is started before the background chain so that a passcode screen from the
-        /// chain lies on top of it.
+        /// chain lies on top of it. The chain runs in OnResume, as on a return from the background,
+        /// so that the passcode holds the rest of it until the unlock.
         /// </summary>
         private void HandleSplashExtras()
         {
@@ -106,7 +107,7 @@ namespace BBT.Droid
             }
             if (Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false))
             {
-                DoProcessFromBackground();
+                BbtApplication.ShouldDoBackgroundProcess = true;
             }
         }
 

@@ -98,6 +98,21 @@ public class SettingsTests : HostTest
     }
 
     [Fact]
+    public void ColdStartWithAPasscodeHoldsTheStartUpChecksUntilTheRightCode()
+    {
+        using var server = new StandInServer().Start().UseInThisProcess();
+        new InformationDao().Delete();
+        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        StartAtHome(context => SharedPreferencesManager.SaveEncryptedPasscode(context, PasscodeManager.GetNewEncryptPasscode(context, "1234")));
+        WaitFor("activity PasscodeInputActivity passcode_unlock=true");
+        Assert.DoesNotContain("InfomationAcivity", Run("wait 1500"));
+
+        Run("type passcode_input_edit 1234", "tap passcode_input_ok");
+        WaitFor("activity InfomationAcivity");
+        Assert.Contains("custom_dialog_title \"Title 1\"", Run("screen"));
+    }
+
+    [Fact]
     public void TemperatureAlarmRingsOnItsScreenUntilLeft()
     {
         OpenSettings();
