@@ -73,6 +73,41 @@ namespace BBT.Droid
             }
         }
 
+        /// <summary>
+        /// The "thermo_sync" button transfers from the thermometer that is set: the Toshiba one in
+        /// the sync screen, the Omron one in OMRON connect. The record screen hands over to the
+        /// transfer, which opens a record screen again; Home stays below it.
+        /// </summary>
+        protected void PrepareThermoSyncButton(OmronConnectTransfer omronTransfer)
+        {
+            FindViewById<Button>(Resource.Id.thermo_sync).Click += (sender, e) =>
+            {
+                if (SharedPreferencesManager.GetTemperatureInputType(this) == TemperatureInputType.OMRON)
+                {
+                    omronTransfer.Open();
+                }
+                else
+                {
+                    StartActivity(typeof(ThermometerSyncActivity));
+                }
+                if (!(this is HomeActivity))
+                {
+                    Finish();
+                }
+            };
+            ShowThermoSyncButton();
+        }
+
+        /// <summary>
+        /// With manual input there is nothing to transfer from.
+        /// </summary>
+        protected void ShowThermoSyncButton()
+        {
+            var inputType = SharedPreferencesManager.GetTemperatureInputType(this);
+            bool isDevice = inputType == TemperatureInputType.HT201 || inputType == TemperatureInputType.OMRON;
+            FindViewById(Resource.Id.thermo_sync).Visibility = isDevice ? ViewStates.Visible : ViewStates.Gone;
+        }
+
         private void OnMenuItemClick(object sender, MenuEventArgs e)
         {
             menuView.ChangeVisiblity();

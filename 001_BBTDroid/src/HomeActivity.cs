@@ -21,6 +21,7 @@ namespace BBT.Droid
         ScreenOrientation = ScreenOrientation.Portrait,
         ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden,
         Theme = "@style/CustomActivityTheme")]
+    [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = Const.OmronConnectReturnActivity_Home_Schema, DataHost = Const.OmronConnectReturnActivity_Home_Host)]
     public class HomeActivity : BaseMenuActivity
     {
         public const string FromSaveDataAfterThermometerSelection = "FromSaveDataAfterThermometerSelection";
@@ -34,6 +35,7 @@ namespace BBT.Droid
         private LinearLayout habituationLayout;
         private TextView habituationTextView;
         private HabituationDetailType habituationType = HabituationDetailType.None;
+        private OmronConnectTransfer omronTransfer;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -41,6 +43,8 @@ namespace BBT.Droid
             SetContentView(Resource.Layout.activity_home);
 
             PrepareMenuScreen();
+            omronTransfer = new OmronConnectTransfer(this, Const.OmronConnectReturnActivity_Home_Schema, Const.OmronConnectReturnActivity_Home_Host, null, null);
+            PrepareThermoSyncButton(omronTransfer);
 
             alertTextView = FindViewById<TextView>(Resource.Id.home_alert);
             nextMenstruationTextView = FindViewById<TextView>(Resource.Id.home_next_menstruation);
@@ -64,6 +68,7 @@ namespace BBT.Droid
                 ShowStartUpPrompt();
             }
             HandleSplashExtras();
+            omronTransfer.ReceiveCallback(Intent.Data);
         }
 
         protected override void OnNewIntent(Intent intent)
@@ -71,12 +76,14 @@ namespace BBT.Droid
             base.OnNewIntent(intent);
             Intent = intent;
             HandleSplashExtras();
+            omronTransfer.ReceiveCallback(intent.Data);
         }
 
         protected override void OnResume()
         {
             base.OnResume();
             LoadData();
+            ShowThermoSyncButton();
             // The notice row's "N" badge: asked of the server each time Home comes to the front.
             System.Threading.Tasks.Task.Run(() =>
             {

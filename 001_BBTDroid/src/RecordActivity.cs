@@ -19,6 +19,7 @@ namespace BBT.Droid
         ScreenOrientation = ScreenOrientation.Portrait,
         ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden,
         Theme = "@style/CustomActivityTheme")]
+    [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = Const.OmronConnectReturnActivity_Record_Schema, DataHost = Const.OmronConnectReturnActivity_Record_Host)]
     public class RecordActivity : BaseMenuActivity
     {
         const string ExtraDate = "date";
@@ -146,6 +147,15 @@ namespace BBT.Droid
             {
                 Toast.MakeText(this, GetString(Resource.String.record_thermo_data_empty), ToastLength.Short).Show();
             }
+
+            // The callback's record screen was loaded before the transfer, so it opens again.
+            var omronTransfer = new OmronConnectTransfer(this, Const.OmronConnectReturnActivity_Record_Schema, Const.OmronConnectReturnActivity_Record_Host, null, () =>
+            {
+                StartActivity(typeof(RecordActivity));
+                Finish();
+            });
+            PrepareThermoSyncButton(omronTransfer);
+            omronTransfer.ReceiveCallback(Intent.Data);
         }
 
         protected override void OnDestroy()

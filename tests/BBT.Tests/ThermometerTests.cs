@@ -84,6 +84,19 @@ public class ThermometerTests : HostTest
         Assert.Empty(Temperatures());
     }
 
+    [Fact]
+    public void HomeOffersTheTransferOfThePairedThermometer()
+    {
+        Start("HomeActivity");
+        Assert.Contains("thermo_sync \"体温計データ転送\" gone", Run("screen"));
+        SharedPreferencesManager.SaveThermometerDeviceId(Host.Application, 12345);
+        SharedPreferencesManager.SaveTemperatureInputType(Host.Application, TemperatureInputType.HT201);
+
+        Run("tap custom_dialog_positive", "microphone on", "start SettingThermoActivity", "back", "tap thermo_sync");
+        Transmit("12345 " + Reading(-1, 6, "36.52"));
+        Assert.Contains("activity RecordActivity date=" + D(-1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + " temperature=36.52", WaitFor("activity RecordActivity"));
+    }
+
     #endregion
 
     #region Omron
@@ -122,6 +135,22 @@ public class ThermometerTests : HostTest
         Assert.Equal(TemperatureInputType.OMRON, SharedPreferencesManager.GetTemperatureInputType(Host.Application));
         Run("tap custom_dialog_positive");
         Assert.Contains("setting_thermo_device \"オムロン\"", Shows("activity SettingThermoActivity \""));
+    }
+
+    [Fact]
+    public void OmronTransferFromTheRecordScreenComesBackToARecordScreen()
+    {
+        Start("SettingThermoActivity");
+        SharedPreferencesManager.SaveTemperatureInputType(Host.Application, TemperatureInputType.OMRON);
+        Run("omron " + Reading(-1, 6, "36.40"), "start RecordActivity");
+        Assert.Contains("outside android.intent.action.VIEW omronconnect://transferAll?appName=体温ノート&returnUrl=jp.co.lorriria.bbt.omron.record://omroncallback",
+            Run("tap thermo_sync"));
+
+        Run("intent jp.co.lorriria.bbt.omron.record://omroncallback?actionResults=" + Uri.EscapeDataString("[{\"serialId\":\"A1\",\"result\":0}]"));
+        Assert.Contains("OMRON connectから1件の体温を記録しました。", Shows("custom_dialog_text"));
+        Assert.Equal(new[] { (D(-1), 36.40m) }, Temperatures());
+        Run("tap custom_dialog_positive");
+        Assert.Equal(new[] { typeof(SettingThermoActivity), typeof(RecordActivity) }, Host.Activities.Select(a => a.GetType()));
     }
 
     [Fact]

@@ -19,6 +19,8 @@ namespace Devices
 
         public static void Register(AndroidHost host)
         {
+            // A new host is a new process: an earlier one's library no longer listens.
+            Stop(true);
             JavaSide.Register(Package + "BT_config", "<init>.(Ljp/co/solvimex/basalthermometer/BT_eventCbk;)V", (self, args) => JavaSide.Fields(self!)["cbk"] = args[0]);
             JavaSide.Register(Package + "BT_commLib", "startupSys.(Ljp/co/solvimex/basalthermometer/BT_config;)V", (self, args) =>
             {
