@@ -193,11 +193,7 @@ namespace BBT.Droid
                 recentOvulationTextView.Text = DateText(homeFacade.GetRecentOvulation());
                 ShowAlert(alertType);
 
-                // The card shows at most once a day, so a shown card stays until it is closed.
-                if (habituationLayout.Visibility != ViewStates.Visible)
-                {
-                    ShowHabituation(new HabituationFacade(infoDao));
-                }
+                ShowHabituation(new HabituationFacade(infoDao));
             }
             catch (SQLite.SQLiteException)
             {
@@ -247,8 +243,11 @@ namespace BBT.Droid
         {
             int diffDate;
             var type = facade.CheerHabituationDetailType(SharedPreferencesManager.GetHopeType(ApplicationContext), out diffDate);
-            if (type == HabituationDetailType.None || !facade.CheckNotificationFlag(type))
+            // The card shows at most once a day: a shown card stays while the data gives the same kind.
+            bool isShown = habituationLayout.Visibility == ViewStates.Visible && type == habituationType;
+            if (type == HabituationDetailType.None || !isShown && !facade.CheckNotificationFlag(type))
             {
+                habituationLayout.Visibility = ViewStates.Gone;
                 return;
             }
 

@@ -192,29 +192,21 @@ namespace BBTCore
                 .Select(ToResult).ToList();
             try
             {
-                // An expected error means the service has no forecast yet (too few records), so
-                // the stale one is dropped rather than reported.
-                if (results.Any(ValneVikResultHandler.IsExpectedError) && results.All(result => ValneVikResultHandler.IsSuccess(result) || ValneVikResultHandler.IsExpectedError(result)))
-                {
-                    expectedMasterLogic.Delete();
-                    pastPregnancyPossibleMasterLogic.Delete();
-                    pastOvulationMasterLogic.Delete();
-                    periodStagePeriodMasterLogic.Delete();
-                    return ValneVikExecuteResult.Success;
-                }
-
-                if (!results.All(ValneVikResultHandler.IsSuccess))
+                // An expected error means the service has no forecast of that kind (too few records,
+                // cycle out of range, period overdue): that kind is stored empty, the others as answered.
+                if (!results.All(result => ValneVikResultHandler.IsSuccess(result) || ValneVikResultHandler.IsExpectedError(result)))
                 {
                     return ValneVikExecuteResult.GetExpectedDataIsFailed;
                 }
 
+                pregnancyPossiblePeriod.PregnancyPossibleList ??= [];
                 var expected = ExpectedMasterDxo.Convert(menstruation, ovulation, averageCycle, pregnancyPossible, pregnancyPossiblePeriod);
                 expectedMasterLogic.SaveOrEdit(expected.Menstruation, expected.Ovulation, expected.PregnanyPossible,
                     expected.HighPregnacyCapabilityPossibleStart, expected.HighPregnacyCapabilityPossibleEnd, expected.AveragePeriod);
                 pastPregnancyPossibleMasterLogic.Delete();
-                pastPregnancyPossibleMasterLogic.SaveOrEditAllData(PastExpectedMasterDxo.ConvertPregnancyPossible(pastPregnancyPossible));
+                pastPregnancyPossibleMasterLogic.SaveOrEditAllData(pastPregnancyPossible.ErrorCode == null ? PastExpectedMasterDxo.ConvertPregnancyPossible(pastPregnancyPossible) : []);
                 pastOvulationMasterLogic.Delete();
-                pastOvulationMasterLogic.SaveOrEditAllData(PastExpectedMasterDxo.ConvertOvulation(pastOvulation));
+                pastOvulationMasterLogic.SaveOrEditAllData(pastOvulation.ErrorCode == null ? PastExpectedMasterDxo.ConvertOvulation(pastOvulation) : []);
                 periodStagePeriodMasterLogic.Delete();
                 periodStagePeriodMasterLogic.SaveOrEditAllData(PeriodStagePeriodMasterDxo.ConvertPeriodStagePeriod(periodStagePeriod));
             }

@@ -152,6 +152,21 @@ public class LinkTests : HostTest, IDisposable
     }
 
     [Fact]
+    public void ALinkedAccountPastItsNextPeriodShowsTheOverdueAlertAndTheDate()
+    {
+        SavePeriods(-68, -40);
+
+        SignInOnFirstStart();
+        WaitFor("activity ValneVikCheckDataActivity FetchDataFromValneVik=false");
+        Run("tap merge_data_button");
+        FinishSync();
+
+        var home = Run("screen");
+        Assert.Contains("home_alert \"" + Text(Resource.String.home_alert_over_today) + "\"", home);
+        Assert.Contains("home_next_menstruation \"" + DateUtils.StringFromDateJapanFormat(D(-12)) + "\"", home);
+    }
+
+    [Fact]
     public void BothSidesWithDataMergeThroughTheWizard()
     {
         AccountPeriods(D(-75), D(-47), D(-19));
