@@ -118,7 +118,7 @@ namespace BBT.Droid
 
         private bool IsCommunicationError(ValneVikExecuteResult executeResult)
         {
-            return executeResult == ValneVikExecuteResult.NetworkError ||
+            return executeResult == ValneVikExecuteResult.ServerIsUnderMaintenance ||
                 executeResult == ValneVikExecuteResult.UnknownError ||
                 executeResult == ValneVikExecuteResult.NetworkError;
         }

@@ -165,6 +165,19 @@ public class IdAccountTests : HostTest, IDisposable
     }
 
     [Fact]
+    public void MaintenanceAtTheLastSyncOnlyOffersARetryThatKeepsTheLogin()
+    {
+        Open("LunaIDLogoutActivity");
+        server.IdService.Failure = "1";
+
+        Run("tap lunaid_logout_button");
+        Shown("（エラーコード：1）");
+        Assert.Contains("Button custom_dialog_negative \"\" gone", Run("screen"));
+        Assert.DoesNotContain("LunaIdLoginForLogoutUserActivity", Run("tap custom_dialog_positive", "wait 500"));
+        Assert.Equal(token, SharedPreferencesManager.GetClientToken(Host.Application));
+    }
+
+    [Fact]
     public void DeletionBackPageClearsTheAppDataAndRestartsAtSplash()
     {
         Open("IDDeletionWebViewActivity");
