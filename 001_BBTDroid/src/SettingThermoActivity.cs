@@ -11,7 +11,7 @@ namespace BBT.Droid
 	/// The recording-method settings screen: shows the thermometer the temperatures come from and
 	/// leads to the selection of another one.
 	/// </summary>
-	[Activity (Label = "@string/thermo_setting_title", ScreenOrientation = ScreenOrientation.Portrait, Theme = "@style/CustomActivityTheme")]
+	[Activity (Name = "bbt.droid.SettingThermoActivity", Label = "@string/thermo_setting_title", ScreenOrientation = ScreenOrientation.Portrait, Theme = "@style/CustomActivityTheme")]
 	public class SettingThermoActivity : BaseActivity
 	{
 		protected override void OnCreate (Bundle bundle)
