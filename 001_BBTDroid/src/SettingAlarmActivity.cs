@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.Media;
 using Android.OS;
+using Android.Preferences;
 using Android.Views;
 using BBTCore;
 using SYSAFEN.Droid;
@@ -49,7 +50,7 @@ namespace BBT.Droid
 
         private void SettingPreferences()
         {
-            var alarmSwitch = settingAlarmFragment.FindPreference(GetString(Resource.String.sharedata_isalarms_state_detect_key));
+            var alarmSwitch = (SwitchPreference)settingAlarmFragment.FindPreference(GetString(Resource.String.sharedata_isalarms_state_detect_key));
             alarmSwitch.PreferenceChange += (sender, e) =>
             {
                 if (!(bool)e.NewValue)
@@ -58,8 +59,9 @@ namespace BBT.Droid
                 }
                 else if (SharedPreferencesManager.GetAlarmFireDate(ApplicationContext).Ticks == 0)
                 {
-                    // No time chosen yet: the alarm is set once a time is picked.
-                    ShowTimePicker();
+                    // No time chosen yet: the switch stays off until a time is picked.
+                    e.Handled = false;
+                    ShowTimePicker(alarmSwitch);
                 }
                 else
                 {
@@ -80,12 +82,16 @@ namespace BBT.Droid
                 SharedPreferencesManager.GetAlarmSoundName(ApplicationContext) ?? GetString(Resource.String.normal_unregist);
         }
 
-        private void ShowTimePicker()
+        private void ShowTimePicker(SwitchPreference alarmSwitch = null)
         {
             var fireDate = SharedPreferencesManager.GetAlarmFireDate(ApplicationContext);
             new TimePickerDialog(this, (sender, e) =>
             {
                 SharedPreferencesManager.SaveAlarmFireDate(ApplicationContext, DateTime.Today.AddHours(e.HourOfDay).AddMinutes(e.Minute));
+                if (alarmSwitch != null)
+                {
+                    alarmSwitch.Checked = true;
+                }
                 if (SharedPreferencesManager.GetAlarmState(ApplicationContext))
                 {
                     SetAlarm(ApplicationContext);

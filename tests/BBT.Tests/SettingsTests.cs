@@ -121,6 +121,16 @@ public class SettingsTests : HostTest
     }
 
     [Fact]
+    public void AlarmSwitchStaysOffWhenNoTimeIsChosen()
+    {
+        OpenSettings();
+        Run("tap setting_alarm_clock", "check isalarms_state_detect on", "back");
+        Assert.Contains("preference isalarms_state_detect \"目覚ましアラーム\" off", Run("screen"));
+        Assert.Contains("preference setting_alarm_clock \"目覚まし\" \"未設定\"", Run("back", "screen"));
+        Assert.Contains("no alarms", Run("alarms"));
+    }
+
+    [Fact]
     public void HopeStageChosenInTheSettingsIsSaved()
     {
         OpenSettings();

@@ -9,11 +9,25 @@ namespace Android.Preferences
         {
         }
 
-        internal bool Checked { get; private set; }
+        bool isChecked;
+
+        // setChecked: stores the value under its key without asking the change listener.
+        public bool Checked
+        {
+            get => isChecked;
+            set
+            {
+                isChecked = value;
+                if (Key != null)
+                {
+                    PreferenceManager.GetDefaultSharedPreferences(Context).Edit().PutBoolean(Key, value).Commit();
+                }
+            }
+        }
 
         internal void Load(bool defaultValue)
         {
-            Checked = Key == null ? defaultValue : PreferenceManager.GetDefaultSharedPreferences(Context).GetBoolean(Key, defaultValue);
+            isChecked = Key == null ? defaultValue : PreferenceManager.GetDefaultSharedPreferences(Context).GetBoolean(Key, defaultValue);
         }
 
         internal override void OnClick()
@@ -22,10 +36,6 @@ namespace Android.Preferences
             if (CallChangeListener(new Java.Lang.Object(value)))
             {
                 Checked = value;
-                if (Key != null)
-                {
-                    PreferenceManager.GetDefaultSharedPreferences(Context).Edit().PutBoolean(Key, value).Commit();
-                }
             }
         }
     }
