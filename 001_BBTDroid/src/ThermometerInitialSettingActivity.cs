@@ -114,6 +114,7 @@ namespace BBT.Droid
 				else
 				{
 					StartActivity (ThermometerSyncErrorActivity.CreateErrorIntent (this , ThermometerErrorEventArgs.ErrorTypeEnum.NoPermissions , false , true));
+					Finish ();
 				}
 			}
 		}
@@ -145,6 +146,7 @@ namespace BBT.Droid
 			if (ShouldShowRequestPermissionRationale (Android.Manifest.Permission.RecordAudio))
 			{
 				StartActivity (ThermometerSyncErrorActivity.CreateErrorIntent (this , ThermometerErrorEventArgs.ErrorTypeEnum.NoPermissions , false, true));
+				Finish ();
 				return;
 			}
 

@@ -357,7 +357,8 @@ namespace Android.Host
                 (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
             }
             activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
-            if (activity == Stack.Top)
+            // As performResumeActivity, one finished in its callback is not resumed.
+            if (activity == Stack.Top && !activity.IsFinishing)
             {
                 Stack.Resume(activity);
             }
