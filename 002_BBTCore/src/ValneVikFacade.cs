@@ -594,12 +594,12 @@ namespace BBTCore
         }
 
         /// <summary>
-        /// Leaving the link is refused while a period repair is due and cannot be finished now,
-        /// since the kept periods go with the link.
+        /// Leaving the link is refused while the ID provider does not answer for the token. A due
+        /// period repair is not run: it goes with the link's temporary database.
         /// </summary>
         public virtual bool AuthorizationProviderIsNotProperWorking(bool isValidNetwork, out ValneVikExecuteResult result)
         {
-            result = ExecuteDataRepair(isValidNetwork);
+            result = isValidNetwork ? ToResult(valneVikLogic.GetUidProviderType()) : ValneVikExecuteResult.NetworkError;
             return !ValneVikResultHandler.IsSuccess(result);
         }
 
