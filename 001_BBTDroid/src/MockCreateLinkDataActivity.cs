@@ -263,18 +263,11 @@ namespace BBT.Droid
                     this.valneVikLogic.SaveData<DailyMemoMaster>(sendData);
                 }
             }
-            else if (type == typeof(BBTCore.DailyHealthMaster))
+            else if (type == typeof(BBTCore.DailyHealthMaster) || type == typeof(BBTCore.DailyPlanMaster))
             {
-                if (((ValneVikSendDailyHealth)sendData).HealthDataList != null)
+                if (((ValneVikSendDailyEvent)sendData).EventDataList.Length > 0)
                 {
-                    this.valneVikLogic.SaveData<DailyHealthMaster>(sendData);
-                }
-            }
-            else if(type == typeof(BBTCore.DailyPlanMaster))
-            {
-                if (((ValneVikSendDailyPlan)sendData).PlanDataList != null)
-                {
-                    this.valneVikLogic.SaveData<DailyPlanMaster>(sendData);
+                    this.valneVikLogic.SaveData<DailyEventMaster>(sendData);
                 }
             }
         }
@@ -312,7 +305,8 @@ namespace BBT.Droid
             }
             else if (type == typeof(BBTCore.DailyHealthMaster))
             {
-                sendEntity = DailyHealthMasterDxo.Convert(saveDate.ConvertAll<DailyHealthMaster>(d => {
+                // The service takes health records and sex flags as daily events; only the set flags are sent.
+                DailyEventMasterDxo.SeparateUpdateDeleteList(DailyEventMasterDxo.ConvertToValneVikSendDailyEvent(saveDate.ConvertAll<DailyHealthMaster>(d => {
                     return new DailyHealthMaster()
                     {
                         RecordDate = d,
@@ -323,13 +317,15 @@ namespace BBT.Droid
                         Ovulation = true,
                         OvulationChecker = "0"
                     };
-                })); ;
+                }), new List<DailyPlanMaster>()), out var update, out _);
+                sendEntity = update;
             }
             else if (type == typeof(BBTCore.DailyPlanMaster))
             {
-                sendEntity = DailyPlanMasterDxo.Convert(saveDate.ConvertAll<DailyPlanMaster>(d => {
+                DailyEventMasterDxo.SeparateUpdateDeleteList(DailyEventMasterDxo.ConvertToValneVikSendDailyEvent(new List<DailyHealthMaster>(), saveDate.ConvertAll<DailyPlanMaster>(d => {
                     return new DailyPlanMaster() { RecordDate = d, Sex = true };
-                }));
+                })), out var update, out _);
+                sendEntity = update;
             }
             return sendEntity;
         }
@@ -524,13 +520,12 @@ namespace BBT.Droid
             {
                 this.valneVikLogic.DeleteData<DailyMemoMaster>(deleteList);
             }
-            else if (type == typeof(BBTCore.DailyHealthMaster))
+            else if (type == typeof(BBTCore.DailyHealthMaster) || type == typeof(BBTCore.DailyPlanMaster))
             {
-                this.valneVikLogic.DeleteData<DailyHealthMaster>(deleteList);
-            }
-            else if (type == typeof(BBTCore.DailyPlanMaster))
-            {
-                this.valneVikLogic.DeleteData<DailyPlanMaster>(deleteList);
+                // A day's event with every flag cleared: its delete list names every property.
+                DailyEventMasterDxo.SeparateUpdateDeleteList(DailyEventMasterDxo.ConvertToValneVikSendDailyEvent(new List<DailyHealthMaster>(),
+                    deleteList.DateList.Select(d => new DailyPlanMaster { RecordDate = d }).ToList()), out _, out var delete);
+                this.valneVikLogic.DeleteDailyEventData(delete);
             }
         }
 

@@ -137,12 +137,16 @@ public class DebugTests : HostTest, IDisposable
         Assert.Contains("\"送り先が選択されていません\"", Run("screen"));
 
         Run("tap custom_dialog_positive", "tap SendTypeRadioGroup0", "tap MensDataAddButton", "tap MensDataAddButton",
-            "tap BbtDataAddButton", "tap BBTSaveRadioGroup0", "tap SaveButton");
+            "tap BbtDataAddButton", "tap BBTSaveRadioGroup0", "tap HealtDataAddButton", "tap HealthSaveRadioGroup0",
+            "tap CommentDataAddButton", "tap SaveRadioGroup0", "tap SaveButton");
         Assert.DoesNotContain("ProgressDialog", Until(screen => !screen.Contains("ProgressDialog")));
         var user = server.IdService.User(token);
         Assert.Equal(new[] { D(-30), D(0) }, user.Menstruations.Keys);
         Assert.Equal(Enumerable.Range(-9, 10).Select(D), user.Bbt.Keys);
         Assert.All(user.Bbt.Values, bbt => Assert.Equal(36.50m, bbt.Bbt));
+        // Health records and sex flags go as daily events.
+        Assert.Equal(user.Bbt.Keys, user.Events.Keys);
+        Assert.All(user.Events.Values, dailyEvent => Assert.Equal(("1", "1"), (dailyEvent.Drink, dailyEvent.Sex)));
 
         Run("start BBT.Droid.MockShowLinkDataActivity", "tap btnShowValneVikMens");
         var listed = Shows("件目:");
@@ -153,6 +157,7 @@ public class DebugTests : HostTest, IDisposable
         Assert.DoesNotContain("ProgressDialog", Until(screen => !screen.Contains("ProgressDialog")));
         Assert.Empty(user.Menstruations);
         Assert.Empty(user.Bbt);
+        Assert.Empty(user.Events);
     }
 
     [Fact]
