@@ -157,12 +157,15 @@ namespace Android.Host
             created.NoHistory = attribute?.NoHistory == true || (flags & ActivityFlags.NoHistory) != 0;
             created.ResultTo = requestCode >= 0 ? caller : null;
             created.RequestCode = requestCode;
-            if (attribute?.Theme != null)
+            var theme = attribute?.Theme ?? host.Theme;
+            if (theme != null)
             {
-                created.ThemeId = host.Resources.Id("style", attribute.Theme.Substring(attribute.Theme.IndexOf('/') + 1));
+                created.ThemeId = host.Resources.Id("style", theme.Substring(theme.IndexOf('/') + 1));
             }
+            // A theme without an action bar: windowNoTitle, or windowActionBar false.
+            created.Window.NoTitle = host.Resources.StyleFlag(theme, "android:windowNoTitle") || host.Resources.StyleItem(theme, "android:windowActionBar") == "false";
             host.Print(("activity " + type.Name + " " + intent.Details()).TrimEnd());
-            Cover(created, host.Resources.StyleFlag(attribute?.Theme, "android:windowIsTranslucent"));
+            Cover(created, host.Resources.StyleFlag(theme, "android:windowIsTranslucent"));
             Bury(gone);
         }
 

@@ -45,6 +45,7 @@ namespace Android.Host
             VersionName = (string?)manifest?.Attribute(Resources.AndroidNs + "versionName") ?? app.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion.Split('+')[0] ?? "1.0";
             VersionCode = int.TryParse((string?)manifest?.Attribute(Resources.AndroidNs + "versionCode"), out var code) ? code : 1;
             Label = Resources.Resolve((string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "label")) ?? PackageName;
+            Theme = (string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "theme");
             Launcher = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Stack = new ActivityStack(this);
             var vibrator = new Vibrator();
@@ -138,6 +139,9 @@ namespace Android.Host
         internal string[]? PermissionsAsked => pendingPermissions?.Permissions.Where(p => !GrantedPermissions.Contains(p)).ToArray();
 
         internal string Label { get; }
+
+        // The manifest's application theme, for activities that name none.
+        internal string? Theme { get; }
 
         internal Type? Launcher { get; }
 

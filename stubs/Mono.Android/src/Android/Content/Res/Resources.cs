@@ -155,24 +155,31 @@ namespace Android.Content.Res
             return refType == "string" ? Text(entry) : Resolve(entry.Value.Trim(), type);
         }
 
-        // Whether a theme (or a style it inherits from) sets an item, e.g. android:windowIsTranslucent.
+        // Whether a theme (or a style it inherits from) sets an item true, e.g. android:windowIsTranslucent.
         internal bool StyleFlag(string? style, string item)
+        {
+            return StyleItem(style, item) == "true";
+        }
+
+        // The value a theme (or a style it inherits from) gives an item. The platform's themes are not in the app: of those, the
+        // NoActionBar and NoTitleBar ones are known to set android:windowNoTitle true.
+        internal string? StyleItem(string? style, string item)
         {
             for (int depth = 0; style != null && depth < 10; depth++)
             {
                 string name = style.Substring(style.IndexOf('/') + 1);
                 if (!values.TryGetValue("style/" + name, out var entry))
                 {
-                    return false;
+                    return item == "android:windowNoTitle" && Regex.IsMatch(name, @"\.No(ActionBar|TitleBar)\b") ? "true" : null;
                 }
                 var flag = entry.Elements("item").FirstOrDefault(e => (string?)e.Attribute("name") == item);
                 if (flag != null)
                 {
-                    return flag.Value.Trim() == "true";
+                    return flag.Value.Trim();
                 }
                 style = (string?)entry.Attribute("parent") ?? (name.Contains('.') ? name.Substring(0, name.LastIndexOf('.')) : null);
             }
-            return false;
+            return null;
         }
 
         internal Drawable DrawableOf(string name)
