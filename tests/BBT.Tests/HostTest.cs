@@ -12,11 +12,11 @@ public abstract class HostTest : DbTest
 
     protected AndroidHost Host = null!;
 
-    // A fresh start: no shared preferences; the database tables are emptied by DbTest.
+    // A fresh start: no shared preferences nor kept permissions, as after a data wipe; the database tables are emptied by DbTest.
     protected string Start(params string[] words)
     {
         var prefs = Path.Combine(DataDir, "shared_prefs");
-        foreach (var file in Directory.Exists(prefs) ? Directory.GetFiles(prefs) : Array.Empty<string>())
+        foreach (var file in (Directory.Exists(prefs) ? Directory.GetFiles(prefs) : Array.Empty<string>()).Append(Path.Combine(DataDir, "runtime-permissions.txt")))
         {
             File.Delete(file);
         }

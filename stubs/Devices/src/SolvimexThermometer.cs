@@ -65,12 +65,7 @@ namespace Devices
             JavaSide.Register(Package + "BT_temperature", "getTemperature.()F", (self, args) => JavaSide.Fields(self!)["temperature"]);
             JavaSide.Register(Package + "BT_commLibException", "getStatus.()I", (self, args) => JavaSide.Fields(self!)["status"]);
             host.Commands["thermometer"] = args => Transmit(host, args);
-            host.Commands["microphone"] = args =>
-            {
-                bool on = args[0] == "on";
-                (on ? host.GrantedPermissions : host.DeniedPermissions).Add(Android.Manifest.Permission.RecordAudio);
-                (on ? host.DeniedPermissions : host.GrantedPermissions).Remove(Android.Manifest.Permission.RecordAudio);
-            };
+            host.Commands["microphone"] = args => host.SetPermission(Android.Manifest.Permission.RecordAudio, args[0] == "on");
         }
 
         // One transmission: the library calls back on its own thread with a BT_event for it.

@@ -48,6 +48,10 @@ namespace Android.Host
             Theme = (string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "theme");
             Launcher = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Stack = new ActivityStack(this);
+            foreach (var line in File.Exists(PermissionsFile) ? File.ReadAllLines(PermissionsFile) : Array.Empty<string>())
+            {
+                (line.StartsWith("granted ", StringComparison.Ordinal) ? GrantedPermissions : DeniedPermissions).Add(line.Substring(line.IndexOf(' ') + 1));
+            }
             var vibrator = new Vibrator();
             services = new Dictionary<string, Java.Lang.Object>
             {
@@ -80,7 +84,8 @@ namespace Android.Host
                 ["alarms"] = _ => Alarms(),
                 ["fire"] = a => Fire(int.Parse(a[0], CultureInfo.InvariantCulture)),
                 ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture)),
-                ["notifications"] = a => Notifications(a[0] == "on")
+                // The app's notifications switched on or off in the system settings.
+                ["notifications"] = a => SetPermission(Android.Manifest.Permission.PostNotifications, a[0] == "on")
             };
         }
 
@@ -107,6 +112,9 @@ namespace Android.Host
         public HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
 
         public HashSet<string> DeniedPermissions { get; } = new HashSet<string>();
+
+        // The user's answers to runtime permissions, kept in the data folder as a device keeps them across restarts; a data wipe forgets them.
+        string PermissionsFile => System.IO.Path.Combine(DataDir, "runtime-permissions.txt");
 
         // Other apps on the device, by package name.
         public Dictionary<string, PackageInfo> InstalledPackages { get; } = new Dictionary<string, PackageInfo>();
@@ -244,6 +252,14 @@ namespace Android.Host
             Looper.MainLooper.WaitIdle();
         }
 
+        // The user grants or denies the app a runtime permission, in the system dialog or the system settings.
+        public void SetPermission(string permission, bool granted)
+        {
+            (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
+            (granted ? DeniedPermissions : GrantedPermissions).Remove(permission);
+            File.WriteAllLines(PermissionsFile, GrantedPermissions.Select(p => "granted " + p).Concat(DeniedPermissions.Select(p => "denied " + p)));
+        }
+
         // An exception the app let out on the UI thread: what would be a crash on Android is printed, and the host goes on.
         internal void Crash(Exception e)
         {
@@ -358,7 +374,7 @@ namespace Android.Host
             pendingPermissions = null;
             foreach (var permission in permissions.Where(p => !GrantedPermissions.Contains(p)))
             {
-                (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
+                SetPermission(permission, granted);
             }
             activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
             if (activity == Stack.Top)
@@ -610,13 +626,6 @@ namespace Android.Host
                 notificationManager.Shown.Remove(id);
             }
             notification.ContentIntent?.Send();
-        }
-
-        // The app's notifications switched on or off in the system settings.
-        void Notifications(bool on)
-        {
-            (on ? GrantedPermissions : DeniedPermissions).Add(Android.Manifest.Permission.PostNotifications);
-            (on ? DeniedPermissions : GrantedPermissions).Remove(Android.Manifest.Permission.PostNotifications);
         }
 
         WebView WebView()
