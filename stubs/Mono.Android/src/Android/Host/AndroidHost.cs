@@ -79,6 +79,7 @@ namespace Android.Host
                 ["js"] = a => Js(a),
                 ["intent"] = a => Stack.StartFromOutside(new Intent(Intent.ActionView, Android.Net.Uri.Parse(a[0])).AddCategory(Intent.CategoryBrowsable)),
                 ["start"] = a => Stack.StartFromOutside(IntentOf(a)),
+                ["result"] = a => EndOutside(a),
                 ["network"] = a => NetworkOn = a[0] == "on",
                 ["time"] = a => (TopDialog as TimePickerDialog ?? throw new UsageException("no time picker is open")).SetTime(int.Parse(a[0].Split(':')[0], CultureInfo.InvariantCulture), int.Parse(a[0].Split(':')[1], CultureInfo.InvariantCulture)),
                 ["alarms"] = _ => Alarms(),
@@ -400,7 +401,13 @@ namespace Android.Host
             {
                 throw new UsageException("no activity " + words[0]);
             }
-            foreach (var word in words.Skip(1))
+            return WithExtras(intent, words.Skip(1));
+        }
+
+        // Adds key=value extras (true/false and whole numbers are typed); a word without "=" is the data URI.
+        static Intent WithExtras(Intent intent, IEnumerable<string> words)
+        {
+            foreach (var word in words)
             {
                 int eq = word.IndexOf('=');
                 if (eq < 0)
@@ -424,6 +431,18 @@ namespace Android.Host
                 }
             }
             return intent;
+        }
+
+        // The other app's screen on top ends with a result code (ok, canceled or a number: ok is -1, firstuser 1) and key=value extras, as its setResult and finish would.
+        void EndOutside(string[] args)
+        {
+            var outside = Stack.Top as OutsideActivity ?? throw new UsageException("no other app's screen is on top");
+            if (!Enum.TryParse<Result>(args[0], true, out var code))
+            {
+                throw new UsageException("result takes ok, canceled or a number");
+            }
+            outside.SetResult(code, args.Length > 1 ? WithExtras(new Intent(), args.Skip(1)) : null);
+            outside.Finish();
         }
 
         // The shown view with that id name ("name#N" for the N-th of several), looked for in the top dialog, then the top activity.
