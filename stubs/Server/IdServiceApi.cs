@@ -83,7 +83,7 @@ namespace BBT.Server
             Add(Prefix + "forecast/getPeriodStagePeriod", (user, request) => Reply(Forecast(user).PeriodStagePeriod()));
 
             Add("/consumer/api/user/uid", (user, request) => Reply(new UidProviderTypeReceive { Uid = user.Uid, IdProviderType = user.IdProviderType }));
-            routes["/consumer/api/version"] = request => Reply(new ForceVersionUpFlagReceive { ForceVersionUpFlag = VersionUp });
+            routes["/consumer/api/version"] = VersionCheck;
         }
 
         /// <summary>
@@ -99,7 +99,17 @@ namespace BBT.Server
             new ValneVikPurposeItem { Name = "Treatment", DisplayText = "不妊治療中", IsEnable = true },
         };
 
-        public ForceVersionUpFlag VersionUp { get; set; } = ForceVersionUpFlag.Unnecessary;
+        /// <summary>
+        /// The version check answers Required below this app version and Optional below LatestVersion (each unset: none).
+        /// </summary>
+        public string RequiredVersion { get; set; }
+
+        public string LatestVersion { get; set; }
+
+        /// <summary>
+        /// When set, the only client tokens the service knows: any other is answered 401 as an unknown token is.
+        /// </summary>
+        public HashSet<string> KnownTokens { get; set; }
 
         /// <summary>
         /// While set, every data call is answered with this error code: "1" maintenance, "99" a server error.
@@ -119,7 +129,7 @@ namespace BBT.Server
         /// </summary>
         public bool Knows(string clientToken)
         {
-            return clientToken != null && users.ContainsKey(clientToken) && !refused.ContainsKey(clientToken);
+            return clientToken != null && (KnownTokens?.Contains(clientToken) ?? users.ContainsKey(clientToken)) && !refused.ContainsKey(clientToken);
         }
 
         /// <summary>
@@ -144,7 +154,7 @@ namespace BBT.Server
             routes[path] = request =>
             {
                 var token = request.Header(Const.ValneVikRequestHeaderClientTokenKey);
-                var code = string.IsNullOrEmpty(token) || token.StartsWith("invalid") ? Const.ErrorCodeInvalidClientToken.ToString()
+                var code = string.IsNullOrEmpty(token) || token.StartsWith("invalid") || KnownTokens?.Contains(token) == false ? Const.ErrorCodeInvalidClientToken.ToString()
                     : token.StartsWith("revoked") ? Const.ErrorUnathorizedC003
                     : refused.TryGetValue(token, out var refusal) ? refusal : null;
                 if (Failure != null)
@@ -161,6 +171,19 @@ namespace BBT.Server
                     return handler(user, request);
                 }
             };
+        }
+
+        /// <summary>
+        /// Compares the appVersion the app sends with RequiredVersion and LatestVersion, as a version server does.
+        /// </summary>
+        private (int Status, string Body) VersionCheck(StandInRequest request)
+        {
+            var version = Version.Parse(request.Query("appVersion"));
+            return Reply(new ForceVersionUpFlagReceive
+            {
+                ForceVersionUpFlag = RequiredVersion != null && version < Version.Parse(RequiredVersion) ? ForceVersionUpFlag.Required
+                    : LatestVersion != null && version < Version.Parse(LatestVersion) ? ForceVersionUpFlag.Optional : ForceVersionUpFlag.Unnecessary
+            });
         }
 
         private static T Read<T>(StandInRequest request) where T : class

@@ -27,8 +27,9 @@ namespace BBT.Server
         public List<NoticeListItemJson> Notices { get; set; } = new List<NoticeListItemJson>();
 
         /// <summary>
-        /// The billing stand-in answers unpaid unless a run sets otherwise.
+        /// The billing stand-in answers unpaid unless a test's own call sets otherwise; BBT_SERVER_DATA cannot.
         /// </summary>
+        [JsonIgnore]
         public string ChargeState { get; set; } = VersionUpChargeTypes.NotInCharge;
 
         public List<StandInColumn> Columns { get; set; } = new List<StandInColumn>();

@@ -134,7 +134,7 @@ public class SettingsTests : HostTest
     public void RequiredVersionUpBlocksTheAppAndItsButtonGoesToTheStore()
     {
         using var server = new StandInServer().Start().UseInThisProcess();
-        server.IdService.VersionUp = ForceVersionUpFlag.Required;
+        server.IdService.RequiredVersion = "99.0.0";
         StartAtHome();
         WaitFor("activity ForceVersionUpActivity");
 
@@ -145,12 +145,13 @@ public class SettingsTests : HostTest
 
     // A signed-in user not yet linked is offered the link at the end of the chain that follows the check.
     [Theory]
-    [InlineData(ForceVersionUpFlag.Optional)]
-    [InlineData(ForceVersionUpFlag.Unnecessary)]
-    public void OptionalOrNoVersionUpLetsTheChainGoOn(ForceVersionUpFlag flag)
+    [InlineData("99.0.0")]
+    [InlineData("1.0.0")]
+    public void OptionalOrNoVersionUpLetsTheChainGoOn(string latest)
     {
         using var server = new StandInServer().Start().UseInThisProcess();
-        server.IdService.VersionUp = flag;
+        server.IdService.RequiredVersion = "1.0.0";
+        server.IdService.LatestVersion = latest;
         StartAtHome(context =>
         {
             SharedPreferencesManager.SaveClientToken(context, "user-" + Guid.NewGuid().ToString("N"));
