@@ -45,8 +45,13 @@ namespace Android.Host
             VersionName = (string?)manifest?.Attribute(Resources.AndroidNs + "versionName") ?? app.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion.Split('+')[0] ?? "1.0";
             VersionCode = int.TryParse((string?)manifest?.Attribute(Resources.AndroidNs + "versionCode"), out var code) ? code : 1;
             Label = Resources.Resolve((string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "label")) ?? PackageName;
+            Theme = (string?)manifest?.Element("application")?.Attribute(Resources.AndroidNs + "theme");
             Launcher = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Stack = new ActivityStack(this);
+            foreach (var line in File.Exists(PermissionsFile) ? File.ReadAllLines(PermissionsFile) : Array.Empty<string>())
+            {
+                (line.StartsWith("granted ", StringComparison.Ordinal) ? GrantedPermissions : DeniedPermissions).Add(line.Substring(line.IndexOf(' ') + 1));
+            }
             var vibrator = new Vibrator();
             services = new Dictionary<string, Java.Lang.Object>
             {
@@ -74,12 +79,14 @@ namespace Android.Host
                 ["js"] = a => Js(a),
                 ["intent"] = a => Stack.StartFromOutside(new Intent(Intent.ActionView, Android.Net.Uri.Parse(a[0])).AddCategory(Intent.CategoryBrowsable)),
                 ["start"] = a => Stack.StartFromOutside(IntentOf(a)),
+                ["result"] = a => EndOutside(a),
                 ["network"] = a => NetworkOn = a[0] == "on",
                 ["time"] = a => (TopDialog as TimePickerDialog ?? throw new UsageException("no time picker is open")).SetTime(int.Parse(a[0].Split(':')[0], CultureInfo.InvariantCulture), int.Parse(a[0].Split(':')[1], CultureInfo.InvariantCulture)),
                 ["alarms"] = _ => Alarms(),
                 ["fire"] = a => Fire(int.Parse(a[0], CultureInfo.InvariantCulture)),
                 ["notification"] = a => TapNotification(int.Parse(a[0], CultureInfo.InvariantCulture)),
-                ["notifications"] = a => Notifications(a[0] == "on")
+                // The app's notifications switched on or off in the system settings.
+                ["notifications"] = a => SetPermission(Android.Manifest.Permission.PostNotifications, a[0] == "on")
             };
         }
 
@@ -106,6 +113,9 @@ namespace Android.Host
         public HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
 
         public HashSet<string> DeniedPermissions { get; } = new HashSet<string>();
+
+        // The user's answers to runtime permissions, kept in the data folder as a device keeps them across restarts; a data wipe forgets them.
+        string PermissionsFile => System.IO.Path.Combine(DataDir, "runtime-permissions.txt");
 
         // Other apps on the device, by package name.
         public Dictionary<string, PackageInfo> InstalledPackages { get; } = new Dictionary<string, PackageInfo>();
@@ -138,6 +148,9 @@ namespace Android.Host
         internal string[]? PermissionsAsked => pendingPermissions?.Permissions.Where(p => !GrantedPermissions.Contains(p)).ToArray();
 
         internal string Label { get; }
+
+        // The manifest's application theme, for activities that name none.
+        internal string? Theme { get; }
 
         internal Type? Launcher { get; }
 
@@ -238,6 +251,14 @@ namespace Android.Host
         {
             Looper.MainLooper.Invoke(() => AnswerPermissions(granted));
             Looper.MainLooper.WaitIdle();
+        }
+
+        // The user grants or denies the app a runtime permission, in the system dialog or the system settings.
+        public void SetPermission(string permission, bool granted)
+        {
+            (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
+            (granted ? DeniedPermissions : GrantedPermissions).Remove(permission);
+            File.WriteAllLines(PermissionsFile, GrantedPermissions.Select(p => "granted " + p).Concat(DeniedPermissions.Select(p => "denied " + p)));
         }
 
         // An exception the app let out on the UI thread: what would be a crash on Android is printed, and the host goes on.
@@ -354,7 +375,7 @@ namespace Android.Host
             pendingPermissions = null;
             foreach (var permission in permissions.Where(p => !GrantedPermissions.Contains(p)))
             {
-                (granted ? GrantedPermissions : DeniedPermissions).Add(permission);
+                SetPermission(permission, granted);
             }
             activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
             // As performResumeActivity, one finished in its callback is not resumed.
@@ -381,7 +402,13 @@ namespace Android.Host
             {
                 throw new UsageException("no activity " + words[0]);
             }
-            foreach (var word in words.Skip(1))
+            return WithExtras(intent, words.Skip(1));
+        }
+
+        // Adds key=value extras (true/false and whole numbers are typed); a word without "=" is the data URI.
+        static Intent WithExtras(Intent intent, IEnumerable<string> words)
+        {
+            foreach (var word in words)
             {
                 int eq = word.IndexOf('=');
                 if (eq < 0)
@@ -405,6 +432,18 @@ namespace Android.Host
                 }
             }
             return intent;
+        }
+
+        // The other app's screen on top ends with a result code (ok, canceled or a number: ok is -1, firstuser 1) and key=value extras, as its setResult and finish would.
+        void EndOutside(string[] args)
+        {
+            var outside = Stack.Top as OutsideActivity ?? throw new UsageException("no other app's screen is on top");
+            if (!Enum.TryParse<Result>(args[0], true, out var code))
+            {
+                throw new UsageException("result takes ok, canceled or a number");
+            }
+            outside.SetResult(code, args.Length > 1 ? WithExtras(new Intent(), args.Skip(1)) : null);
+            outside.Finish();
         }
 
         // The shown view with that id name ("name#N" for the N-th of several), looked for in the top dialog, then the top activity.
@@ -607,13 +646,6 @@ namespace Android.Host
                 notificationManager.Shown.Remove(id);
             }
             notification.ContentIntent?.Send();
-        }
-
-        // The app's notifications switched on or off in the system settings.
-        void Notifications(bool on)
-        {
-            (on ? GrantedPermissions : DeniedPermissions).Add(Android.Manifest.Permission.PostNotifications);
-            (on ? DeniedPermissions : GrantedPermissions).Remove(Android.Manifest.Permission.PostNotifications);
         }
 
         WebView WebView()
