@@ -47,6 +47,8 @@ namespace BBT.Droid
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.activity_graph);
+            // Opened by Home for a cold start's deep link: the start-up chain runs here, on top.
+            BbtApplication.ShouldDoBackgroundProcess |= Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false);
 
             PrepareMenuScreen();
 

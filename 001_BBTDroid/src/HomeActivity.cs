@@ -102,17 +102,17 @@ namespace BBT.Droid
         }
 
         /// <summary>
-        /// The graph is started before the background chain so that a passcode screen from the
-        /// chain lies on top of it. The chain runs in OnResume, as on a return from the background,
-        /// so that the passcode holds the rest of it until the unlock.
+        /// The background chain runs in OnResume of the top screen, as on a return from the
+        /// background, so that the passcode holds the rest of it until the unlock: with the graph
+        /// on top, the graph runs it (its startup extra), so a passcode screen lies on top of it.
         /// </summary>
         private void HandleSplashExtras()
         {
             if (Intent.GetBooleanExtra(SplashActivity.ExtraKeyBbtGraph, false))
             {
-                StartActivity(new Intent(this, typeof(GraphActivity)));
+                StartActivity(new Intent(this, typeof(GraphActivity)).PutExtra(SplashActivity.StartUpExtraKey, Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false)));
             }
-            if (Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false))
+            else if (Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false))
             {
                 BbtApplication.ShouldDoBackgroundProcess = true;
             }

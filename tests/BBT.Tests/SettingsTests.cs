@@ -10,7 +10,7 @@ public class SettingsTests : HostTest
 {
     // A later start past the first run with no start-up prompt due, and what the callback stores; the
     // first boot opens a screen that starts no return chain, so none of it runs with half the state.
-    void StartAtHome(Action<Android.Content.Context>? stored = null)
+    void StartAtHome(Action<Android.Content.Context>? stored = null, params string[] words)
     {
         Start("SettingInfoActivity");
         WaitFor("activity SettingInfoActivity");
@@ -18,7 +18,7 @@ public class SettingsTests : HostTest
         SharedPreferencesManager.SaveInitialStartOpenHome(Host.Application);
         SharedPreferencesManager.SaveIsStageSettingDialogBeShown(Host.Application, true);
         stored?.Invoke(Host.Application);
-        Restart();
+        Restart(words);
         WaitFor("activity HomeActivity");
     }
 
@@ -110,6 +110,24 @@ public class SettingsTests : HostTest
         Run("type passcode_input_edit 1234", "tap passcode_input_ok");
         WaitFor("activity InfomationAcivity");
         Assert.Contains("custom_dialog_title \"Title 1\"", Run("screen"));
+    }
+
+    [Fact]
+    public void ColdStartFromTheGraphLinkAsksThePasscodeOnceOnTheGraph()
+    {
+        using var server = new StandInServer().Start().UseInThisProcess();
+        new InformationDao().Delete();
+        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        StartAtHome(context =>
+        {
+            SharedPreferencesManager.SaveEncryptedPasscode(context, PasscodeManager.GetNewEncryptPasscode(context, "1234"));
+            SharedPreferencesManager.SaveClientToken(context, "user-" + Guid.NewGuid().ToString("N"));
+        }, "jp.co.lorriria.bbt.luna://bbtgraph");
+        WaitFor("activity PasscodeInputActivity passcode_unlock=true");
+
+        Run("type passcode_input_edit 1234", "tap passcode_input_ok");
+        Assert.DoesNotContain("PasscodeInputActivity", WaitFor("activity InfomationAcivity"));
+        Assert.Equal(new[] { typeof(HomeActivity), typeof(GraphActivity), typeof(InfomationAcivity) }, Host.Activities.Select(a => a.GetType()));
     }
 
     [Fact]
