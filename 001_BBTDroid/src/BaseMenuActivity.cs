@@ -75,10 +75,10 @@ namespace BBT.Droid
 
         /// <summary>
         /// The "thermo_sync" button transfers from the thermometer that is set: the Toshiba one in
-        /// the sync screen, the Omron one in OMRON connect. The record screen hands over to the
-        /// transfer, which opens a record screen again; Home stays below it.
+        /// the sync screen, the Omron one in OMRON connect. A screen that hands over (the record
+        /// screen: the transfer opens a record screen again) finishes; Home stays below it.
         /// </summary>
-        protected void PrepareThermoSyncButton(OmronConnectTransfer omronTransfer)
+        protected void PrepareThermoSyncButton(OmronConnectTransfer omronTransfer, bool handsOver)
         {
             FindViewById<Button>(Resource.Id.thermo_sync).Click += (sender, e) =>
             {
@@ -90,7 +90,7 @@ namespace BBT.Droid
                 {
                     StartActivity(typeof(ThermometerSyncActivity));
                 }
-                if (!(this is HomeActivity))
+                if (handsOver)
                 {
                     Finish();
                 }

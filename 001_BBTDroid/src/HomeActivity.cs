@@ -44,7 +44,7 @@ namespace BBT.Droid
 
             PrepareMenuScreen();
             omronTransfer = new OmronConnectTransfer(this, Const.OmronConnectReturnActivity_Home_Schema, Const.OmronConnectReturnActivity_Home_Host, null, null);
-            PrepareThermoSyncButton(omronTransfer);
+            PrepareThermoSyncButton(omronTransfer, false);
 
             alertTextView = FindViewById<TextView>(Resource.Id.home_alert);
             nextMenstruationTextView = FindViewById<TextView>(Resource.Id.home_next_menstruation);

@@ -154,7 +154,7 @@ namespace BBT.Droid
                 StartActivity(typeof(RecordActivity));
                 Finish();
             });
-            PrepareThermoSyncButton(omronTransfer);
+            PrepareThermoSyncButton(omronTransfer, true);
             omronTransfer.ReceiveCallback(Intent.Data);
         }
 
