@@ -46,7 +46,7 @@ namespace BBT.Droid
             // The extra is a JSON-serialized FirstFlowInitDto; the null check in
             // RegisterButtonClick covers it being absent or unreadable.
             var stringExtra = Intent.GetStringExtra(FirstFlowFinishActivity.InitData);
-            initDto = JsonUtils.DeserializeObject<FirstFlowInitDto>(stringExtra);
+            initDto = JsonConverter.DeserializeToObejct<FirstFlowInitDto>(stringExtra);
             // The default 3 lies outside FromScreenType (0 to 2), so a missing extra is treated as
             // coming from outside the first flow.
             type = Intent.GetIntExtra(FromScreen, 3);

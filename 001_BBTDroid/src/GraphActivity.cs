@@ -69,7 +69,7 @@ namespace BBT.Droid
             {
                 var status = graphFacade.LoadStatusData(e.Date);
                 status.Day = e.Date;
-                e.StatusData = JsonUtils.SerializeObject(status);
+                e.StatusData = JsonConverter.SerializeToString(status);
             };
             bridge.ClickInsert += (sender, e) => RunOnUiThread(() => StartActivity(RecordActivity.CreateIntent(this, currentDate)));
             bridge.ClickUpdate += (sender, e) => RunOnUiThread(() => StartActivity(RecordActivity.CreateIntent(this, currentDate)));
@@ -109,11 +109,11 @@ namespace BBT.Droid
                 // Invalid days give the range's defaults.
                 var from = graphLogic.GetForwardDay(DateUtils.NullDate);
                 var to = graphLogic.GetNextday(DateUtils.NullDate);
-                e.AllData = "{\"ChartData\":" + JsonUtils.SerializeObject(graphLogic.GetTemperatureList(from, to))
-                    + ",\"IconData\":" + JsonUtils.SerializeObject(graphFacade.GetIconPlotData(from, to))
-                    + ",\"MenstruationData\":" + JsonUtils.SerializeObject(graphFacade.GetMestruationRelatedAreaData()) + "}";
+                e.AllData = "{\"ChartData\":" + JsonConverter.SerializeToString(graphLogic.GetTemperatureList(from, to))
+                    + ",\"IconData\":" + JsonConverter.SerializeToString(graphFacade.GetIconPlotData(from, to))
+                    + ",\"MenstruationData\":" + JsonConverter.SerializeToString(graphFacade.GetMestruationRelatedAreaData()) + "}";
             };
-            bridge.OnLoadPeriodData += (sender, e) => e.AllData = JsonUtils.SerializeObject(graphFacade.GetPeriod());
+            bridge.OnLoadPeriodData += (sender, e) => e.AllData = JsonConverter.SerializeToString(graphFacade.GetPeriod());
         }
 
         void ShowDateBar()

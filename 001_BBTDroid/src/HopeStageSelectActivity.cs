@@ -99,7 +99,7 @@ namespace BBT.Droid
                 string json = Intent.GetStringExtra(InitData);
                 if (json != null)
                 {
-                    FirstFlowInitDto dto = JsonUtils.DeserializeObject<FirstFlowInitDto>(json);
+                    FirstFlowInitDto dto = JsonConverter.DeserializeToObejct<FirstFlowInitDto>(json);
                     //前にIntentから取ったデータで生理日、周期をDBとSharedPreferencesに保存
                     //妊娠中ユーザーの場合、toCycleの方をnullで渡す
                     if (dto.Cycle > 0)

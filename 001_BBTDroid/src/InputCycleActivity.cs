@@ -56,7 +56,7 @@ namespace BBT.Droid
             string json = Intent.GetStringExtra(InitData);
             // The extra must be present. If it is null, this deserialize result is used unchecked
             // by every handler below.
-            initDto = JsonUtils.DeserializeObject<FirstFlowInitDto>(json);
+            initDto = JsonConverter.DeserializeToObejct<FirstFlowInitDto>(json);
 
             //Layoutを初期化
             InitLayout();
@@ -94,7 +94,7 @@ namespace BBT.Droid
                 //周期を28日として計算する
                 initDto.Cycle = 28;
                 Intent intent = new Intent(this, typeof(FirstFlowFinishActivity));
-                intent.PutExtra(InitData, JsonUtils.SerializeObject(initDto));
+                intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
                 //遷移画面：初回生理日入力（周期）画面
                 intent.PutExtra("FromScreenType", 2);
                 StartActivity(intent);
@@ -170,7 +170,7 @@ namespace BBT.Droid
         {
             GATrackEvent("初回生理日入力（周期）", "クリック", "「初回情報登録完了」へ遷移", 1);
             Intent intent = new Intent(this, typeof(FirstFlowFinishActivity));
-            intent.PutExtra(InitData, JsonUtils.SerializeObject(initDto));
+            intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
             //遷移画面：初回生理日入力（周期）画面
             intent.PutExtra("FromScreenType", 2);
             StartActivity(intent);

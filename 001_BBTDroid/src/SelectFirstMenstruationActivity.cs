@@ -81,7 +81,7 @@ namespace BBT.Droid
                 "「初回生理日入力（２回目）」へ遷移", 1);
 
             var intent = new Intent(this, typeof(SelectSecondMenstruationActivity));
-            intent.PutExtra(InitData, JsonUtils.SerializeObject(initDto));
+            intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
             StartActivity(intent);
         }
 

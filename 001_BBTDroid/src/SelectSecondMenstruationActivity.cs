@@ -41,7 +41,7 @@ namespace BBT.Droid
             string jsonData = Intent.GetStringExtra(InitData);
             // If the extra is missing or cannot be parsed, a new default DTO is used so the later
             // handlers never see null.
-            initDto = JsonUtils.DeserializeObject<FirstFlowInitDto>(jsonData);
+            initDto = JsonConverter.DeserializeToObejct<FirstFlowInitDto>(jsonData);
 
             if (initDto == null)
             {
@@ -122,7 +122,7 @@ namespace BBT.Droid
                 "「初回情報登録完了」へ遷移", 1);
 
             var intent = new Intent(this, typeof(FirstFlowFinishActivity));
-            intent.PutExtra(InitData, JsonUtils.SerializeObject(initDto));
+            intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
             // Tells FirstFlowFinishActivity that the flow came from this screen (value 1).
             intent.PutExtra("FromScreenType", 1);
             StartActivity(intent);
@@ -139,7 +139,7 @@ namespace BBT.Droid
                 "「初回生理日入力（周期）」へ遷移", 1);
 
             var intent = new Intent(this, typeof(InputCycleActivity));
-            intent.PutExtra(InitData, JsonUtils.SerializeObject(initDto));
+            intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
             StartActivity(intent);
         }
 

@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 using Android.Widget;
 using BBT.Droid;
 using BBTCore;
+using Newtonsoft.Json.Linq;
 
 namespace BBT.Tests;
 
@@ -77,9 +78,11 @@ public class RecordTests : HostTest
         new RecordFacade().SaveData(Record(-2, "36.7"));
         Open("menu_graph");
 
-        var data = Run("js JSBridge getGraphData");
-        Assert.Contains("\"BasalBodyTemperature\":36.5,", data);
-        Assert.Contains("\"BasalBodyTemperature\":36.7,", data);
+        // The page reads both answers as JSON, dates as days (year 1 for none) in any time zone.
+        var chart = JObject.Parse(Run("js JSBridge getGraphData").Substring("js ".Length))["ChartData"]!;
+        Assert.Equal(new[] { 36.7, 36.5 }, chart.Select(t => (double)t["BasalBodyTemperature"]!).OrderByDescending(t => t));
+        Assert.Equal(D(-1), (DateTime)chart.Single(t => (double)t["BasalBodyTemperature"]! == 36.5)["Day"]!);
+        Assert.Equal(DateTime.MinValue, (DateTime)JObject.Parse(Run("js JSBridge getPeriodData").Substring("js ".Length))["RecentMenstruationDate"]!);
         Assert.Contains("\"Comment\":\"c\"", Run("js JSBridge getStatusData " + Day(-1)));
 
         Run("js JSBridge updateDateBarFromScroll " + Day(-1), "js JSBridge onClickDelete", "tap custom_dialog_positive");
