@@ -176,6 +176,7 @@ namespace BBT.Droid
         void OnDeleted(DateTime date)
         {
             BbtApplication.LastEditRecordDate.Date = date;
+            CustomAlarmManager.ScheduleForecastNotificationIfNeeded(ApplicationContext);
             webView.LoadUrl(GraphUrl);
         }
 

@@ -64,6 +64,15 @@ namespace BBT.Droid
             ShowList();
         }
 
+        /// <summary>
+        /// After a change the forecast alarms follow the new forecast, and the list is shown anew.
+        /// </summary>
+        void OnChanged()
+        {
+            CustomAlarmManager.ScheduleForecastNotificationIfNeeded(ApplicationContext);
+            ShowList();
+        }
+
         void ShowList()
         {
             adapter = new MenstruationListArrayAdapter(this, menstruationListFacade.GetDtoList());
@@ -112,7 +121,7 @@ namespace BBT.Droid
                 return;
             }
 
-            ShowList();
+            OnChanged();
         }
 
         void DeleteMenstruation(MenstruationListDto item)
@@ -124,7 +133,7 @@ namespace BBT.Droid
             }
 
             menstruationListFacade.DeleteMenstruation(item.StartDate);
-            ShowList();
+            OnChanged();
         }
 
         /// <summary>
@@ -141,7 +150,7 @@ namespace BBT.Droid
                     var result = task.Result;
                     if (ValneVikResultHandler.IsSuccess(result) || result == ValneVikExecuteResult.GetExpectedDataIsFailed)
                     {
-                        ShowList();
+                        OnChanged();
                     }
 
                     if (!ValneVikResultHandler.IsSuccess(result))

@@ -298,6 +298,7 @@ namespace BBT.Droid
         void OnSaved(RecordDto editData)
         {
             BbtApplication.LastEditRecordDate.Date = editData.Date;
+            CustomAlarmManager.ScheduleForecastNotificationIfNeeded(ApplicationContext);
             if (isThermoData)
             {
                 SharedPreferencesManager.SaveLastThermoSyncDate(ApplicationContext, DateTime.Today);

@@ -65,6 +65,20 @@ public class SettingsTests : HostTest
     }
 
     [Fact]
+    public void APeriodChangedInTheListMovesTheForecastAlarm()
+    {
+        SavePeriods(-48, -20);
+        OpenSettings();
+        Assert.Contains("alarm 1 " + Day(D(8).AddHours(9)), Run("notifications on", "check isshow_menstruation_plan_alarm on", "alarms"));
+
+        Run("tap menu_actionbar_menu", "tap menu_menstruation_list", "item menstruation_list 0", "tap custom_dialog_positive",
+            "type custom_date_picker_picker " + D(-22).ToString("yyyy-MM-dd"), "tap custom_date_picker_positive");
+        Assert.Contains("alarm 1 " + Day(D(4).AddHours(9)), Run("alarms"));
+        Run("item menstruation_list 0", "tap custom_dialog_negative");
+        Assert.Contains("no alarms", Run("alarms"));
+    }
+
+    [Fact]
     public void PasscodeSetTwiceThenReturningAsksForItAndOnlyTheRightOneGoesOn()
     {
         OpenSettings();
