@@ -76,26 +76,36 @@ namespace BBT.Droid
         /// <summary>
         /// The "thermo_sync" button transfers from the thermometer that is set: the Toshiba one in
         /// the sync screen, the Omron one in OMRON connect. A screen that hands over (the record
-        /// screen: the transfer opens a record screen again) finishes; Home stays below it.
+        /// screen: the transfer opens a record screen again) asks first about unsaved changes and
+        /// finishes when the transfer takes over; Home stays below it.
         /// </summary>
         protected void PrepareThermoSyncButton(OmronConnectTransfer omronTransfer, bool handsOver)
         {
-            FindViewById<Button>(Resource.Id.thermo_sync).Click += (sender, e) =>
+            FindViewById<Button>(Resource.Id.thermo_sync).Click += (sender, e) => ConfirmDiscard(() =>
             {
+                bool isTakenOver = true;
                 if (SharedPreferencesManager.GetTemperatureInputType(this) == TemperatureInputType.OMRON)
                 {
-                    omronTransfer.Open();
+                    isTakenOver = omronTransfer.Open();
                 }
                 else
                 {
                     StartActivity(typeof(ThermometerSyncActivity));
                 }
-                if (handsOver)
+                if (handsOver && isTakenOver)
                 {
                     Finish();
                 }
-            };
+            });
             ShowThermoSyncButton();
+        }
+
+        /// <summary>
+        /// Runs leave; a screen with unsaved changes asks first whether to discard them.
+        /// </summary>
+        protected virtual void ConfirmDiscard(Action leave)
+        {
+            leave();
         }
 
         /// <summary>

@@ -32,16 +32,18 @@ namespace BBT.Droid
 		}
 
 		/// <summary>
-		/// Without OMRON connect on the phone the user is sent to its store page instead.
+		/// Without OMRON connect on the phone the user is sent to its store page instead, and false
+		/// tells that no transfer took over.
 		/// </summary>
-		public void Open ()
+		public bool Open ()
 		{
 			if (activity.PackageManager.GetLaunchIntentForPackage (Const.OmronConnectPackageName) == null)
 			{
 				activity.StartActivity (new Intent (Intent.ActionView, Android.Net.Uri.Parse (Const.OmronConnectGooglePlayDownloadPath)));
-				return;
+				return false;
 			}
 			activity.StartActivity (new Intent (Intent.ActionView, Android.Net.Uri.Parse (Const.OmronConnectTransferAllStr + returnUrl)));
+			return true;
 		}
 
 		/// <summary>

@@ -54,6 +54,11 @@ namespace BBT.Droid
         string shownModelInfo;
         bool isThermoData;
 
+        /// <summary>
+        /// What the discard question goes on to when it is answered yes: back, or the transfer.
+        /// </summary>
+        Action discardedLeave;
+
         public static Intent CreateIntent(Context context, DateTime date)
         {
             var intent = new Intent(context, typeof(RecordActivity));
@@ -179,14 +184,23 @@ namespace BBT.Droid
         /// </summary>
         public override void OnBackPressed()
         {
+            ConfirmDiscard(base.OnBackPressed);
+        }
+
+        /// <summary>
+        /// With unsaved changes, leave runs when the user agrees to discard them.
+        /// </summary>
+        protected override void ConfirmDiscard(Action leave)
+        {
             if (loadedData != ReadInput())
             {
                 GAManager.GetInstance(ApplicationContext).TrackPageViewByKey("record_delete_editing_dialog");
+                discardedLeave = leave;
                 ShowDialog(DiscardDialogId);
                 return;
             }
 
-            base.OnBackPressed();
+            leave();
         }
 
         RecordDto ReadInput()
@@ -349,7 +363,7 @@ namespace BBT.Droid
                     discardDialog.ClickPositive += (sender, e) =>
                     {
                         RemoveDialog(DiscardDialogId);
-                        Finish();
+                        discardedLeave();
                     };
                     discardDialog.ClickNegative += (sender, e) => RemoveDialog(DiscardDialogId);
                     return discardDialog;
