@@ -132,8 +132,10 @@ namespace BBT.Droid
                     ShowPrompt(GetString(Resource.String.home_tutorial_message), null, null);
                     break;
                 case BbtApplication.ViewTypes.SettingStageDialog:
-                    // The stage screen records that it was shown and comes back through Splash.
-                    StartActivity(new Intent(this, typeof(HopeStageSelectActivity)));
+                    // The stage screen records that it was shown and comes back through Splash. It
+                    // lies on top, so it runs the start-up chain instead of Home.
+                    StartActivity(new Intent(this, typeof(HopeStageSelectActivity)).PutExtra(SplashActivity.StartUpExtraKey, Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false)));
+                    Intent.PutExtra(SplashActivity.StartUpExtraKey, false);
                     break;
                 case BbtApplication.ViewTypes.LunaIdAppealDialog:
                     SharedPreferencesManager.SaveLunaIdAppealDialogLastDisplayedTime(ApplicationContext, DateTime.Now);

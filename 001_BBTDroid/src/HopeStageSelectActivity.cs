@@ -39,6 +39,8 @@ namespace BBT.Droid
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            // Opened by Home's start-up prompt on a cold start: the start-up chain runs here, on top.
+            BbtApplication.ShouldDoBackgroundProcess |= Intent.GetBooleanExtra(SplashActivity.StartUpExtraKey, false);
 
             //Create your application here
             SetContentView(Resource.Layout.hope_stage_select);

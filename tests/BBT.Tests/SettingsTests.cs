@@ -145,6 +145,24 @@ public class SettingsTests : HostTest
     }
 
     [Fact]
+    public void ColdStartWithAPasscodeAndTheStagePromptDueAsksTheCodeOnce()
+    {
+        using var server = new StandInServer().Start().UseInThisProcess();
+        new InformationDao().Delete();
+        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        StartAtHome(context =>
+        {
+            SharedPreferencesManager.SaveIsStageSettingDialogBeShown(context, false);
+            SharedPreferencesManager.SaveEncryptedPasscode(context, PasscodeManager.GetNewEncryptPasscode(context, "1234"));
+        });
+        WaitFor("activity PasscodeInputActivity passcode_unlock=true");
+
+        Run("type passcode_input_edit 1234", "tap passcode_input_ok");
+        Assert.DoesNotContain("PasscodeInputActivity", WaitFor("activity InfomationAcivity"));
+        Assert.Equal(new[] { typeof(HomeActivity), typeof(HopeStageSelectActivity), typeof(InfomationAcivity) }, Host.Activities.Select(a => a.GetType()));
+    }
+
+    [Fact]
     public void TemperatureAlarmRingsOnItsScreenUntilLeft()
     {
         OpenSettings();
