@@ -554,7 +554,12 @@ namespace Android.Host
                 }
                 return;
             }
-            View<CompoundButton>(id).Checked = on;
+            // A disabled switch can't be changed, as a tap on it does nothing.
+            var button = View<CompoundButton>(id);
+            if (button.Enabled)
+            {
+                button.Checked = on;
+            }
         }
 
         void Item(string id, int position)
