@@ -29,6 +29,15 @@ public class SettingsTests : HostTest
         WaitFor("activity SettingActivity");
     }
 
+    // The server stand-in in use, with one announcement for today that the start-up chain shows.
+    static StandInServer ServerWithAnAnnouncement()
+    {
+        var server = new StandInServer().Start().UseInThisProcess();
+        new InformationDao().Delete();
+        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        return server;
+    }
+
     static string Day(DateTime time) => time.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
 
     [Fact]
@@ -114,9 +123,7 @@ public class SettingsTests : HostTest
     [Fact]
     public void ColdStartWithAPasscodeHoldsTheStartUpChecksUntilTheRightCode()
     {
-        using var server = new StandInServer().Start().UseInThisProcess();
-        new InformationDao().Delete();
-        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        using var server = ServerWithAnAnnouncement();
         StartAtHome(context => SharedPreferencesManager.SaveEncryptedPasscode(context, PasscodeManager.GetNewEncryptPasscode(context, "1234")));
         WaitFor("activity PasscodeInputActivity passcode_unlock=true");
         Assert.DoesNotContain("InfomationAcivity", Run("wait 1500"));
@@ -129,9 +136,7 @@ public class SettingsTests : HostTest
     [Fact]
     public void ColdStartFromTheGraphLinkAsksThePasscodeOnceOnTheGraph()
     {
-        using var server = new StandInServer().Start().UseInThisProcess();
-        new InformationDao().Delete();
-        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        using var server = ServerWithAnAnnouncement();
         StartAtHome(context =>
         {
             SharedPreferencesManager.SaveEncryptedPasscode(context, PasscodeManager.GetNewEncryptPasscode(context, "1234"));
@@ -147,9 +152,7 @@ public class SettingsTests : HostTest
     [Fact]
     public void ColdStartWithAPasscodeAndTheStagePromptDueAsksTheCodeOnce()
     {
-        using var server = new StandInServer().Start().UseInThisProcess();
-        new InformationDao().Delete();
-        server.Site.Information.Add(new InformationData { Id = 1, StartDay = D(0), EndDay = D(1), Title = "Title 1", Message = "Message 1" });
+        using var server = ServerWithAnAnnouncement();
         StartAtHome(context =>
         {
             SharedPreferencesManager.SaveIsStageSettingDialogBeShown(context, false);
