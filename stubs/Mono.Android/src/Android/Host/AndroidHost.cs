@@ -32,7 +32,10 @@ namespace Android.Host
         // The app's data folder is BBT_DATA_DIR, else ./data; HOME points at its files folder, where Android puts the app's personal files.
         public AndroidHost(Assembly app, TextWriter output, string? dataDir = null)
         {
-            Current = this;
+            lock (SharedPreferencesFile.Writing)
+            {
+                Current = this;
+            }
             App = app;
             this.output = output;
             DataDir = System.IO.Path.GetFullPath(dataDir ?? Environment.GetEnvironmentVariable("BBT_DATA_DIR") ?? "data");

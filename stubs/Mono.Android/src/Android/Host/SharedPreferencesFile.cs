@@ -12,6 +12,9 @@ namespace Android.Host
         // The run that opened the file; an earlier run's threads no longer write it.
         readonly AndroidHost host = AndroidHost.Current;
 
+        // Held while a file is written and while a new run takes over, so that no earlier run writes once the new one exists.
+        internal static readonly object Writing = new object();
+
         internal SharedPreferencesFile(string path)
         {
             this.path = path;
@@ -87,13 +90,20 @@ namespace Android.Host
                         values[change.Key] = change.Value;
                     }
                 }
-                if (AndroidHost.Current != host)
+                lock (Writing)
                 {
-                    return true;
+                    if (AndroidHost.Current != host)
+                    {
+                        return true;
+                    }
+                    // Written beside the file and then moved over it, so that a quit at any moment leaves the old map or the new one.
+                    Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path)!);
+                    using (var writer = new StreamWriter(path + ".new", false, new System.Text.UTF8Encoding(false)))
+                    {
+                        new XDocument(new XElement("map", values.Select(Element))).Save(writer);
+                    }
+                    File.Move(path + ".new", path, true);
                 }
-                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path)!);
-                using var writer = new StreamWriter(path, false, new System.Text.UTF8Encoding(false));
-                new XDocument(new XElement("map", values.Select(Element))).Save(writer);
             }
             return true;
         }
