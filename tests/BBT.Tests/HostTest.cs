@@ -15,18 +15,26 @@ public abstract class HostTest : DbTest
     // A fresh start: no shared preferences nor kept permissions, as after a data wipe; the database tables are emptied by DbTest.
     protected string Start(params string[] words)
     {
+        File.Delete(Path.Combine(DataDir, "runtime-permissions.txt"));
+        // Once the new host exists, the previous test's threads no longer write the preferences.
+        Host = new AndroidHost(typeof(BBT.Droid.BbtApplication).Assembly, output, DataDir);
         var prefs = Path.Combine(DataDir, "shared_prefs");
-        foreach (var file in (Directory.Exists(prefs) ? Directory.GetFiles(prefs) : Array.Empty<string>()).Append(Path.Combine(DataDir, "runtime-permissions.txt")))
+        foreach (var file in Directory.Exists(prefs) ? Directory.GetFiles(prefs) : Array.Empty<string>())
         {
             File.Delete(file);
         }
-        return Restart(words);
+        return Boot(words);
     }
 
     // A later start: what the app stored stays.
     protected string Restart(params string[] words)
     {
         Host = new AndroidHost(typeof(BBT.Droid.BbtApplication).Assembly, output, DataDir);
+        return Boot(words);
+    }
+
+    string Boot(string[] words)
+    {
         Devices.DeviceStandIns.Register(Host);
         Host.Boot(words);
         return Lines();
