@@ -181,9 +181,16 @@ namespace BBT.Droid
                     Manager.NotifyReceivedData(data);
                 }
             } catch (Java.Lang.Exception jex) {
-                // A Java exception is treated as the library's exception type and reported as "no
+                // A Java exception of the library's exception type is reported as "no
                 // data". Any other exception is reported as a failure.
-                var ex = jex.JavaCast<BT_commLibException>();
+                BT_commLibException ex;
+                try {
+                    ex = jex.JavaCast<BT_commLibException>();
+                } catch (InvalidCastException) {
+                    HTThermometerManager.WriteLine(jex);
+                    Manager.NotifyFailed();
+                    return;
+                }
                 HTThermometerManager.WriteLine(ex);
                 HTThermometerManager.WriteLine("error status=" + ex.Status);
                 Manager.NotifyReceivedNoData ();
