@@ -97,7 +97,8 @@ namespace BBT.Droid
 
             // 問い合わせURL（ID設定あり）
             if (url.Contains(hookUrlTarget) &&
-                !url.Contains(inquiryId) && !url.Contains(inquiryGuestId))
+                !url.Contains(inquiryId) && !url.Contains(inquiryGuestId) &&
+                isInquiryFormHost(url))
             {
                 Dictionary<string, string> extraHttpRequestParams = new Dictionary<string, string>();
 
@@ -161,6 +162,12 @@ namespace BBT.Droid
             }
 
             return false;
+        }
+
+        private bool isInquiryFormHost(string url)
+        {
+            var formHost = Android.Net.Uri.Parse(Settings.GetStringConfiguration(context, "valnevik_inquiry_form_url")).Host;
+            return string.Equals(Android.Net.Uri.Parse(url).Host, formHost, StringComparison.OrdinalIgnoreCase);
         }
     }
 }

@@ -167,6 +167,8 @@ public class WebTests : HostTest, IDisposable
         Run("url " + InquiryUrl + "?Category=2");
         var app = "&Service=LunaTaion&OsVersion=[^& ]+&AppVersion=" + Regex.Escape(Host.VersionName);
         ScreenWhen("url=" + Regex.Escape(InquiryUrl) + "\\?Category=2&Uid=uid-1" + app + " X-PlatformKind=App_Android X-ClientToken=token-1 X-ServiceCode=App_bbt\n");
+        Run("url https://other.example/support/inquiry/input");
+        ScreenWhen("url=https://other\\.example/support/inquiry/input\n");
 
         StartWith(null, "bbt.droid.InquiryFormWebViewActivity");
         Run("url " + InquiryUrl);
