@@ -214,9 +214,8 @@ namespace BBT.Droid
 					using (cursor)
 					{
 						// The first column of the first row holds 1 when the request came from the
-						// companion app; an empty cursor makes this read fail.
-						cursor.MoveToFirst();
-						var isFromLunaApp = cursor.GetInt(0);
+						// companion app; an empty cursor counts as 0.
+						var isFromLunaApp = cursor.MoveToFirst() ? cursor.GetInt(0) : 0;
 						if (isFromLunaApp == 1)
 						{
 							StartActivity(new Intent(this, typeof(LunaIDLoginInLunaAppActivity)));
