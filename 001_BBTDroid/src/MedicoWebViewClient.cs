@@ -110,7 +110,14 @@ namespace BBT.Droid
 				var uri = Android.Net.Uri.Parse(url);
 				// Mail links use ActionSendto so a mail app composes the message.
 				var valneVikInquiryIntent = new Intent(Intent.ActionSendto, uri);
-				context.StartActivity(valneVikInquiryIntent);
+				try
+				{
+					context.StartActivity(valneVikInquiryIntent);
+				}
+				catch (ActivityNotFoundException e)
+				{
+					Console.WriteLine("Error URL: (" + url + ") " + e.Message);
+				}
 				return true;
 			}
 
