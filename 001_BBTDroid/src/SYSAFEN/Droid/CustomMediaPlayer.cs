@@ -51,15 +51,20 @@ public class CustomMediaPlayer
                 return;
             }
 
-            if (mediaPlayer != null && mediaPlayer.IsPlaying)
+            if (mediaPlayer != null)
             {
-                mediaPlayer.Stop();
+                if (mediaPlayer.IsPlaying) mediaPlayer.Stop();
                 mediaPlayer.Release();
                 mediaPlayer = null;
             }
             if (vibrator != null)
             {
                 vibrator.Cancel();
+            }
+            if (cancellationTokenSource != null)
+            {
+                cancellationTokenSource.Cancel();
+                cancellationTokenSource = null;
             }
 
             mediaPlayer = new MediaPlayer();
@@ -138,7 +143,8 @@ public class CustomMediaPlayer
             // 60초 타이머 로직
             if (IsLooping)
             {
-                cancellationTokenSource = new CancellationTokenSource();
+                CancellationTokenSource cts = new CancellationTokenSource();
+                cancellationTokenSource = cts;
                 Task.Run(async () =>
                 {
                     try
@@ -146,11 +152,11 @@ public class CustomMediaPlayer
                         // One minute (60000 ms) after a looping start, the sound stops itself;
                         // StopSound cancels this wait, and the resulting TaskCanceledException is
                         // swallowed.
-                        await Task.Delay(60000, cancellationTokenSource.Token);
+                        await Task.Delay(60000, cts.Token);
                         StopSound();
                     }
                     catch (TaskCanceledException) { }
-                }, cancellationTokenSource.Token);
+                }, cts.Token);
             }
         }
         catch (Exception ex)
@@ -180,9 +186,9 @@ public class CustomMediaPlayer
     {
         try
         {
-            if (mediaPlayer != null && mediaPlayer.IsPlaying)
+            if (mediaPlayer != null)
             {
-                mediaPlayer.Stop();
+                if (mediaPlayer.IsPlaying) mediaPlayer.Stop();
                 mediaPlayer.Reset();
                 mediaPlayer.Release();
                 mediaPlayer = null;
