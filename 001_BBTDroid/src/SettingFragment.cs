@@ -165,9 +165,9 @@ namespace BBT.Droid
                 {
                     //設定画面生成
                     AddValneVikPreference(dataGroup);
-                    // settinggroup can be null here, and RemoveDataPreferences dereferences its
-                    // argument without a check.
-                    RemoveDataPreferences(settinggroup);
+                    // settinggroup can be null here.
+                    if (settinggroup != null)
+                        RemoveDataPreferences(settinggroup);
 
                     if (settinggroup != null)
                     {
