@@ -129,10 +129,10 @@ namespace BBT.Droid
             };
             FindViewById<ListView>(Resource.Id.valnevikmergedata_confirm_listview).Adapter = adapter;
 
-            // With an empty list the no-data message layout is hidden, not shown.
+            // With an empty list the no-data message layout is shown.
             if (list.Count == 0)
             {
-                FindViewById<View>(Resource.Id.valnevikmergedata_confirm_nodatamessageliear_layout).Visibility = ViewStates.Invisible;
+                FindViewById<View>(Resource.Id.valnevikmergedata_confirm_nodatamessageliear_layout).Visibility = ViewStates.Visible;
             }
         }
 
