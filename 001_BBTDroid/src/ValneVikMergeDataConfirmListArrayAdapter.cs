@@ -78,7 +78,11 @@ namespace BBT.Droid
                     rowContent.Click += (s, e) =>
                     {
                         // For menstruation rows the text is "前回" and the like rather than a date,
-                        // so DateFromString receives non-date text here.
+                        // and the screen has no dialog for them, so they raise nothing.
+                        if (dataType == ValneVikMergeDataType.Menstruation)
+                        {
+                            return;
+                        }
                         DateTime selectedDate = DateUtils.DateFromString(convertView.FindViewById<TextView>(Resource.Id.valnevik_merge_confirm_row_date).Text);
                         ContentClicked(convertView, new DateEventArgs() { DraftDate = selectedDate });
                     };

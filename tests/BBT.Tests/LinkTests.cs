@@ -191,6 +191,8 @@ public class LinkTests : HostTest, IDisposable
         }
         Run("tap valnevik_mens_save_button");
         WaitFor("activity ValneVikMergeDataConfirmActivity MergeDataType=0");
+        // A period row has no dialog: tapping it does nothing.
+        Assert.DoesNotContain("crash", Run("tap valnevik_merge_confirm_row_content#0"));
         // Each type forward; temperatures are on both sides and the app's are sent.
         while (Host.TopActivity is not ValneVikMergeAllDataConfirmActivity)
         {
