@@ -115,9 +115,13 @@ public class ValneVikMergeMemoCommentView : Fragment
             = Arguments.GetString(TitleDateExtraKey);   // Titleメモ・コメント生成で構成
         dialog.FindViewById<Button>(Resource.Id.closeview).Click += (s, e) =>
         {
-            // ClickClose is raised without a null check, so the host must subscribe before the
-            // user can tap close. EventArgs here is null, not EventArgs.Empty.
-            ClickClose(this, null);
+            // ClickClose is raised when the host has subscribed; otherwise the dialog dismisses
+            // itself. EventArgs here is null, not EventArgs.Empty.
+            var handler = ClickClose;
+            if (handler != null)
+                handler(this, null);
+            else
+                Dismiss();
         };
 
         // Memo表示であれば、
