@@ -44,16 +44,24 @@ namespace BBTCore
             // therefore be paired with a Dispose on the same thread.
             Monitor.Enter(syncObject);
 
-            //storeDateTimeAsTicksが前回と異なる場合は作り直す
-            if (me != null && storeDateTimeAsTicksChangeFlg != storeDateTimeAsTicks)
+            try
             {
-                me = null;
+                //storeDateTimeAsTicksが前回と異なる場合は作り直す
+                if (me != null && storeDateTimeAsTicksChangeFlg != storeDateTimeAsTicks)
+                {
+                    me = null;
+                }
+                if (me == null)
+                {
+                    dbLocation = DatabaseFilePath;
+                    me = new BbtTempMasterDatabase(dbLocation, storeDateTimeAsTicks);
+                    storeDateTimeAsTicksChangeFlg = storeDateTimeAsTicks;
+                }
             }
-            if (me == null)
+            catch
             {
-                dbLocation = DatabaseFilePath;
-                me = new BbtTempMasterDatabase(dbLocation, storeDateTimeAsTicks);
-                storeDateTimeAsTicksChangeFlg = storeDateTimeAsTicks;
+                Monitor.Exit(syncObject);
+                throw;
             }
 
             return me;
