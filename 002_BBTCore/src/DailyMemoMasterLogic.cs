@@ -41,7 +41,8 @@ namespace BBTCore
         {
             if (System.DateTime.Compare(DateUtils.NullDate, inputDay) == 0) return Result.InvalidDay;
             if(!CheckUtils.IsValidDate(inputDay)) return Result.OutOfDay;
-            // A null comment throws here; the NullComment result is never returned by this check.
+            // A null comment returns NullComment before the length is checked.
+            if(commentString == null) return Result.NullComment;
             if(commentString.Length > Const.CommentLength) return Result.OutOfRangeComment;
             return Result.Success;
         }
