@@ -62,7 +62,7 @@ namespace BBTCore
             var period = pregnancyPossiblePeriod.PregnancyPossibleList;
 
             // Only the first period and its first High range are used.
-            if (period.Length > 0)
+            if (period != null && period.Length > 0)
             {
                 expectedMaster.HighPregnacyCapabilityPossibleStart = period[0].High[0].Start;
                 expectedMaster.HighPregnacyCapabilityPossibleEnd = period[0].High[0].End;

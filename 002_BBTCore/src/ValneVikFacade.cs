@@ -199,7 +199,6 @@ namespace BBTCore
                     return ValneVikExecuteResult.GetExpectedDataIsFailed;
                 }
 
-                pregnancyPossiblePeriod.PregnancyPossibleList ??= [];
                 var expected = ExpectedMasterDxo.Convert(menstruation, ovulation, averageCycle, pregnancyPossible, pregnancyPossiblePeriod);
                 expectedMasterLogic.SaveOrEdit(expected.Menstruation, expected.Ovulation, expected.PregnanyPossible,
                     expected.HighPregnacyCapabilityPossibleStart, expected.HighPregnacyCapabilityPossibleEnd, expected.AveragePeriod);
