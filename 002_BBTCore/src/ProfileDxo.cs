@@ -31,7 +31,7 @@ namespace BBTCore
             profileDto.IsFemale = (src.Profile.Gender == "1");
             profileDto.BirthDate = DateUtils.StringFromDate(src.Profile.BirthDate);
             profileDto.AreaCode = AreaCodeHelper.GetAreaNameBy(src.Profile.AreaCode);
-            profileDto.HopeType = (ProfileDto.HopeTypeCode)int.Parse((src.Profile.HopeType)? .ToString());
+            profileDto.HopeType = (ProfileDto.HopeTypeCode)(src.Profile.HopeType == null ? 0 : int.Parse(src.Profile.HopeType));
             profileDto.PermissionLicense = src.Profile.PermissionLicense == "1";
             // A null MaritalStatus maps to 0, and Convert sends 0 back as null, so the round trip
             // keeps "not set".

@@ -147,6 +147,16 @@ public class ValneVikFacadeTests : DbTest, IDisposable
     }
 
     [Fact]
+    public void AProfileWithoutAHopeTypeIsPulledAsUndefined()
+    {
+        User.Profile.Remove("HopeType");
+        ProfileDto? profile = null;
+
+        Assert.Equal(ValneVikExecuteResult.Success, Facade().SyncData(true, dto => profile = dto, null, null));
+        Assert.Equal(ProfileDto.HopeTypeCode.Undefine, profile?.HopeType);
+    }
+
+    [Fact]
     public void SyncPullsOnlyWhatChangedOnTheService()
     {
         SavePeriods(-42, -14);
