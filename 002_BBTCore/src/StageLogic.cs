@@ -100,6 +100,10 @@ namespace BBTCore
 
             var remain = targetDay - latestMenstruationDay;  // 次回生理予定日までの日数
             int day = remain.Days;
+            if (day < 0)
+            {
+                return StageType.StageNone;
+            }
             // The day exactly one cycle after the start is the next expected period, so it counts
             // as the first blue stage again.
             if (day == cycle)
