@@ -73,6 +73,11 @@ namespace BBTCore
                 {
                     return true;
                 }
+                // アプリが持っているバージョンの方が高い場合
+                if (int.Parse(splitWillCompareAppVersion[i]) < int.Parse(splitBaseAppVersion[i]))
+                {
+                    return false;
+                }
             }
             // アプリが持っているバージョンの方が低くない場合
             return false;
