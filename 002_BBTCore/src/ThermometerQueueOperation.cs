@@ -29,7 +29,10 @@ namespace BBTCore
 
 		public void EnqueAndOperation(Action action)
 		{
-			this.Enqueue(action);
+			lock (lockObj)
+			{
+				this.Enqueue(action);
+			}
 			this.StartQueueProcess();
 		}
 
@@ -46,12 +49,26 @@ namespace BBTCore
 					this._isRunQueueProcess = true;
 					Task.Run(() =>
 					{
-						while (this.Count > 0)
+						while (true)
 						{
-							var queue = this.Dequeue() as Action;
-							queue.Invoke();
+							Action queue;
+							lock (lockObj)
+							{
+								if (this.Count == 0)
+								{
+									this._isRunQueueProcess = false;
+									return;
+								}
+								queue = this.Dequeue() as Action;
+							}
+							try
+							{
+								queue.Invoke();
+							}
+							catch (Exception)
+							{
+							}
 						}
-						this._isRunQueueProcess = false;
 					});
 				}
 			}
