@@ -47,7 +47,16 @@ namespace BBTCore
                 // The file lives under the user profile folder; the path is recomputed on each new
                 // instance.
                 dbLocation = DatabaseFilePath;
-                me = new BbtDatabase(dbLocation, storeDateTimeAsTicks);
+                try
+                {
+                    me = new BbtDatabase(dbLocation, storeDateTimeAsTicks);
+                }
+                catch
+                {
+                    // A failed open releases the lock, as no Dispose will follow.
+                    System.Threading.Monitor.Exit(syncObject);
+                    throw;
+                }
                 storeDateTimeAsTicksChangeFlg = storeDateTimeAsTicks;
             }
             return me;

@@ -74,7 +74,16 @@ namespace BBTCore
                 // 生成されたデータベースのファイルパスの取得
                 dbLocation = DatabaseFilePath;
                 // 初回の呼びだし
-                me = new BbtMasterDatabase(dbLocation, storeDateTimeAsTicks);
+                try
+                {
+                    me = new BbtMasterDatabase(dbLocation, storeDateTimeAsTicks);
+                }
+                catch
+                {
+                    // A failed open releases the lock, as no Dispose will follow.
+                    Monitor.Exit(syncObject);
+                    throw;
+                }
                 // 前回開いたインスタンスの時点でのフラグを保持する。
                 storeDateTimeAsTicksChangeFlg = storeDateTimeAsTicks;
             }
