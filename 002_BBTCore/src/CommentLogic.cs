@@ -76,6 +76,10 @@ namespace BBTCore
             {
                 return Result.OutOfDay;
             }
+            if (commentString == null)
+            {
+                return Result.NullComment;
+            }
             if (commentString.Length > Const.CommentLength)
             {
                 return Result.OutOfRangeComment;
