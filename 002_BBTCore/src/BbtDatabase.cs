@@ -83,7 +83,7 @@ namespace BBTCore
                 me = null;
             }
 
-            // 左記を戻す(排他制御のため) #233
+            // 左記を戻す(排他制御のため)
             System.Threading.Monitor.Exit(syncObject);
         }
     }

@@ -71,7 +71,7 @@ namespace BBTCore
             }
             else
             {
-                retvalue.PregnancyTreatmentStep = CustomProfileDto.PregnancyTreatmentStepCode.NotSpecified; // 妊娠治療の経過(デフォルト値) #522
+                retvalue.PregnancyTreatmentStep = CustomProfileDto.PregnancyTreatmentStepCode.NotSpecified; // 妊娠治療の経過(デフォルト値)
             }
             if (Enum.IsDefined(typeof(CustomProfileDto.OutpatientStatusCode), int.TryParse(src.CustomProfile.OutpatientStatus, out var OutpatientStatus) ? OutpatientStatus : -1))
             {
@@ -79,7 +79,7 @@ namespace BBTCore
             }
             else
             {
-                retvalue.OutpatientStatus = CustomProfileDto.OutpatientStatusCode.NO; // 受診状況(デフォルト値) #522
+                retvalue.OutpatientStatus = CustomProfileDto.OutpatientStatusCode.NO; // 受診状況(デフォルト値)
             }
             // Ids below -1 and non-numeric strings become -1, the same value sent for no clinic.
             retvalue.OutpatientHospitalId = (int.TryParse(src.CustomProfile.OutpatientHospitalId, out var OutpatientHospitalId) && OutpatientHospitalId >= -1) ? OutpatientHospitalId : -1; // 通院先クリニックコード

@@ -737,7 +737,6 @@ namespace BBTCore
         }
 
         /// <summary>
-        /// 不妊予防 Phase EDU01 追加
         /// 個別プロフィール取得API
         /// GET /health/profile/custom
         /// </summary>
@@ -769,7 +768,6 @@ namespace BBTCore
         }
 
         /// <summary>
-        /// 不妊予防 Phase EDU01 追加
         /// 個別プロフィール更新API
         /// POST /health/profile/custom
         /// </summary>
@@ -865,7 +863,6 @@ namespace BBTCore
         }
 
         /// <summary>
-        /// 不妊予防 Phase EDU01 追加
         /// 個別プロフィール削除API
         /// POST health/profile/custom/delete
         /// </summary>
@@ -909,7 +906,6 @@ namespace BBTCore
         }
 
         /// <summary>
-        ///  不妊予防 Phase EDU01 追加
         /// 利用目的データ取得API
         /// GET /health/purpose/items
         /// </summary>
@@ -938,7 +934,6 @@ namespace BBTCore
         }
 
         /// <summary>
-        /// 不妊予防 Phase EDU01 追加
         /// 利用目的取得API
         /// GET /health/purpose
         /// </summary>
@@ -967,7 +962,6 @@ namespace BBTCore
         }
 
         /// <summary>
-        /// 不妊予防 Phase EDU01 追加
         ///  利用目的保存API
         /// POST /health/purpose
         /// </summary>

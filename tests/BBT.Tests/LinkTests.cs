@@ -7,7 +7,7 @@ using BBTCore;
 
 namespace BBT.Tests;
 
-// The data link from sign-in on (jobs 61-72) through the host, against the server stand-in.
+// The data link from sign-in on through the host, against the server stand-in.
 public class LinkTests : HostTest, IDisposable
 {
     const string PeriodEntry = "/consumer/api/fw/{version}/menstruation/entry";

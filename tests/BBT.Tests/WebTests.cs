@@ -5,7 +5,7 @@ using BBTCore;
 
 namespace BBT.Tests;
 
-// Announcements, notices, columns and the inquiry form against the server stand-in (jobs 37, 38, 40, 44).
+// Announcements, notices, columns and the inquiry form against the server stand-in.
 public class WebTests : HostTest, IDisposable
 {
     const string InformationUrl = "https://bbtapp.cyclenote.example/json/information.json";
