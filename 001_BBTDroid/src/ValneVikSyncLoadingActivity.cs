@@ -348,9 +348,9 @@ namespace BBT.Droid
                         SharedPreferencesManager.SaveUserAuthErrorLogoutFlag(ApplicationContext, false);
                     }
 
-                    // The run ends by showing the dialog the base class owns for this id, and
-                    // navigation continues from there.
-                    this.ShowDialog(ForceVersionUpAlarmId);
+                    // The run ends by showing the finish dialog, and navigation continues from
+                    // there.
+                    this.ShowDialog((int)DialogId.FinishDataSync);
                     break;
                 case LoadingType.CheckData:
                     this.DoProcessDataCheck(isExistDataInValneVik, isExistDataInLocal, latestLastModifiedDate);
