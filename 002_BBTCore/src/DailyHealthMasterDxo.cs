@@ -73,22 +73,19 @@ namespace BBTCore
                 throw new ArgumentNullException();
             }
 
-            // The nullable fields are cast directly. A Condition with a null Day or a null flag
-            // throws InvalidOperationException, for example a plan-only row built with just Day
-            // and SexFlag.
             return src.ConvertAll(new Converter<Condition, DailyHealthMaster>(localEntity => new DailyHealthMaster()
             {
-                RecordDate = (DateTime)localEntity.Day,
-                Drink = (bool)localEntity.DrinkFlag,
-                Medicine = (bool)localEntity.MedicineFlag,
-                StayingUp = (bool)localEntity.LateFlag,
-                TimeShifted = (bool)localEntity.TimeFlag,
-                Ovulation = (bool)localEntity.OvulationFlg,
+                RecordDate = localEntity.Day,
+                Drink = localEntity.DrinkFlag,
+                Medicine = localEntity.MedicineFlag,
+                StayingUp = localEntity.LateFlag,
+                TimeShifted = localEntity.TimeFlag,
+                Ovulation = localEntity.OvulationFlg,
                 OvulationChecker = localEntity.OvulationChecker,
-                AbnormalBlood = (bool)localEntity.AbnormalBloodFlag,
-                AbdominalPain = (bool)localEntity.AbdominalPainFlag,
-                MenstrualPain = (bool)localEntity.MenstrualPainFlag,
-                OvulationPain = (bool)localEntity.OvulationPainFlag,
+                AbnormalBlood = localEntity.AbnormalBloodFlag,
+                AbdominalPain = localEntity.AbdominalPainFlag,
+                MenstrualPain = localEntity.MenstrualPainFlag,
+                OvulationPain = localEntity.OvulationPainFlag,
                 LeukorrheaQuantity = localEntity.LeukorrheaQuantity,
                 LeukorrheaViscosity = localEntity.LeukorrheaViscosity,
                 LeukorrheaColor = localEntity.LeukorrheaColor,

@@ -133,11 +133,9 @@ namespace BBTCore
                 throw new ArgumentNullException();
             }
 
-            // Day is cast to DateTime, so a comment with a null Day throws
-            // InvalidOperationException.
             return src.ConvertAll(new Converter<Comment, DailyMemoMaster>(localEntity => new DailyMemoMaster()
                     {
-                        RecordDate = (DateTime)localEntity.Day,
+                        RecordDate = localEntity.Day,
                         Memo = localEntity.CommentRecord,
                     }
             ));

@@ -146,11 +146,10 @@ namespace BBTCore
                 throw new ArgumentNullException();
             }
 
-            // Both Day and SexFlag are cast. A null in either throws InvalidOperationException.
             return src.ConvertAll(new Converter<Condition, DailyPlanMaster>(localEntity => new DailyPlanMaster()
             {
-                RecordDate = (DateTime)localEntity.Day,
-                Sex = (bool)localEntity.SexFlag,
+                RecordDate = localEntity.Day,
+                Sex = localEntity.SexFlag,
             }
             ));
         }
