@@ -236,7 +236,7 @@ namespace BBT.Droid
                     RemoveDialog(ValneVikLoginId);
                 };
                 
-                dialog = (Dialog)alert;
+                dialog = alert;
             }
             else
             {

@@ -109,7 +109,7 @@ namespace BBT.Droid
                 }
                 extraHttpRequestParams.Add("X-ServiceCode", "App_bbt");
                 string osVersion = Microsoft.Maui.Devices.DeviceInfo.VersionString;
-                string appVersion = ((Context)(Activity)context).PackageManager.GetPackageInfo(((Context)(Activity)context).PackageName, PackageInfoFlags.MetaData).VersionName;
+                string appVersion = ((Activity)context).PackageManager.GetPackageInfo(((Activity)context).PackageName, PackageInfoFlags.MetaData).VersionName;
 
                 if (url.IndexOf("?") > 0)
                 {

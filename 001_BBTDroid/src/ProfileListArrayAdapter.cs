@@ -67,7 +67,7 @@ namespace BBT.Droid
             // The nickname row is the only one with an editable field. The lookups that follow
             // still run for it, so its layout must also contain profileCategoryName, profileValue
             // and chevron, or those lookups return null.
-            if ((int)this.ProfileItems[position] == (int)ProfileActivity.ProfileCategory.NickName)
+            if (this.ProfileItems[position] == ProfileActivity.ProfileCategory.NickName)
             {
                 var profileCategoryNameTxt = (convertView.FindViewById(Resource.Id.profileCategoryNameTxt) as TextView);
                 profileValueEdit = (convertView.FindViewById(Resource.Id.profileValueEdit) as EditText);

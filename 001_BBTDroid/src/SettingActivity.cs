@@ -53,7 +53,7 @@ namespace BBT.Droid
 		{
 			base.OnResume();
 			var bannerView = FindViewById<BBT.Droid.BannerView>(Resource.Id.banner_view);
-			bannerView.Load((Position)(int)Position.setting_bottom);
+			bannerView.Load(Position.setting_bottom);
 
 			var settingFragment = FragmentManager.FindFragmentById(Resource.Id.pref_fragment) as SettingFragment;
 			// Assumes the layout contains a SettingFragment with the pref_fragment id; otherwise

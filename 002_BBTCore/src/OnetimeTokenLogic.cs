@@ -9,7 +9,7 @@ namespace BBTCore
             var result = service.GetOnetimeToken( param );
 
             // A failed call yields null, so callers must null-check before using the token.
-            if ( ( result as ServiceResult ).IsSuccess() )
+            if ( result.IsSuccess() )
             {
                 return (OnetimeTokenJson)result.Result;
             }
