@@ -237,9 +237,7 @@ namespace BBT.Droid
 
                         Intent intentLogin = new Intent(this, typeof(LoginWebViewActivity));
                         intentLogin.PutExtra("path", loginUrl);
-                        // The value 2 passed as FromWhere marks the login as started from inside
-                        // the app.
-                        intentLogin.PutExtra("FromWhere", 2);//アプリからのログイン
+                        intentLogin.PutExtra("FromWhere", (int)LoginWebViewActivity.FromWhereType.SettingLogin);//アプリからのログイン
                         StartActivity(intentLogin);
                         break;
                     default:

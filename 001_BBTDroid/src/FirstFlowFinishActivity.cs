@@ -197,8 +197,7 @@ namespace BBT.Droid
 
             Intent outIntent = new Intent(this, typeof(LoginWebViewActivity));
             outIntent.PutExtra("path", valneVikUrl);
-            // 0 tells LoginWebViewActivity that it was opened from this screen.
-            outIntent.PutExtra("FromWhere", 0);
+            outIntent.PutExtra("FromWhere", (int)LoginWebViewActivity.FromWhereType.FirstFlow);
             StartActivity(outIntent);
         }
 

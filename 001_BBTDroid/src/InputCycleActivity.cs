@@ -96,7 +96,7 @@ namespace BBT.Droid
                 Intent intent = new Intent(this, typeof(FirstFlowFinishActivity));
                 intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
                 //遷移画面：初回生理日入力（周期）画面
-                intent.PutExtra("FromScreenType", 2);
+                intent.PutExtra("FromScreenType", (int)FirstFlowFinishActivity.FromScreenType.InputCycle);
                 StartActivity(intent);
             };
 
@@ -172,7 +172,7 @@ namespace BBT.Droid
             Intent intent = new Intent(this, typeof(FirstFlowFinishActivity));
             intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
             //遷移画面：初回生理日入力（周期）画面
-            intent.PutExtra("FromScreenType", 2);
+            intent.PutExtra("FromScreenType", (int)FirstFlowFinishActivity.FromScreenType.InputCycle);
             StartActivity(intent);
         }
 

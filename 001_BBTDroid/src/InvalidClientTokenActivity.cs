@@ -43,7 +43,7 @@ namespace BBT.Droid
 
             var intent = new Intent(this, typeof(LoginWebViewActivity));
             intent.PutExtra("path", url);
-            intent.PutExtra("FromWhere", 2);
+            intent.PutExtra("FromWhere", (int)LoginWebViewActivity.FromWhereType.SettingLogin);
 
             StartActivity(intent);
         }

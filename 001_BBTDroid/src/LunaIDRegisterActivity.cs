@@ -173,7 +173,7 @@ namespace BBT.Droid
             var intent = new Intent(this, typeof(LoginWebViewActivity));
 
             intent.PutExtra(LunaIdManagerActivity.ExtraPathKey, url);
-            intent.PutExtra("FromWhere", 1);
+            intent.PutExtra("FromWhere", (int)LoginWebViewActivity.FromWhereType.SettingRegister);
             this.StartActivity(intent);
         }
     }
@@ -230,7 +230,7 @@ namespace BBT.Droid
 				{
 					var intent = new Intent();
 					intent.SetComponent(new ComponentName(Settings.GetStringConfiguration(this, "lunaluna_lite_package_name"), "jp.co.lorriria.android.lunalunalite.presentation.activity.BBTAppPublicLunaIdActivity"));
-					StartActivityForResult(intent, 103);
+					StartActivityForResult(intent, BBTAppPublicLunaIdActivityRequestCode);
 				}
 				catch
 				{

@@ -226,7 +226,7 @@ namespace BBT.Droid
         /// </summary>
         public static int GetOmronCallbackUrlCode(Android.Net.Uri uri)
         {
-            int code = 0;
+            int code = CODE_0;
             try
             {
                 string actionResult = UriUtils.ExtractsParamFromQuery(uri.Query, "actionResults");
@@ -243,13 +243,13 @@ namespace BBT.Droid
                         {
                             // One successful entry is enough to count as success. Example: results
                             // [-401, 0] give 0, while [-401, -402] give -401.
-                            if (!list.Any(r => r.result == 0))
+                            if (!list.Any(r => r.result == CODE_0))
                             {
                                 code = list[0].result;
                             }
                             else
                             {
-                                code = 0;
+                                code = CODE_0;
                             }
                         }
                     }

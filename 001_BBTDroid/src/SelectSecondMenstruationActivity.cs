@@ -123,8 +123,8 @@ namespace BBT.Droid
 
             var intent = new Intent(this, typeof(FirstFlowFinishActivity));
             intent.PutExtra(InitData, JsonConverter.SerializeToString(initDto));
-            // Tells FirstFlowFinishActivity that the flow came from this screen (value 1).
-            intent.PutExtra("FromScreenType", 1);
+            // Tells FirstFlowFinishActivity that the flow came from this screen.
+            intent.PutExtra("FromScreenType", (int)FirstFlowFinishActivity.FromScreenType.SecondMenstruation);
             StartActivity(intent);
         }
 

@@ -67,7 +67,7 @@ namespace BBT.Droid
             var menstruationNotification =
                 (SwitchPreference)FindPreference(
                     GetString(Resource.String.preference_key_setting_notification_menstruation));
-            // A switch change both schedules the OS alarm (id 1) and stores the date. Turning it
+            // A switch change both schedules the OS alarm and stores the date. Turning it
             // off stores DateUtils.NullDate, so both stay in step.
             menstruationNotification.PreferenceChange += (sender, e) =>
             {
@@ -79,9 +79,7 @@ namespace BBT.Droid
                     // 生理予定日のアラームを生成する
                     var dto = new NotificatoinFacade(new ValneVikInfoDao(Activity.ApplicationContext))
                         .GetExpectedData();
-                    // Alarm id 1 is menstruation and id 2 is ovulation. CancelAlarm must use the
-                    // same id as SetAlarm.
-                    CustomAlarmManager.SetAlarm(Activity.ApplicationContext, 1, dto.NextMenstruation);
+                    CustomAlarmManager.SetAlarm(Activity.ApplicationContext, CustomAlarmManager.MenstruationAlarmId, dto.NextMenstruation);
                     SharedPreferencesManager.SaveMenstruationNotificationDate(Activity.ApplicationContext, dto.NextMenstruation);
                 }
                 else
@@ -90,7 +88,7 @@ namespace BBT.Droid
                         "設定", "クリック", "設定_生理予定日通知off", 1);
 
                     // 生理予定日のアラームを停止する
-                    CustomAlarmManager.CancelAlarm(Activity.ApplicationContext, 1);
+                    CustomAlarmManager.CancelAlarm(Activity.ApplicationContext, CustomAlarmManager.MenstruationAlarmId);
                     SharedPreferencesManager.SaveMenstruationNotificationDate(Activity.ApplicationContext, DateUtils.NullDate);
                 }
             };
@@ -111,7 +109,7 @@ namespace BBT.Droid
                     // 排卵予定日のアラームを生成する
                     var dto = new NotificatoinFacade(new ValneVikInfoDao(Activity.ApplicationContext))
                         .GetExpectedData();
-                    CustomAlarmManager.SetAlarm(Activity.ApplicationContext, 2, dto.NextOvulation);
+                    CustomAlarmManager.SetAlarm(Activity.ApplicationContext, CustomAlarmManager.OvulationAlarmId, dto.NextOvulation);
                     SharedPreferencesManager.SaveOvulationNotificationDate(Activity.ApplicationContext, dto.NextOvulation);
                 }
                 else
@@ -120,7 +118,7 @@ namespace BBT.Droid
                        "設定", "クリック", "設定_排卵予定日通知off", 1);
 
                     // 排卵予定日のアラームを停止する
-                    CustomAlarmManager.CancelAlarm(Activity.ApplicationContext, 2);
+                    CustomAlarmManager.CancelAlarm(Activity.ApplicationContext, CustomAlarmManager.OvulationAlarmId);
                     SharedPreferencesManager.SaveOvulationNotificationDate(Activity.ApplicationContext, DateUtils.NullDate);
                 }
             };

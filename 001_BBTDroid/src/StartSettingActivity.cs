@@ -59,7 +59,7 @@ namespace BBT.Droid
 				LoginHelper.ClearCookies (this);
 				var loginIntent = new Intent (this , typeof (LoginWebViewActivity));
 				loginIntent.PutExtra ("path" , authenticateUrl);
-				loginIntent.PutExtra ("FromWhere" , 2);
+				loginIntent.PutExtra ("FromWhere" , (int)LoginWebViewActivity.FromWhereType.SettingLogin);
 				StartActivity (loginIntent);
 			};
 

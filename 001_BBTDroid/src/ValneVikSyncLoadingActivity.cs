@@ -559,12 +559,12 @@ namespace BBT.Droid
         private void DoProcessWhenError(ValneVikExecuteResult result)
         {
             // These two result codes go to the unauthorized dialog before any repair check. The
-            // first flag is true only for -9998.
-            if ((int)result == -9998 ||
-                (int)result == -9997)
+            // first flag is true only for UnauthorizedC003.
+            if (result == ValneVikExecuteResult.UnauthorizedC003 ||
+                result == ValneVikExecuteResult.UnauthorizedOther)
             {
                 var dialogFragment = new UnauthorizedDialogFragment();
-                dialogFragment.Show(this, (int)result == -9998, true, true);
+                dialogFragment.Show(this, result == ValneVikExecuteResult.UnauthorizedC003, true, true);
                 return;
             }
 
@@ -630,11 +630,11 @@ namespace BBT.Droid
                     {
                         ShowDialog((int)DialogId.ErrorMensIsNotLatest, null);
                     }
-                    else if ((int)ret == -9998 ||
-                        (int)ret == -9997)
+                    else if (ret == ValneVikExecuteResult.UnauthorizedC003 ||
+                        ret == ValneVikExecuteResult.UnauthorizedOther)
                     {
                         var dialogFragment = new UnauthorizedDialogFragment();
-                        dialogFragment.Show(this, (int)ret == -9998, true, true);
+                        dialogFragment.Show(this, ret == ValneVikExecuteResult.UnauthorizedC003, true, true);
                     }
                     else
                     {
