@@ -29,7 +29,7 @@ namespace BBTCore
             if (DateTime.Compare(today, date) >= 0)
             {
                 // 2.今日から半年以前の場合
-                DateTime sixMonthsAgo = today.AddMonths(- 6);
+                DateTime sixMonthsAgo = today.AddMonths(-Const.halfAyear);
 
                 if (DateTime.Compare(date, sixMonthsAgo) >= 0)
                 {
@@ -60,7 +60,7 @@ namespace BBTCore
             if (DateTime.Compare(day45After, currentDay) >= 0)
             {
                 // TodayからHalftHereまでは表示可
-                DateTime sixMonthsAgo = today.AddMonths(- 6);
+                DateTime sixMonthsAgo = today.AddMonths(-Const.halfAyear);
                 if (DateTime.Compare(currentDay, sixMonthsAgo) >= 0)
                 {                    
                     return true;
@@ -78,7 +78,7 @@ namespace BBTCore
         /// <returns></returns>
         public static bool IsValidTemperature(Decimal temperature)
         {
-            if((32.00m <= temperature) && (temperature <= 42.00m))
+            if((Const.minTemperature <= temperature) && (temperature <= Const.maxTemperature))
             {
                 return true;
             }

@@ -111,7 +111,7 @@ namespace BBTCore
 
 
         /// <summary>
-        /// 予定及び実績の月経情報を作成する際に必要な最小月経数（日）
+        /// 半年（月数）
         /// </summary>
         public const int halfAyear = 6;
 

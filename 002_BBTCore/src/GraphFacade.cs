@@ -310,7 +310,7 @@ namespace BBTCore
             foreach (var menstruation in menstruationList)
             {
                 // 指定表示範囲より前の日付は対象としない
-                if (DateTime.Compare(menstruation.StartDay, DateTime.Today.AddMonths(-6)) < 0)
+                if (DateTime.Compare(menstruation.StartDay, DateTime.Today.AddMonths(-Const.halfAyear)) < 0)
                 {
                     break;
                 }
@@ -331,7 +331,7 @@ namespace BBTCore
             foreach (var mm in mms)
             {
                 // 指定表示範囲より前の日付は対象としない
-                if (DateTime.Compare(mm.Start, DateTime.Today.AddMonths(-6)) < 0)
+                if (DateTime.Compare(mm.Start, DateTime.Today.AddMonths(-Const.halfAyear)) < 0)
                 {
                     break;
                 }

@@ -19,7 +19,7 @@ namespace BBTCore
         {
             // An invalid day falls back to six months before today, the default start of the graph
             // range.
-            DateTime current = System.DateTime.Today.AddMonths(-6);
+            DateTime current = System.DateTime.Today.AddMonths(-Const.halfAyear);
             if (!IsValidDay(day)) { day = current; }
             return day;
         }
@@ -40,7 +40,7 @@ namespace BBTCore
         public static int GetTimeSpanFromToDayToHalfYearAgo()
         {
             DateTime currentDay = System.DateTime.Today;
-            DateTime halfYearAgo = currentDay.AddMonths(-6);
+            DateTime halfYearAgo = currentDay.AddMonths(-Const.halfAyear);
             // The result depends on month lengths, for example 181 to 184 days, so it is computed
             // rather than fixed.
             return (currentDay - halfYearAgo).Days;

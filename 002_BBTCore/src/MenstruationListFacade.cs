@@ -30,7 +30,7 @@ public class MenstruationListFacade
             for (int i = 0; i < masterList.Count; i++)
             {
                 // At most 12 entries are returned.
-                if (list.Count >= 12)
+                if (list.Count >= Const.MenstruationMaxCycleCount)
                 {
                     break;
                 }
@@ -55,7 +55,7 @@ public class MenstruationListFacade
 
             for (int i = 0; i < localList.Count; i++)
             {
-                if (list.Count >= 12)
+                if (list.Count >= Const.MenstruationMaxCycleCount)
                 {
                     break;
                 }

@@ -22,7 +22,7 @@ namespace BBTCore
             if (menstruationList.Count == 0)
             {
                 // Tick 0 stands for no record when the list is empty.
-                return new DateTime(0);
+                return new DateTime(Const.DateNull);
             }
             // Returns the latest start day; the input list itself is not reordered.
             return menstruationList

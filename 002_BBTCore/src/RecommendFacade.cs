@@ -14,7 +14,7 @@ public class RecommendFacade
     /// <summary>
     /// Paging past page 3 returns an empty list.
     /// </summary>
-    private int MaxPickUpPageNum = 3;
+    private int MaxPickUpPageNum = Const.MaxPickUpPageNumber;
     public RecommendLogic recommendLogic = new RecommendLogic();
     /// <summary>
     /// IDs already shown in the pick-up block, so later pages skip them.
@@ -47,7 +47,7 @@ public class RecommendFacade
         ColumnListParam param2 = new ColumnListParam
         {
             PageNum = 1,
-            PageCount = 20,
+            PageCount = Const.MaxColumnInPage,
             TagName = ColumnUtils.StageToTagNameForPR(stage)
         };
         int prTotalCount = 0;
@@ -85,7 +85,7 @@ public class RecommendFacade
         // pages, so all are fetched in some order.
         if (totalCount >= 65)
         {
-            int maxPageNum = (int)Math.Ceiling(totalCount / 20f);
+            int maxPageNum = (int)Math.Ceiling(totalCount / (float)Const.MaxColumnInPage);
             var rNum = new Random();
             List<int> randomList = new List<int>();
             // Needs at least 4 pages to end; 65 items gives Ceiling(3.25) = 4, which is why the
@@ -106,7 +106,7 @@ public class RecommendFacade
         else
         {
             // Below the threshold every page is fetched; e.g. 41 items gives pages 1 to 3.
-            int maxPageNum = (int)Math.Ceiling(totalCount / 20f);
+            int maxPageNum = (int)Math.Ceiling(totalCount / (float)Const.MaxColumnInPage);
             List<int> listAll = new List<int>();
             for (int i = 1; i <= maxPageNum; i++)
             {
@@ -179,7 +179,7 @@ public class RecommendFacade
                 ColumnListParam param = new ColumnListParam()
                 {
                     PageNum = pageNo,
-                    PageCount = 20,
+                    PageCount = Const.MaxColumnInPage,
                     CategoryId = ColumnUtils.StageToCategoryIdForPickUp(stage),
                     TagName = ColumnUtils.StageToTagNameForPickUp(stage)
                 };
@@ -296,12 +296,12 @@ public class RecommendFacade
         ColumnListParam param = new ColumnListParam
         {
             PageNum = pageNum,
-            PageCount = 20,
+            PageCount = Const.MaxColumnInPage,
             CategoryId = categoryId,
             TagName = tagName
         };
         // Stage 2 adds a fixed target filter to the request.
-        if (stage == 2)
+        if (stage == COMMON_GRAPH_PAGE.NINKI_STAGE)
             param.TargetId = "3";
         columnList = recommendLogic.GetCategoryColumn(param, ref totalCount, ref isFailure);
     }
@@ -312,7 +312,7 @@ public class RecommendFacade
     public List<KeywordItem> GetKeyordList(int stage)
     {
         List<KeywordItem> keywordList = new List<KeywordItem>();
-        if (stage == 1)
+        if (stage == COMMON_GRAPH_PAGE.HINNIN_STAGE)
         {
             keywordList.Add(new KeywordItem { Keyword = "恋愛", TagName = "恋愛" });
             keywordList.Add(new KeywordItem { Keyword = "ダイエット方法", TagName = "ダイエット方法" });
@@ -322,7 +322,7 @@ public class RecommendFacade
             keywordList.Add(new KeywordItem { Keyword = "ヘアスタイル", TagName = "ヘアスタイル" });
             keywordList.Add(new KeywordItem { Keyword = "生理痛", TagName = "生理痛" });
         }
-        else if (stage == 3)
+        else if (stage == COMMON_GRAPH_PAGE.NINSIN_STAGE)
         {
             keywordList.Add(new KeywordItem { Keyword = "妊娠中のトラブル・病気", TagName = "妊娠中のトラブル・病気" });
             keywordList.Add(new KeywordItem { Keyword = "マタニティライフ", TagName = "マタニティライフ" });

@@ -24,16 +24,16 @@ namespace BBTCore
 
         public static List<LocalBase> GetLocalMensListInRange(List<LocalBase> mensList)
         {
-            // In-place newest-first sort, then keeps at most the 12 latest; an empty list gives an
+            // In-place newest-first sort, then keeps at most the MenstruationMaxCycleCount latest; an empty list gives an
             // empty list.
             mensList.Sort((a, b) => System.DateTime.Compare(b.GetDate(), a.GetDate()));
-            return mensList.GetRange(0, mensList.Count > 12 ? 12 : mensList.Count);
+            return mensList.GetRange(0, mensList.Count > Const.MenstruationMaxCycleCount ? Const.MenstruationMaxCycleCount : mensList.Count);
         }
 
         public static List<LocalMasterBase> GetMasterMensListInRange(List<LocalMasterBase> mensList)
         {
             mensList.Sort((a, b) => System.DateTime.Compare(b.GetDate(), a.GetDate()));
-            return mensList.GetRange(0, mensList.Count > 12 ? 12 : mensList.Count);
+            return mensList.GetRange(0, mensList.Count > Const.MenstruationMaxCycleCount ? Const.MenstruationMaxCycleCount : mensList.Count);
         }
 
         /// <summary>

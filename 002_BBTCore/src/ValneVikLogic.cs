@@ -525,7 +525,7 @@ namespace BBTCore
             // object with error code "99" instead of null.
             BaseValneVikReceive ret = null;
             string resultErrorDesc = "通信中にエラーが発生しました";
-            string errorCode = 99.ToString();
+            string errorCode = Const.ErrorCodeUnknown.ToString();
 
             //型 = typeof(BbtMaster)と同意
             switch (typeof(T))
