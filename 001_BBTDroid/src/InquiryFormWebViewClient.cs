@@ -92,12 +92,12 @@ namespace BBT.Droid
             }
 
             var hookUrlTarget = "/support/inquiry/input";
-            var inquiryId = "Uid=";
-            var inquiryGuestId = "GuestUid=";
+            var uidParam = "Uid=";
+            var guestUidParam = "GuestUid=";
 
             // 問い合わせURL（ID設定あり）
             if (url.Contains(hookUrlTarget) &&
-                !url.Contains(inquiryId) && !url.Contains(inquiryGuestId) &&
+                !url.Contains(uidParam) && !url.Contains(guestUidParam) &&
                 isInquiryFormHost(url))
             {
                 Dictionary<string, string> extraHttpRequestParams = new Dictionary<string, string>();
@@ -122,11 +122,11 @@ namespace BBT.Droid
 
                 if (!string.IsNullOrEmpty(SharedPreferencesManager.GetClientToken(context)))
                 {
-                    url += inquiryId + SharedPreferencesManager.GetUid(context);
+                    url += uidParam + SharedPreferencesManager.GetUid(context);
                 }
                 else
                 {
-                    url += inquiryGuestId + SharedPreferencesManager.GetTemporaryUid(context);
+                    url += guestUidParam + SharedPreferencesManager.GetTemporaryUid(context);
                 }
 
                 url += "&Service=LunaTaion&OsVersion=" + osVersion + "&AppVersion=" + appVersion;

@@ -109,10 +109,10 @@ namespace BBT.Droid
 			{
 				var uri = Android.Net.Uri.Parse(url);
 				// Mail links use ActionSendto so a mail app composes the message.
-				var valneVikInquiryIntent = new Intent(Intent.ActionSendto, uri);
+				var mailIntent = new Intent(Intent.ActionSendto, uri);
 				try
 				{
-					context.StartActivity(valneVikInquiryIntent);
+					context.StartActivity(mailIntent);
 				}
 				catch (ActivityNotFoundException e)
 				{
@@ -123,8 +123,8 @@ namespace BBT.Droid
 
 			if (url.Contains("garnolia_ob=1"))
 			{
-				var android = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
-				context.StartActivity(android);
+				var viewIntent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
+				context.StartActivity(viewIntent);
 				return true;
 			}
 

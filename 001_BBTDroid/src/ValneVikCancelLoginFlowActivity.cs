@@ -38,8 +38,8 @@ namespace BBT.Droid
             ActionBar.SetHomeButtonEnabled(true);
             ActionBar.SetLogo(Resource.Drawable.perio_menu_actionbar_logo);
 
-            var loginButton = FindViewById<Button>(Resource.Id.cancel_login_button);
-            loginButton.Click += LogoutButtonClicked;
+            var cancelButton = FindViewById<Button>(Resource.Id.cancel_login_button);
+            cancelButton.Click += LogoutButtonClicked;
 
             if (!Intent.GetBooleanExtra(dataRepairKey, false))
             {
@@ -50,13 +50,13 @@ namespace BBT.Droid
         [Conditional("DEBUG")]
 		void AddDebugButton()
 		{
-			var b = new Button(this);
-			b.Text = "ルナIDの生理日表示(Test用)";
-			b.Click += mv;
-			FindViewById<LinearLayout>(Resource.Id.cancel_login_layout).AddView(b);
+			var debugButton = new Button(this);
+			debugButton.Text = "ルナIDの生理日表示(Test用)";
+			debugButton.Click += OpenMockShowLinkData;
+			FindViewById<LinearLayout>(Resource.Id.cancel_login_layout).AddView(debugButton);
 		}
 
-		void mv(object sender, EventArgs e)
+		void OpenMockShowLinkData(object sender, EventArgs e)
 		{
 			StartActivity(typeof(MockShowLinkDataActivity));
 		}

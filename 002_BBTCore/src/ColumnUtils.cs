@@ -49,23 +49,23 @@ namespace BBTCore
 
         // ステージ別のタグ名を取得する
         public static string StageToTagNameForPR(int stage){
-            string columnListPrUrl = "妊娠希望のあなたへ";
+            string tagName = "妊娠希望のあなたへ";
             switch(stage){
                 case COMMON_GRAPH_PAGE.HINNIN_STAGE:
-                    columnListPrUrl = "避妊希望のあなたへ";
+                    tagName = "避妊希望のあなたへ";
                     break;  
                 case COMMON_GRAPH_PAGE.NINKI_STAGE:
-                    columnListPrUrl = "妊娠希望のあなたへ";
+                    tagName = "妊娠希望のあなたへ";
                     break;
                 case COMMON_GRAPH_PAGE.NINSIN_STAGE:
-                    columnListPrUrl = "妊娠中のあなたへ";
+                    tagName = "妊娠中のあなたへ";
                     break;
                 default:
-                    columnListPrUrl = "妊娠希望のあなたへ";
+                    tagName = "妊娠希望のあなたへ";
                     break;
             }
 
-            return columnListPrUrl;
+            return tagName;
         }
 
         // ステージ別のURLパラメーターを取得する

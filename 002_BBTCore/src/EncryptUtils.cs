@@ -125,16 +125,16 @@ namespace BBTCore
                             using (CryptoStream readCs = new CryptoStream(readFile, decryptor, CryptoStreamMode.Read))
                             {
                                 //暗号化されたデータを取得して解読する
-                                var bufferSize = new byte[readFile.Length];
+                                var buffer = new byte[readFile.Length];
                                 var totalRead = 0;
                                 int readCount;
-                                while (totalRead < bufferSize.Length
-                                    && (readCount = readCs.Read(bufferSize, totalRead, bufferSize.Length - totalRead)) > 0)
+                                while (totalRead < buffer.Length
+                                    && (readCount = readCs.Read(buffer, totalRead, buffer.Length - totalRead)) > 0)
                                 {
                                     totalRead += readCount;
                                 }
 
-                                return bufferSize;
+                                return buffer;
                             }
                         }
                     }

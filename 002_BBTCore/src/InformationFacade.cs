@@ -40,7 +40,7 @@ namespace BBTCore
         /// </summary>
         private InformationData SaveInformationData(InformationData infoData) {
             //このお知らせは表示対象か
-            if (InvalidInformationData(infoData))
+            if (IsValidInformationData(infoData))
             {
                 //ID保持しているからお知らせDBに情報を保存処理へ
                 informationLogic.SaveOrEdit(infoData.Id);
@@ -50,7 +50,7 @@ namespace BBTCore
         }
 
         //お知らせ取得データの表示内容が有効か
-        private bool InvalidInformationData(InformationData infoData) {
+        private bool IsValidInformationData(InformationData infoData) {
             //URLから取得したデータが、お知らせ表示DBに保存済みであったら
             if (informationLogic.Exists(infoData.Id)) {
                 return false;

@@ -51,7 +51,7 @@ namespace BBTCore
 					{
 						while (true)
 						{
-							Action queue;
+							Action action;
 							lock (lockObj)
 							{
 								if (this.Count == 0)
@@ -59,11 +59,11 @@ namespace BBTCore
 									this._isRunQueueProcess = false;
 									return;
 								}
-								queue = this.Dequeue() as Action;
+								action = this.Dequeue() as Action;
 							}
 							try
 							{
-								queue.Invoke();
+								action.Invoke();
 							}
 							catch (Exception)
 							{
