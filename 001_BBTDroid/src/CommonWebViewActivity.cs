@@ -191,11 +191,7 @@ namespace BBT.Droid
                     }
                     else ActionBar.Title = Intent.GetStringExtra(NoticeTitle);
 
-                    if (string.IsNullOrEmpty(Intent.GetStringExtra(ValnevikFAQTitle)) && string.IsNullOrEmpty(Intent.GetStringExtra(NoticeTitle)))
-                    {
-                        ActionBar.Title = title;
-                    }
-                    else if (!string.IsNullOrEmpty(Intent.GetStringExtra(ValnevikFAQTitle))) ActionBar.Title = Intent.GetStringExtra(ValnevikFAQTitle);
+                    if (!string.IsNullOrEmpty(Intent.GetStringExtra(ValnevikFAQTitle))) ActionBar.Title = Intent.GetStringExtra(ValnevikFAQTitle);
 
                     String titleName = ActionBar.Title;
                     if (titleName != "利用ライブラリのライセンス" && titleName != "商品検索" && titleName != null)
