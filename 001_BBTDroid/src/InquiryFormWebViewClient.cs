@@ -98,7 +98,7 @@ namespace BBT.Droid
             // 問い合わせURL（ID設定あり）
             if (url.Contains(hookUrlTarget) &&
                 !url.Contains(uidParam) && !url.Contains(guestUidParam) &&
-                isInquiryFormHost(url))
+                IsInquiryFormHost(context, url))
             {
                 Dictionary<string, string> extraHttpRequestParams = new Dictionary<string, string>();
 
@@ -164,7 +164,10 @@ namespace BBT.Droid
             return false;
         }
 
-        private bool isInquiryFormHost(string url)
+        /// <summary>
+        /// Whether the URL is on the inquiry form's own host, the only one the client token and Uid go to.
+        /// </summary>
+        internal static bool IsInquiryFormHost(Context context, string url)
         {
             var formHost = Android.Net.Uri.Parse(Settings.GetStringConfiguration(context, "valnevik_inquiry_form_url")).Host;
             return string.Equals(Android.Net.Uri.Parse(url).Host, formHost, StringComparison.OrdinalIgnoreCase);

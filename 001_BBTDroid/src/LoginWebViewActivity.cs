@@ -282,14 +282,6 @@ namespace BBT.Droid
             }  
         }
 
-        private bool isStartHost(string url)
-		{
-			string startUrl = ((Activity)context).Intent?.GetStringExtra(LoginWebViewActivity.ExtraPathKey);
-			string startHost = string.IsNullOrEmpty(startUrl) ? null : Android.Net.Uri.Parse(startUrl).Host;
-			string host = Android.Net.Uri.Parse(url).Host;
-			return !string.IsNullOrEmpty(startHost) && string.Equals(host, startHost, StringComparison.OrdinalIgnoreCase);
-		}
-
         private bool handleUrlHook(WebView view, string url)
 		{
 			if (url.Contains("obterix")) 
@@ -301,7 +293,7 @@ namespace BBT.Droid
 			}
 
 			//Inquiry url redirect&header set
-			if (url.Contains("/support/inquiry/input") && !url.Contains("Uid=") && !url.Contains("GuestUid=") && isStartHost(url)) 
+			if (url.Contains("/support/inquiry/input") && !url.Contains("Uid=") && !url.Contains("GuestUid=") && InquiryFormWebViewClient.IsInquiryFormHost(context, url)) 
 			{
 				Dictionary<string, string> additionalHttpHeaders = new Dictionary<string, string>();
 

@@ -260,18 +260,6 @@ namespace BBT.Droid
             }
         }
 
-        private bool isStartPageHost(string url)
-        {
-            var start = (context as Activity)?.Intent?.GetStringExtra(LunaIdManagerActivity.ExtraPathKey);
-            if (string.IsNullOrEmpty(start))
-            {
-                return false;
-            }
-            string startHost = Android.Net.Uri.Parse(start).Host;
-            return !string.IsNullOrEmpty(startHost)
-                && string.Equals(startHost, Android.Net.Uri.Parse(url).Host, StringComparison.OrdinalIgnoreCase);
-        }
-
         private bool handleUrlHook(WebView view, string url)
         {
             // URLs containing the app's own scheme string are sent out as a view intent rather
@@ -282,7 +270,7 @@ namespace BBT.Droid
                 context.StartActivity(intent);
                 return true;
             }
-            else if (url.Contains("/support/inquiry/input") && !url.Contains("Uid=") && !url.Contains("GuestUid=") && this.isStartPageHost(url))
+            else if (url.Contains("/support/inquiry/input") && !url.Contains("Uid=") && !url.Contains("GuestUid=") && InquiryFormWebViewClient.IsInquiryFormHost(context, url))
             {
                 var additionalHttpHeaders = new System.Collections.Generic.Dictionary<string, string>();
                 additionalHttpHeaders.Add("X-PlatformKind", "App_Android");
