@@ -118,12 +118,10 @@ namespace BBT.Droid
                 System.Threading.Tasks.Task.Factory.StartNew(() => {
                     valneVikFacade.SynchronizeWithValneVikData(NetworkInfoManager.IsValidNetworkStatus(this.ApplicationContext));
                 }).ContinueWith((r) => {
+                    this.SaveData();
+                    valneVikFacade.SynchronizeWithValneVikData(NetworkInfoManager.IsValidNetworkStatus(this.ApplicationContext));
                     this.RunOnUiThread(() =>
                     {
-                        this.SaveData();
-                        // This second sync runs on the UI thread, so the screen is blocked until
-                        // it returns.
-                        valneVikFacade.SynchronizeWithValneVikData(NetworkInfoManager.IsValidNetworkStatus(this.ApplicationContext));
                         progressDialog.Dismiss();
                     });
                 });
@@ -415,10 +413,10 @@ namespace BBT.Droid
             }).ContinueWith((r) =>
             {
                 // 同期完了後に削除処理
+                this.DeleteData();
+                this.valneVikFacade.SynchronizeWithValneVikData(NetworkInfoManager.IsValidNetworkStatus(this.ApplicationContext));
                 this.RunOnUiThread(() =>
                 {
-                    this.DeleteData();
-                    this.valneVikFacade.SynchronizeWithValneVikData(NetworkInfoManager.IsValidNetworkStatus(this.ApplicationContext));
                     progressDialog.Dismiss();
                 });
             });

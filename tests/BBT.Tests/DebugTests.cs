@@ -133,6 +133,17 @@ public class DebugTests : HostTest, IDisposable
     public void MockLinkDataIsCreatedOnTheServiceListedAndDeleted()
     {
         StartAfterFirstRun(linked: true);
+        // The service is called off the UI thread, which Android keeps free of the network.
+        Thread? ui = null;
+        var requestsOnUiThread = 0;
+        Host.TopActivity!.RunOnUiThread(() => ui = Thread.CurrentThread);
+        using var requests = new System.Diagnostics.ActivityListener
+        {
+            ShouldListenTo = source => source.Name == "System.Net.Http",
+            Sample = (ref System.Diagnostics.ActivityCreationOptions<System.Diagnostics.ActivityContext> _) => System.Diagnostics.ActivitySamplingResult.AllData,
+            ActivityStarted = _ => requestsOnUiThread += Thread.CurrentThread == ui ? 1 : 0,
+        };
+        System.Diagnostics.ActivitySource.AddActivityListener(requests);
         Run("start BBT.Droid.MockDevActivity", "tap mockDevDataMakeStartButton", "tap SaveButton");
         Assert.Contains("\"送り先が選択されていません\"", Run("screen"));
 
@@ -158,6 +169,8 @@ public class DebugTests : HostTest, IDisposable
         Assert.Empty(user.Menstruations);
         Assert.Empty(user.Bbt);
         Assert.Empty(user.Events);
+        Assert.NotNull(ui);
+        Assert.Equal(0, requestsOnUiThread);
     }
 
     [Fact]
